@@ -1,0 +1,11 @@
+namespace AssemblyCSharp
+{
+	using UnityEngine;
+
+	/// <summary>
+	/// Empty class with no members.
+	/// </summary>
+	public class MeshSortingOrderEditor 
+	{
+	}
+}

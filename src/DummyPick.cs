@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour.
+/// </summary>
+public class DummyPick : MonoBehaviour {
+	
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using AssemblyCSharp;
+
+public class LevelUpUnlockBoxScript : MonoBehaviour {
+	
+
+	public LevelUpUnlockBoxScript(){
+	}
+
+}

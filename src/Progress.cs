@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Progress : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {	
+	}
+}
