@@ -17,6 +17,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator int(ObscuredInt value) { return value.value; }
 
+		public static implicit operator ObscuredDouble(ObscuredInt value) { return value.value; }
+
 		public static ObscuredInt operator ++(ObscuredInt v) { return new ObscuredInt((int)(v.value + 1)); }
 
 		public static ObscuredInt operator --(ObscuredInt v) { return new ObscuredInt((int)(v.value - 1)); }
@@ -112,6 +114,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredDouble(double value) { return new ObscuredDouble(value); }
 
 		public static implicit operator double(ObscuredDouble value) { return value.value; }
+
+		public double toDouble() { return value; }
 
 		public static ObscuredDouble operator ++(ObscuredDouble v) { return new ObscuredDouble((double)(v.value + 1)); }
 

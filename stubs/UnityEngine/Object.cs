@@ -198,6 +198,8 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
+		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
+
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			var found = new List<Component>();
@@ -317,6 +319,8 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
 
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
+
+		public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type, false); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 
