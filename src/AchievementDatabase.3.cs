@@ -8,8 +8,6 @@ public partial class AchievementDatabase : MonoBehaviour
 {
 	#region In Game Data Values
 
-	private Dictionary<int, Dictionary<int, UserAchievement>> achievementMap;
-
 	#endregion
 
 	#region Achievement

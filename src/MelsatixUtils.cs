@@ -4,14 +4,14 @@ using System;
 using System.Collections.Generic;
 using AssemblyCSharp;
 
-public class MelsatixUtils {
+public static class MelsatixUtils {
 
 
     /// <summary>
     /// <param name="_s">字符.</param>
     /// <param name="_c">顔色.</param>
     /// </summary>
-	public static string colorWord(string _s, Color _c){
+	public static string colorWord(this string _s, Color _c){
 
 		string target = string.Empty;
 		int R_ = (int)(_c.r*255);

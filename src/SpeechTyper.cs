@@ -34,7 +34,7 @@ public class SpeechTyper : MonoBehaviour {
     /// must be non-empty, because the length divides the time and the first character is read
     /// straight away. For example, 2 seconds over 40 characters gives 0.05 s each.
     /// </summary>
-    public void TypeSpeech(string _speech , float _totalTime , DispatchCallback _onComplete = null ){
+    public void TypeSpeech(string _speech , float _totalTime = 1f , DispatchCallback _onComplete = null ){
 
         if(IsInvoking("typing"))
             CancelInvoke("typing");
