@@ -132,7 +132,7 @@ public class InAppPurchaseManager : MonoBehaviour
 			this.PurchaseFinish(gemamt);
 
 			// 解析送信
-			AnalyticsManager.Analytic_Purchased("Test_IAP", 0.99m, "USD");
+			AnalyticsManager.Analytic_Purchased("Test_IAP", 0.99m, "USD", string.Empty, string.Empty);
 		}
 	}
 

@@ -518,6 +518,29 @@ public class SingleFloorScript : MonoBehaviour
         this.floorController.characterManager.ShopClosing();
     }
 
+    /// <summary>
+    /// Shows the room manager's floor-wide skills: type 1 (customer cap) on skillPE[0] and type 2
+    /// (visitors) on skillPE[1]; the other particles are stopped.
+    /// </summary>
+    public void SetSkill_Particle()
+    {
+        for (int index = 0; index < this.skillPE.Length; ++index)
+        {
+            this.skillPE[index].Stop();
+            this.skillPE[index].gameObject.SetActive(false);
+        }
+        UserShopRoom room = StaticHelper.GetUserProfile().getUserShopRoomMap()[this.floorNum + 1];
+        if (!room.getUserShopRoomEmployeeMap().ContainsKey(1))
+            return;
+        foreach (GameCombo skill in room.getUserShopRoomEmployeeMap()[1].getEmployeeSkillMap().Values)
+        {
+            if ((int)skill.getGameComboType() == 1)
+                StaticHelper.ActiveEmployeeSkill(this.skillPE[0], 2f, skill.getGameComboSubType());
+            if ((int)skill.getGameComboType() == 2)
+                StaticHelper.ActiveEmployeeSkill(this.skillPE[1], 2f, skill.getGameComboSubType());
+        }
+    }
+
     public void KickManagerAway()
     {
         if ((UnityEngine.Object)this.floorController != (UnityEngine.Object)null)
