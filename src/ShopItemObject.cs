@@ -38,7 +38,7 @@ public class ShopItemObject : MonoBehaviour {
            if(_usi.getShopItemType() != (ObscuredInt)12){
                ItemUnlocked ();
            }else{
-               if((int)StaticHelper.getUserProfileItem(508).getValue() > 0){
+               if((int)StaticHelper.getUserSettingMapItem(508).getItemValue() > 0){
                    if((int)_usi.getShopItemWorth() == 0){
                        hiddenUnlockIcon.SetActive (true);
                        normalUnlockIcon.SetActive (false);

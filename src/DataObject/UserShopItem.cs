@@ -32,6 +32,8 @@ namespace DataObject{
 		private ObscuredDouble shopItemEndTime=0;
 		private ObscuredDouble shopItemLastCollectTime=0;
 		private ObscuredInt shopItemUnlockOfficeLevel= 0;
+		private ObscuredInt shopItemType= 0;
+		private ObscuredDouble shopItemWorth= 0;
 		
 		public UserShopItem(){
 			
@@ -181,6 +183,14 @@ namespace DataObject{
 		
 		public void setShopItemLastCollectTime(ObscuredDouble value) {
 			shopItemLastCollectTime = value;
+		}
+		
+		public ObscuredInt getShopItemType() {
+			return shopItemType;
+		}
+		
+		public ObscuredDouble getShopItemWorth() {
+			return shopItemWorth;
 		}
 		
 		public ObscuredInt getShopItemUnlockOfficeLevel() {
