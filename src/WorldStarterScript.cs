@@ -803,7 +803,7 @@ public class WorldStarterScript : MonoBehaviour
         staffPagePopUpInfo.Setup(emp, true, false, false, true, 0, () =>
         {
             ConfirmChar();
-        });
+        }, null);
         pickCharId = theID;
         SoundFXManager.GetInstance().PlayPopBright();
         PickChar();
