@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using DataObject;
-using GameKey;
+using static GameKey;
 using AssemblyCSharp;
 using TMPro;
 using CodeStage.AntiCheat.ObscuredTypes;

@@ -427,13 +427,13 @@ public class SellingQueueObject : MonoBehaviour
 
         // The unbiased clock is used so that changing the device time does not finish a project
         // early.
-        if (_Now > DataObject.StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectEndTime()))
+        if (_Now > StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectEndTime()))
         {
             waitCollect();
         }
         else
         {
-            TimeSpan tSpan = DataObject.StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectEndTime()) - _Now;
+            TimeSpan tSpan = StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectEndTime()) - _Now;
             // The total time is truncated to whole seconds. A total of 0 makes percent divide by
             // zero, which gives NaN or infinity in the fill.
             TimeSpan tTotal = new TimeSpan(0, 0, (int)(double)casheProject.getUserProjectTotalTime());
@@ -489,13 +489,13 @@ public class SellingQueueObject : MonoBehaviour
     /// </summary>
     void skipProject_dia()
     {
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
 
         ObscuredDouble profixRate = 0;
-        TimeSpan tempS = DataObject.StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectEndTime()) - DataObject.StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectLastcollectedTime());
+        TimeSpan tempS = StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectEndTime()) - StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectLastcollectedTime());
         profixRate = (ObscuredDouble)(((double)casheProject.getUserProjectProfit()) * tempS.TotalSeconds / ((double)casheProject.getUserProjectTotalTime()));
         
-        DataObject.StaticHelper.addUserProfileValue_Coin(profixRate);
+        StaticHelper.addUserProfileValue_Coin(profixRate);
         finishProject();
     }
     
@@ -505,7 +505,7 @@ public class SellingQueueObject : MonoBehaviour
     /// </summary>
     void finishProject()
     {
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
 
         int teamid = (int)(casheProject.getUserTeamID());
         casheProject.setUserProjectLastcollectedTime(casheProject.getUserProjectEndTime());
@@ -540,10 +540,10 @@ public class SellingQueueObject : MonoBehaviour
         if (haveJob)
         {
             //  	  Tap the icon for skipping the work immedietly with gems 
-            DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+            DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
 
             // first calculate the cost
-            System.TimeSpan tempTimeSpan = DataObject.StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectEndTime()) - DataObject.StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectLastcollectedTime());
+            System.TimeSpan tempTimeSpan = StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectEndTime()) - StaticHelper.getTimeFromJavaLong(casheProject.getUserProjectLastcollectedTime());
             // One gem per full 120 s of the run, truncated. For example, 1000 s costs 8 gems and
             // under 120 s costs 0.
             ObscuredDouble cost = (int)(tempTimeSpan.TotalSeconds / (120));
@@ -557,7 +557,7 @@ public class SellingQueueObject : MonoBehaviour
                     {
                         // The coins are paid out before the gems are deducted.
                         skipProject_dia();
-                        DataObject.StaticHelper.addUserProfileValue_Gem(0 - cost);
+                        StaticHelper.addUserProfileValue_Gem(0 - cost);
                         IconEmitter.GetInstance().Edmit_Coin_2D(Movable, 0, 1, 0.4f, 1f);
                         burstCoin();
                     }
@@ -581,14 +581,14 @@ public class SellingQueueObject : MonoBehaviour
     }
     public void PressUnlock_gems()
     {
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
 
         // The unlock costs a fixed 100 gems. No balance check is made here before deducting.
         PopUpBoxScript.CallConfirmBox_Dia(GameText.getInstance().langMap[100010],
                 delegate ()
                 {
                     sellingQueueScript.OpenSalesMan();
-                    DataObject.StaticHelper.addUserProfileValue_Gem(-100);
+                    StaticHelper.addUserProfileValue_Gem(-100);
                 }
                 , delegate ()
                 {
@@ -598,7 +598,7 @@ public class SellingQueueObject : MonoBehaviour
 
     public void PressUnlock_fdpoint()
     {
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
         if (UserData.getUserSettingMap()[(int)DataObject.UserSetting.UserSettingNameType.UnlockingThroughFDpoints].getItemValue() < 2)
         {
             PopUpBoxScript.CallConfirmBox_Frd(GameText.getInstance().langMap[100009],
@@ -606,7 +606,7 @@ public class SellingQueueObject : MonoBehaviour
                     {
                         // Counts one more friend-point unlock. At 2 the option is no longer
                         // offered.
-                        DataObject.StaticHelper.addUserSettingMapValue((int)DataObject.UserSetting.UserSettingNameType.UnlockingThroughFDpoints, 1);
+                        StaticHelper.addUserSettingMapValue((int)DataObject.UserSetting.UserSettingNameType.UnlockingThroughFDpoints, 1);
                         sellingQueueScript.OpenSalesMan();
                     }
                     , delegate ()
@@ -621,7 +621,7 @@ public class SellingQueueObject : MonoBehaviour
         {
             return;
         }
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
     }
     public void OnDrag()
     {

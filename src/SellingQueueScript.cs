@@ -111,7 +111,7 @@ public class SellingQueueScript : MonoBehaviour, IReadyListener
 
     private void checkingWaiting()
     {
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
     }
 
     /// <summary>
@@ -242,12 +242,12 @@ public class SellingQueueScript : MonoBehaviour, IReadyListener
     public void OpenSalesMan()
     {
 
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
 
         // The cap is raised by one and saved before the list is redrawn from it.
         UserData.setUserProjectCap((ObscuredDouble)((double)UserData.getUserProjectCap() + 1));
 
-        DataObject.StaticHelper.UpdateUserProfile(UserData);
+        StaticHelper.UpdateUserProfile(UserData);
 
         nowMaxSlot = (int)(double)StaticHelper.GetUserProfile().getUserProjectCap();
         checkingWaiting();
@@ -262,7 +262,7 @@ public class SellingQueueScript : MonoBehaviour, IReadyListener
     {
         nowMaxSlot = (int)(double)StaticHelper.GetUserProfile().getUserProjectCap();
         double totalearn = 0;
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
         DataObject.UserProject[] ups = new DataObject.UserProject[nowMaxSlot];
         DateTime[] LastTimes = new DateTime[nowMaxSlot];
         int[] types = new int[nowMaxSlot];
@@ -284,11 +284,11 @@ public class SellingQueueScript : MonoBehaviour, IReadyListener
                     continue;
                 }
                 // Each slot adds the seconds since its last time, limited to its end time.
-                totalearn += Math.Min((Centroide.UnbiasedTime.Instance.Now() - LastTimes[i]).TotalSeconds, (DataObject.StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime()) - LastTimes[i]).TotalSeconds);
+                totalearn += Math.Min((Centroide.UnbiasedTime.Instance.Now() - LastTimes[i]).TotalSeconds, (StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime()) - LastTimes[i]).TotalSeconds);
 
-                if (Centroide.UnbiasedTime.Instance.Now() > DataObject.StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime()))
+                if (Centroide.UnbiasedTime.Instance.Now() > StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime()))
                 {
-                    LastTimes[i] = DataObject.StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime());
+                    LastTimes[i] = StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime());
                     ups[i].setUserProjectLastcollectedTime(ups[i].getUserProjectEndTime());
                     Debug.Log(ups[i].getUserProjectID());
                     if (juniorOrder.Count == 0)
@@ -354,15 +354,15 @@ public class SellingQueueScript : MonoBehaviour, IReadyListener
 
     public void UpDateCollectedTime()
     {
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
         DateTime curtim = Centroide.UnbiasedTime.Instance.Now();
-        DataObject.StaticHelper.UpdateUserProfile(UserData);
+        StaticHelper.UpdateUserProfile(UserData);
     }
 
     public void SomeProjectEnd(int queueId)
     {
-        DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
-        DataObject.StaticHelper.UpdateUserProfile(UserData);
+        DataObject.UserProfile UserData = StaticHelper.GetUserProfile();
+        StaticHelper.UpdateUserProfile(UserData);
         dataInput();
     }
 }

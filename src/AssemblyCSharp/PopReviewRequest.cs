@@ -57,7 +57,7 @@ namespace AssemblyCSharp
         hackId = 1;
       }
 
-      AssemblyCSharp.StaticHelper.addUserProfileValue_Gem (REWARDAMOUNT);
+      StaticHelper.addUserProfileValue_Gem (REWARDAMOUNT);
       SoundFXManager.GetInstance().PlayCollectDiamond();
       Close ();
     }
