@@ -1,0 +1,7 @@
+/// <summary>
+/// Which upgrade list UpgradeItemDatabase loads.
+/// </summary>
+public enum UpgradeItemType {
+	office,
+	avatar
+}
