@@ -1,0 +1,6 @@
+/// <summary>
+/// Told through GameStartUpManager.SubscribeUserSettingUpdate whenever a user setting is added to.
+/// </summary>
+public interface IUserSettingListener {
+	void UserSettingUpdated();
+}
