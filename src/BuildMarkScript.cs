@@ -197,7 +197,7 @@ public class BuildMarkScript : MonoBehaviour
 
         if (casheRoom.getUserShopRoomMoneyPool() > 0)
         {
-            IconEmitter.GetInstance().Edmit_Coin(gameObject, casheRoom.getUserShopRoomMoneyPool());
+            IconEmitter.GetInstance().Edmit_Coin(gameObject, casheRoom.getUserShopRoomMoneyPool(), 1);
 
             // The pool is zeroed only after the emitter has been given the amount, so the coins
             // shown match what was collected.

@@ -154,12 +154,12 @@ public class LateTutorScript : MonoBehaviour
 		// sprite chosen by their face id.
 		if (userEmployee.getEmployeeRarity() > 1)
 		{
-            Speaker.ChangeSpriteWithSize_2D(SpriteChooserHelper.GetInstance().characterStandSC[speakerIndex]);
+            Speaker.ChangeSpriteWithSize_2D(SpriteChooserHelper.GetInstance().characterStandSC.item[speakerIndex]);
         }
 		else
 		{
             // Face ids start at 1, hence the -1 when indexing minionStandSC.
-            Speaker.ChangeSpriteWithSize_2D(SpriteChooserHelper.GetInstance().minionStandSC[userEmployee.getEmployeeCommonFaceId() - 1]);
+            Speaker.ChangeSpriteWithSize_2D(SpriteChooserHelper.GetInstance().minionStandSC.item[userEmployee.getEmployeeCommonFaceId() - 1]);
         }
 		// On iPhone builds, or when isIOSCharMode is on, speaker index 0 is replaced with
 		// minionStandSC[13]. This overrides whichever sprite was chosen above.
@@ -167,7 +167,7 @@ public class LateTutorScript : MonoBehaviour
 		{
 			if (speakerIndex == 0)
 			{
-                Speaker.ChangeSpriteWithSize_2D(SpriteChooserHelper.GetInstance().minionStandSC[13]);
+                Speaker.ChangeSpriteWithSize_2D(SpriteChooserHelper.GetInstance().minionStandSC.item[13]);
             }
 		}
 	}
