@@ -302,7 +302,14 @@ public class GameStartUpManager : MonoBehaviour
                                                                                                                                 //15
                                                                                                                                 InventoryItemDatabase.getInstance().initDatabase(this, () =>
                                                                                                                                   {
-                                                                                                                                      actionAfterDatabase();
+                                                                                                                                      // 16, then 17, which reads 16
+                                                                                                                                      ProjectItemDetailDatabase.getInstance().initDatabase(this, () =>
+                                                                                                                                        {
+                                                                                                                                            ProjectDatabase.getInstance().initDatabase(this, () =>
+                                                                                                                                              {
+                                                                                                                                                  actionAfterDatabase();
+                                                                                                                                              });
+                                                                                                                                        });
                                                                                                                                   });
                                                                                                                             }
                                                                                                                         );
