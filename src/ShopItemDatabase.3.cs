@@ -18,10 +18,11 @@ public partial class ShopItemDatabase : MonoBehaviour
 		int[] itemUnlockLv = { 0, 1, 3, 5, 7, 8 };
 		for (int shop = 1; shop <= 48; shop++) {
 			int lv = roomUnlockLv[shop];
-			// Goods come from the newest ground-floor market open at that level: the supermarket
-			// (goods 1-9), then stationery (11-19) from level 4, cloth (21-29) from 7, electronics
-			// (31-39) from 10 and science (41-49) from 13. Ids 10, 20, 30 and 40 are never used.
-			int market = lv < 4 ? 0 : lv < 7 ? 1 : lv < 10 ? 2 : lv < 13 ? 3 : 4;
+			// Goods come from the newest ground-floor market open when the room can first be built
+			// (office level lv - 1): the supermarket (goods 1-9), then stationery (11-19) from office
+			// level 4, cloth (21-29) from 7, electronics (31-39) from 10 and science (41-49) from 13.
+			// Ids 10, 20, 30 and 40 are never used.
+			int market = lv < 5 ? 0 : lv < 8 ? 1 : lv < 11 ? 2 : lv < 14 ? 3 : 4;
 			shopItemMap.Add(shop, new Dictionary<int, UserShopItem>());
 			for (int id = 1; id <= 5; id++) {
 				UserShopItem item = new UserShopItem();
