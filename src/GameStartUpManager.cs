@@ -302,9 +302,10 @@ public class GameStartUpManager : MonoBehaviour
                                                                                                                                 //15
                                                                                                                                 InventoryItemDatabase.getInstance().initDatabase(this, () =>
                                                                                                                                   {
-                                                                                                                                      // 16, then 17, which reads 16
+                                                                                                                                      // 16
                                                                                                                                       ProjectItemDetailDatabase.getInstance().initDatabase(this, () =>
                                                                                                                                         {
+                                                                                                                                            // 17, which reads 16
                                                                                                                                             ProjectDatabase.getInstance().initDatabase(this, () =>
                                                                                                                                               {
                                                                                                                                                   actionAfterDatabase();
