@@ -302,7 +302,15 @@ public class GameStartUpManager : MonoBehaviour
                                                                                                                                 //15
                                                                                                                                 InventoryItemDatabase.getInstance().initDatabase(this, () =>
                                                                                                                                   {
-                                                                                                                                      actionAfterDatabase();
+                                                                                                                                      // 16
+                                                                                                                                      ProjectItemDetailDatabase.getInstance().initDatabase(this, () =>
+                                                                                                                                        {
+                                                                                                                                            // 17, which reads 16
+                                                                                                                                            ProjectDatabase.getInstance().initDatabase(this, () =>
+                                                                                                                                              {
+                                                                                                                                                  actionAfterDatabase();
+                                                                                                                                              });
+                                                                                                                                        });
                                                                                                                                   });
                                                                                                                             }
                                                                                                                         );
