@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DataObject;
-using LitJson;
 
 public partial class AchievementDatabase : MonoBehaviour
 {

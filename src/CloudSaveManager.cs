@@ -1,7 +1,5 @@
 using System;
 using DataObject;
-using LocalMessage;
-using SmartLocalization;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using System;
 using DataObject;
-using LocalMessage;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,8 +3,6 @@ using UnityEngine.SocialPlatforms;
 
 using DataObject;
 
-using LocalMessage;
-using SmartLocalization;
 
 public class CloudSave_IOS : MonoBehaviour {
 

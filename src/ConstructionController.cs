@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GameDataEditor;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataEditor;
 using System;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using CodeStage.AntiCheat.ObscuredTypes;
 
-using SimpleJSON;
 
 public class InAppPurchaseManager : MonoBehaviour
 {

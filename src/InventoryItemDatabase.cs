@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml.Serialization;
-using SimpleJSON;
-using ES2Internal;
 using CodeStage.AntiCheat;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DataObject;

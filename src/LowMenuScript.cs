@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using Assets;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 using AssemblyCSharp;

@@ -3,13 +3,10 @@ using UnityEngine.UI;
 
 using CodeStage.AntiCheat.ObscuredTypes;
 
-using ES2;
 
 using DataObject; 
-using ClientServerCommon; 
 using AssemblyCSharp; 
 using System.Collections.Generic;
-using SimpleDataBase;
 
 /// <summary>
 /// Lists the coins and items still missing for an action and lets the player fill the gap with

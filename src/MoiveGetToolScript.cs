@@ -2,7 +2,6 @@ using System;
 using AssemblyCSharp;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DataObject;
-using JsonFx.Json;
 using UnityEngine;
 using UnityEngine.UI;
 

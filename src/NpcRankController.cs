@@ -5,7 +5,6 @@ using DataObject;
 using AssemblyCSharp;
 
 using EnhancedUI.EnhancedScroller;
-using UnityEngine.UI.Extensions;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// One rank row. It also forwards drags to the parent ScrollRect, because the row's own pointer

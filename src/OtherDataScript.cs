@@ -5,7 +5,6 @@ using System.Linq;
 
 
 using DataObject;
-using Facebook;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 

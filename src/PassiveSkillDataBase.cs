@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DataObject;
-using Facebook.MiniJSON;
-using Brameno;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>

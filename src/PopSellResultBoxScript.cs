@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ES2;
-using SimpleDataBase;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DataObject;
-using ClientServerCommon;
 using AssemblyCSharp;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DataObject;
 using AssemblyCSharp;
-using LinqTools;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class SmallTutorScript : MonoBehaviour {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DataObject;
-using LinqTools;
 using System;
 using System.Collections.Generic;
 using AssemblyCSharp;

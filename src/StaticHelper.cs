@@ -3,7 +3,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
-using ES2Internal;
 using AssemblyCSharp;
 
 public class StaticHelper: MonoBehaviour

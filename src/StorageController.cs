@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DataObject;
-using EasyMobile;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;

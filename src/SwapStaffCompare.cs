@@ -1,6 +1,4 @@
-using ArabicSupport;
 using AssemblyCSharp;
-using AssemblyCSharp.Component;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using DataObject;
-using LocalMessage;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.UI;
 using TMPro;

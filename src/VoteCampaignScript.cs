@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 using DataObject;
 
-using I2.Loc;
 
 using CodeStage.AntiCheat.ObscuredTypes;
 

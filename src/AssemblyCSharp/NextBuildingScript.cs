@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Linq;
 using UnityEngine.UI;
-using Assets;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 using AssemblyCSharp;

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.Audio;
 using System.Xml.Serialization;
 using UnityEngine.SceneManagement;
-using Facebook;
 using UnityEngine.Advertisements;
 using DataObject;
 using CodeStage.AntiCheat.ObscuredTypes;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DataObject;
-using DataObject.AWSLiveOperationPackage;
-using DataObject.DataObjectConvert;
-using DragonBones;
 using System;
 
 namespace AssemblyCSharp
