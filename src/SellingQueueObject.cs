@@ -5,8 +5,6 @@ using TMPro;
 using DataObject;
 using AssemblyCSharp;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
-using CodeStage.AntiCheat.Common;
 
 /// <summary>
 /// One row of the sales list. A row is in one of five states (running, waiting to start, free,
@@ -423,7 +421,7 @@ public class SellingQueueObject : MonoBehaviour
     /// </summary>
     private void LoopTime()
     {
-        DateTime _Now = Centroide.UnbiasedTime.Instance.Now();
+        DateTime _Now = UnbiasedTime.Instance.Now();
 
         // The unbiased clock is used so that changing the device time does not finish a project
         // early.

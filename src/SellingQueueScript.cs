@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DataObject;
-using CodeStage.AntiCheat.Common;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 
@@ -284,9 +283,9 @@ public class SellingQueueScript : MonoBehaviour, IReadyListener
                     continue;
                 }
                 // Each slot adds the seconds since its last time, limited to its end time.
-                totalearn += Math.Min((Centroide.UnbiasedTime.Instance.Now() - LastTimes[i]).TotalSeconds, (DataObject.StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime()) - LastTimes[i]).TotalSeconds);
+                totalearn += Math.Min((UnbiasedTime.Instance.Now() - LastTimes[i]).TotalSeconds, (DataObject.StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime()) - LastTimes[i]).TotalSeconds);
 
-                if (Centroide.UnbiasedTime.Instance.Now() > DataObject.StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime()))
+                if (UnbiasedTime.Instance.Now() > DataObject.StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime()))
                 {
                     LastTimes[i] = DataObject.StaticHelper.getTimeFromJavaLong(ups[i].getUserProjectEndTime());
                     ups[i].setUserProjectLastcollectedTime(ups[i].getUserProjectEndTime());
@@ -355,7 +354,7 @@ public class SellingQueueScript : MonoBehaviour, IReadyListener
     public void UpDateCollectedTime()
     {
         DataObject.UserProfile UserData = DataObject.StaticHelper.GetUserProfile();
-        DateTime curtim = Centroide.UnbiasedTime.Instance.Now();
+        DateTime curtim = UnbiasedTime.Instance.Now();
         DataObject.StaticHelper.UpdateUserProfile(UserData);
     }
 
