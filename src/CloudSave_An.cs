@@ -7,8 +7,6 @@ using System.IO;
 using DataObject;
 
 
-using LocalMessage;
-using SmartLocalization;
 
 public class CloudSave_An : MonoBehaviour {
 
@@ -36,7 +34,7 @@ public class CloudSave_An : MonoBehaviour {
 		if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
 			OnPlayerConnected();
 		} else {
-			SA_Singleton<GooglePlayConnection>.Instance.Connect();
+			SA_Singleton<GooglePlayConnection>.instance.connect();
 		}
 
 	}
@@ -91,9 +89,9 @@ public class CloudSave_An : MonoBehaviour {
 
 			// Only the first listed save is loaded, by title. With no saves nothing further is
 			// requested.
-			if(SA_Singleton<GooglePlaySavedGamesManager>.Instance.AvailableGameSaves.Count > 0) {
+			if(SA_Singleton<GooglePlaySavedGamesManager>.instance.AvailableGameSaves.Count > 0) {
 				GP_SnapshotMeta gm = SA_Singleton<GooglePlaySavedGamesManager>.instance.AvailableGameSaves[0];
-				SA_Singleton<GooglePlaySavedGamesManager>.Instance.LoadSpanshotByName(gm.Title);
+				SA_Singleton<GooglePlaySavedGamesManager>.instance.LoadSpanshotByName(gm.Title);
 			}
 		}
 		else {
@@ -105,7 +103,7 @@ public class CloudSave_An : MonoBehaviour {
 	void ActionGameSaveLoaded(GP_SpanshotLoadResult result) {
 
 		CloudSaveManager.GetInstance ().loadingText.gameObject.SetActive (false);
-		Debug.Log ("ActionGameSaveLoaded: " + result.Message);
+		Debug.Log ("ActionGameSaveLoaded: " + result.message);
 		if (result.isSuccess) {
 			// A null profile means the bytes could not be turned into a profile.
 			UserProfile loadedProfile = StaticHelper.ByteArrayToUserProfile(result.Snapshot.bytes);

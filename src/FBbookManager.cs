@@ -119,7 +119,7 @@ public class FBbookManager : MonoBehaviour , IReadyListener {
 
         someChecking();
 
-        SA_Singleton<AndroidTwitterManager>.Instance.Init();
+        SA_Singleton<AndroidTwitterManager>.instance.Init();
        
     }
 
@@ -505,7 +505,7 @@ public class FBbookManager : MonoBehaviour , IReadyListener {
           // The handler is added on every call and removed inside the callback, so each load is
           // meant to pair with exactly one completion.
           SPFacebook.OnFriendsDataRequestCompleteAction += OnFriendsDataLoaded;
-          SA_Singleton<SPFacebook>.Instance.LoadFrientdsInfo(5);
+          SA_Singleton<SPFacebook>.instance.LoadFrientdsInfo(5);
             } else {
             connect();
             }

@@ -478,7 +478,7 @@ public class FBbookManagerII : MonoBehaviour, IReadyListener
         if (IsAuntificated == true)
         {
             SPFacebook.OnFriendsDataRequestCompleteAction += OnFriendsDataLoaded;
-            SA_Singleton<SPFacebook>.Instance.LoadFrientdsInfo(5);
+            SA_Singleton<SPFacebook>.instance.LoadFrientdsInfo(5);
         }
         else
         {

@@ -3,13 +3,13 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 public class NativePlugin_An : MonoBehaviour {
 	public void ShowAchievementUI() {
-		GooglePlayManager.Instance.ShowAchievementsUI();
+		GooglePlayManager.instance.ShowAchievementsUI();
 	}
 
 	/// <summary>
 	/// The score is ignored; each call adds exactly one step to the achievement.
 	/// </summary>
 	public void SubmitAchievement(string ID, ObscuredDouble score) {
-		GooglePlayManager.Instance.IncrementAchievementById(ID, 1);
+		GooglePlayManager.instance.IncrementAchievementById(ID, 1);
 	}
 }

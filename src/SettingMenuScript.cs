@@ -394,14 +394,14 @@ public class SettingMenuScript : MonoBehaviour
 
 	public void OpenLeaderBoard(){
 		if (Application.platform == RuntimePlatform.Android) {
-			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
+			if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
 				OnConnectGoogleForLeaderboard ();
 			} else {
 				// Subscribed only when not yet connected and never removed here except in
 				// OnDestroy, so repeated presses before a connection completes add the handler
 				// more than once and submit scores once per subscription.
 				GooglePlayConnection.ActionPlayerConnected += OnConnectGoogleForLeaderboard;
-				GooglePlayConnection.Instance.Connect ();
+				GooglePlayConnection.instance.connect ();
 			}
 		//check is authenticated
 		} else if (GameCenterManager.IsPlayerAuthenticated == true) {
@@ -422,7 +422,7 @@ public class SettingMenuScript : MonoBehaviour
 		SubmitScore ();
 	}
 	private void GooglePlaySubmittedScore(GP_LeaderboardResult result) {
-		GooglePlayManager.Instance.ShowLeaderBoardsUI();
+		GooglePlayManager.instance.ShowLeaderBoardsUI();
 	}
 
 	/// <summary>
@@ -433,13 +433,13 @@ public class SettingMenuScript : MonoBehaviour
 		// The setting value is an ObscuredDouble, so it is read as double first and then truncated
 		// to long; for example 1234.9 reports 1234.
 		long NetWorth = (long) (double)StaticHelper.getUserSettingMapItem(1506).getItemValue();
-		GooglePlayManager.Instance.SubmitScoreById (GameText.getInstance ().langMap[NETWORTH_TEXT_ID], NetWorth_id, NetWorth);
+		GooglePlayManager.instance.SubmitScoreById (GameText.getInstance ().langMap[NETWORTH_TEXT_ID], NetWorth_id, NetWorth);
 		// The office level is narrowed through int before widening to long, so it must stay within
 		// int range.
 		long MaxFloor = (int) StaticHelper.GetUserProfile ().getUserOfficeLv ();
-		GooglePlayManager.Instance.SubmitScoreById (GameText.getInstance ().langMap[MAXFLOOR_TEXT_ID], Floor_id, MaxFloor);
+		GooglePlayManager.instance.SubmitScoreById (GameText.getInstance ().langMap[MAXFLOOR_TEXT_ID], Floor_id, MaxFloor);
 		long MaxVisitor = (long) (double)StaticHelper.GetTotalVisitor();
-		GooglePlayManager.Instance.SubmitScoreById (GameText.getInstance ().langMap[MAXVISITOR_TEXT_ID], Customer_id, MaxVisitor);
+		GooglePlayManager.instance.SubmitScoreById (GameText.getInstance ().langMap[MAXVISITOR_TEXT_ID], Customer_id, MaxVisitor);
 	}
 
 	public void SubmitScore_iOS () {

@@ -8,7 +8,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using UnityEngine.SocialPlatforms;
-using SA.Common.Pattern;
 
 public class SmallUIScript : MonoBehaviour, IReadyListener {
 
@@ -75,7 +74,7 @@ public class SmallUIScript : MonoBehaviour, IReadyListener {
         SetUserExpUI();
 
         SA_Singleton<SPFacebook>.instance.Init();
-        SA_Singleton<AndroidTwitterManager>.Instance.Init();
+        SA_Singleton<AndroidTwitterManager>.instance.Init();
 
         // check fake player ;
         CheckFakeProfile();
