@@ -113,6 +113,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator double(ObscuredDouble value) { return value.value; }
 
+		/// <summary>As an int widens to a double.</summary>
+		public static implicit operator ObscuredDouble(ObscuredInt value) { return new ObscuredDouble((int)value); }
+
 		public static ObscuredDouble operator ++(ObscuredDouble v) { return new ObscuredDouble((double)(v.value + 1)); }
 
 		public static ObscuredDouble operator --(ObscuredDouble v) { return new ObscuredDouble((double)(v.value - 1)); }
