@@ -116,6 +116,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		/// <summary>As an int widens to a double.</summary>
 		public static implicit operator ObscuredDouble(ObscuredInt value) { return new ObscuredDouble((int)value); }
 
+		/// <summary>The plain value (SpecialFirmCenterScript reads it this way).</summary>
+		public double toDouble() { return value; }
+
 		public static ObscuredDouble operator ++(ObscuredDouble v) { return new ObscuredDouble((double)(v.value + 1)); }
 
 		public static ObscuredDouble operator --(ObscuredDouble v) { return new ObscuredDouble((double)(v.value - 1)); }
