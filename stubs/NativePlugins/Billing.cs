@@ -133,7 +133,7 @@ public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
 
 	public void buyProduct(string productId)
 	{
-		var error = new ISN_Error { Code = 0, Description = "The store is unavailable" };
+		var error = new ISN_Error { Code = 0, Description = "The store is unavailable" }; // StoreKit's SKErrorUnknown
 		OnTransactionComplete?.Invoke(new IOSStoreKitResult { ProductIdentifier = productId, State = InAppPurchaseState.Failed, Error = error });
 	}
 
