@@ -21,7 +21,7 @@ namespace AssemblyCSharp
         public void OnMainTap()
         {
             ManagerNPC.GetInstance().MoveNext();
-            CoinAutoMaker.GetInstance().Edmit_Coin(ManagerNPC.GetInstance().gameObject, 20d);
+            IconEmitter.GetInstance().Edmit_Coin(ManagerNPC.GetInstance().gameObject, 20d, 1);
         }
     }
 }
