@@ -787,7 +787,7 @@ public class HirePageScript : MonoBehaviour {
 			{
 				
 				animate_ITL.ExtraItem[1].GetComponent<SpeechTyper>().TypeSpeech(
-					100196);
+					100196, 1f);
 			}
 
 		);

@@ -8,6 +8,13 @@ namespace DataObject{
 	/// </summary>
 	[System.Serializable]
 	public  class UserSetting : AbstractContent {
+		/// <summary>
+		/// Setting keys read by name. Friend-point slot unlocks count in the friend sales slot
+		/// setting (GameKey.UserSettingMapItem.FriendSalesSlotNum).
+		/// </summary>
+		public enum UserSettingNameType {
+			UnlockingThroughFDpoints = 1200
+		}
 		private ObscuredInt itemId=0;
 		private ObscuredDouble itemValue=0;
 		private ObscuredDouble itemFinishTime=0;
