@@ -71,8 +71,8 @@ public class SaveDataManager : MonoBehaviour {
         }
         catch (Exception e)
         {
-            // Catches only failures that happen while creating or starting the thread. An
-            // exception inside SaveInternal is not caught here.
+            // Catches failures that happen while creating or starting the thread; SaveInternal
+            // logs its own.
             Debug.LogError(e.ToString());
         }
     }
@@ -83,14 +83,21 @@ public class SaveDataManager : MonoBehaviour {
         // which waiting saves run is not guaranteed.
         lock(locker)
         {
-            // The backup goes to a separate file, so a failed main save does not overwrite it.
-            if (!isBackupSave)
+            try
             {
-                ES2.Save(StaticHelper.UserProfileToByteArray(), filePath + "savedGames?encrypt=true&password=" + password);
+                // The backup goes to a separate file, so a failed main save does not overwrite it.
+                if (!isBackupSave)
+                {
+                    ES2.Save(StaticHelper.UserProfileToByteArray(), filePath + "savedGames?encrypt=true&password=" + password);
+                }
+                else
+                {
+                    ES2.Save(StaticHelper.UserProfileToByteArray(), filePath + "savedGamesBackup?encrypt=true&password=" + password);
+                }
             }
-            else
+            catch (Exception e)
             {
-                ES2.Save(StaticHelper.UserProfileToByteArray(), filePath + "savedGamesBackup?encrypt=true&password=" + password);
+                Debug.LogError(e.ToString());
             }
         }
     }

@@ -6,8 +6,8 @@ public class SciValueFormatTests
 {
 	public SciValueFormatTests()
 	{
-		// GameText.intTextList builds the unit map this way once the text table has loaded.
-		SciValueFormat.InitSciValueMap();
+		// GameText's table load (the first step of the start) sets up the unit map.
+		TestGame.Start();
 	}
 
 	[Fact]

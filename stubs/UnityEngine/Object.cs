@@ -448,7 +448,21 @@ namespace UnityEngine
 				var result = m.Invoke(m.IsStatic ? null : mb, null);
 				if (result is IEnumerator routine && !mb.destroyed && mb.gameObject.activeInHierarchy) mb.StartCoroutine(routine);
 			}
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, mb); }
+			catch (TargetInvocationException e) { Report(e.InnerException ?? e, mb, name); }
+		}
+
+		static readonly HashSet<string> reported = new HashSet<string>();
+
+		/// <summary>
+		/// Logs an exception that a message threw, as Unity does. The same failure again (e.g. every frame) is logged once.
+		/// A null reference names the behaviour's scene references to the game's own objects that no scene wired here.
+		/// </summary>
+		static void Report(Exception e, MonoBehaviour mb, string message)
+		{
+			if (!reported.Add(mb.GetType().Name + message + e.GetType().Name + e.StackTrace)) return;
+			var unwired = e is NullReferenceException ? string.Join(", ", SceneFields.Unwired(mb)) : "";
+			Debug.LogException(e, mb);
+			if (unwired.Length > 0) Debug.LogWarning(mb.GetType().Name + "." + message + ": scene references not wired here: " + unwired);
 		}
 
 		internal static bool Send(MonoBehaviour mb, string name, object value)
@@ -460,7 +474,7 @@ namespace UnityEngine
 				var result = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { value } : null);
 				if (result is IEnumerator routine) mb.StartCoroutine(routine);
 			}
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, mb); }
+			catch (TargetInvocationException e) { Report(e.InnerException ?? e, mb, name); }
 			return true;
 		}
 	}
@@ -486,9 +500,20 @@ namespace UnityEngine
 			foreach (var f in Serialized(c.GetType()))
 			{
 				var type = f.FieldType;
-				if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract || type.Assembly != EngineAssembly || f.GetValue(c) != null) continue;
-				f.SetValue(c, Blank(type, f.Name, c.transform));
+				if (f.GetValue(c) != null) continue;
+				// Unity's serializer never leaves a serialized array or list null: unwired, it is empty.
+				if (type.IsArray && type.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(type.GetElementType(), 0));
+				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(type));
+				else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.Assembly == EngineAssembly) f.SetValue(c, Blank(type, f.Name, c.transform));
 			}
+		}
+
+		/// <summary>The serialized references to the game's own behaviours that no scene has wired (still null).</summary>
+		internal static IEnumerable<string> Unwired(Component c)
+		{
+			foreach (var f in Serialized(c.GetType()))
+				if (typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != EngineAssembly && f.GetValue(c) == null)
+					yield return f.Name;
 		}
 
 		internal static Object Blank(Type type, string name, Transform parent)

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The game's tables and profile live in static singletons, so the tests share one process-wide start and run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game once per test process as the scene does: GameStartUpManager wakes with its test flags,
+/// its Awake runs the table chain and builds the test profile. What the start logged as an error is kept.
+/// </summary>
+public static class TestGame
+{
+	static bool started;
+	public static readonly List<string> StartErrors = new List<string>();
+
+	public static void Start()
+	{
+		if (started) return;
+		started = true;
+		Application.SetDataFolder(Path.Combine(Path.GetTempPath(), "tower-tests-" + Guid.NewGuid().ToString("N")));
+		Action<LogType, string> collect = (type, text) => { if (type == LogType.Error || type == LogType.Exception) StartErrors.Add(text); };
+		Debug.LogWritten += collect;
+		var go = new GameObject("GameStartUpManager");
+		go.SetActive(false);
+		var manager = go.AddComponent<GameStartUpManager>();
+		manager.isTesting = true;
+		manager.isSkipTutor = true;
+		go.SetActive(true);
+		Debug.LogWritten -= collect;
+	}
+}
