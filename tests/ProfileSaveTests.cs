@@ -66,6 +66,17 @@ public class ProfileSaveTests
 	}
 
 	[Fact]
+	public void ProfileCopiedThroughTheCloudByteArrayIsTheSameProfile()
+	{
+		TestGame.Start();
+		UserProfile live = StaticHelper.GetUserProfile();
+		UserProfile copy = StaticHelper.ByteArrayToUserProfile(StaticHelper.UserProfileToByteArray());
+		Assert.NotNull(copy);
+		Assert.NotSame(live, copy);
+		Assert.Equal(Save(live), Save(copy));
+	}
+
+	[Fact]
 	public void ProfileComesBackUnchangedAfterSaveAndReload()
 	{
 		UserProfile profile = new UserProfile();
