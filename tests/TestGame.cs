@@ -31,4 +31,19 @@ public static class TestGame
 		go.SetActive(true);
 		Debug.LogWritten -= collect;
 	}
+
+	/// <summary>A fresh test profile (skipped intro: one room per unlock level), as the start's test flags build it.</summary>
+	public static DataObject.UserProfile NewProfile()
+	{
+		Start();
+		fakeProfile.MakeFakeProfile(true, false, false, false, false);
+		return StaticHelper.GetUserProfile();
+	}
+
+	/// <summary>The scene's behaviour of type T: the one awake in the scene, or a new one on its own object.</summary>
+	public static T Scene<T>() where T : MonoBehaviour
+	{
+		T found = Object.FindObjectOfType<T>();
+		return found != null ? found : new GameObject(typeof(T).Name).AddComponent<T>();
+	}
 }
