@@ -43,7 +43,7 @@ public static class TestGame
 	/// <summary>The scene's behaviour of type T: the one awake in the scene, or a new one on its own object.</summary>
 	public static T Scene<T>() where T : MonoBehaviour
 	{
-		T found = Object.FindObjectOfType<T>();
+		T found = UnityEngine.Object.FindObjectOfType<T>();
 		return found != null ? found : new GameObject(typeof(T).Name).AddComponent<T>();
 	}
 }
