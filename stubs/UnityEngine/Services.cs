@@ -233,7 +233,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// TextAssets are read from the text files shipped under the game's Resources folder (path + ".txt");
-	/// art (sprites, textures, sounds, materials, fonts) is a blank placeholder; prefabs are not shipped, so they load as null.
+	/// art (sprites, textures, sounds, materials, fonts) is a blank placeholder; prefabs are not shipped, so they load as null
+	/// unless a test has shipped one (Ship).
 	/// </summary>
 	public static class Resources
 	{
@@ -243,8 +244,14 @@ namespace UnityEngine
 
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
+		static readonly Dictionary<string, Object> shipped = new Dictionary<string, Object>();
+
+		/// <summary>Ships an asset at a path, as a build holding that prefab would: a test builds the few prefabs its job loads.</summary>
+		public static void Ship(string path, Object asset) { shipped[path] = asset; }
+
 		public static Object Load(string path, Type type)
 		{
+			if (shipped.TryGetValue(path, out var asset) && type.IsInstanceOfType(asset)) return asset;
 			var file = Path.Combine(Root, path + ".txt");
 			if ((type == typeof(Object) || type == typeof(TextAsset)) && File.Exists(file))
 				return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
@@ -275,10 +282,13 @@ namespace UnityEngine
 
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 
-		/// <summary>A folder of art loads as one blank placeholder; there are no other shipped assets to list.</summary>
+		/// <summary>
+		/// A folder of art loads as six blank placeholders, the frames of a walking strip as the game reads them
+		/// (front and rear walks index frames 0 to 5); there are no other shipped assets to list.
+		/// </summary>
 		public static Object[] LoadAll(string path, Type type)
 		{
-			if (IsArt(type)) return new[] { Blank(type, path) };
+			if (IsArt(type)) return Enumerable.Range(0, 6).Select(i => Blank(type, path)).ToArray();
 			var dir = Path.Combine(Root, path);
 			if (Directory.Exists(dir) && (type == typeof(TextAsset) || type == typeof(Object)))
 				return Directory.GetFiles(dir, "*.txt").Select(f => (Object)new TextAsset(File.ReadAllText(f)) { name = Path.GetFileNameWithoutExtension(f) }).ToArray();

@@ -1,0 +1,117 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// The staff pages' prefabs are not shipped. A page here is made as its prefab would hold it: its serialized
+/// arrays of objects get blank slots (a slot object carries a text, an image, a button, a sprite chooser and
+/// child objects), and its unwired references
+/// to the game's own behaviours get blank ones, filled the same way; a reference to a scene singleton gets the
+/// scene's one (TestGame.Scene).
+/// </summary>
+public static class StaffRig
+{
+	const int Slots = 20;
+
+	/// <summary>A page or panel of type T as its prefab holds it: filled before it wakes.</summary>
+	public static T Page<T>() where T : MonoBehaviour
+	{
+		return (T)Make(typeof(T), null, 4);
+	}
+
+	/// <summary>The scene's singleton of type T, with its unwired slots filled.</summary>
+	public static T Single<T>() where T : MonoBehaviour
+	{
+		T single = TestGame.Scene<T>();
+		Fill(single, 3);
+		return single;
+	}
+
+	static GameObject assets;
+
+	/// <summary>A prefab of a T shipped at a path (Resources.Ship), filled as a page is; it waits under an inactive holder, its copies wake.</summary>
+	public static T Ship<T>(string path) where T : MonoBehaviour
+	{
+		if (assets == null) { assets = new GameObject("Assets"); assets.SetActive(false); }
+		T prefab = (T)Make(typeof(T), assets.transform, 4);
+		Resources.Ship(path, prefab.gameObject);
+		return prefab;
+	}
+
+	static Component Make(Type type, Transform parent, int depth)
+	{
+		GameObject go = new GameObject(type.Name);
+		go.SetActive(false);
+		go.transform.SetParent(parent, false);
+		Dress(go);
+		Component made = go.GetComponent(type) ?? go.AddComponent(type);
+		if (made is MonoBehaviour && depth > 0) Fill(made, depth - 1);
+		go.SetActive(true);
+		return made;
+	}
+
+	static object Slot(Type type, Transform parent, int depth)
+	{
+		if (type != typeof(GameObject)) return Make(type, parent, depth);
+		GameObject go = new GameObject("slot");
+		go.transform.SetParent(parent, false);
+		Dress(go);
+		go.AddComponent<SpriteChooser>();
+		ChildRedirector children = go.AddComponent<ChildRedirector>();
+		for (int i = 0; i < children.ObjectMap.Length; i++)
+		{
+			children.ObjectMap[i] = new GameObject("child");
+			children.ObjectMap[i].transform.SetParent(go.transform, false);
+			Dress(children.ObjectMap[i]);
+		}
+		return go;
+	}
+
+	/// <summary>A blank object of the page carries what the page's code reads off such objects: a text, an image, a button.</summary>
+	static void Dress(GameObject go)
+	{
+		if (go.GetComponent<Text>() == null) go.AddComponent<Text>();
+		if (go.GetComponent<Image>() == null) go.AddComponent<Image>();
+		if (go.GetComponent<Button>() == null) go.AddComponent<Button>();
+	}
+
+	static bool IsSingleton(Type type)
+	{
+		foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if (f.FieldType == type) return true;
+		return false;
+	}
+
+	static void Fill(Component c, int depth)
+	{
+		for (Type t = c.GetType(); t.Assembly != typeof(MonoBehaviour).Assembly; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+				Type type = f.FieldType;
+				Type element = type.IsArray ? type.GetElementType() : null;
+				if (element == typeof(GameObject) || (element != null && typeof(Component).IsAssignableFrom(element)))
+				{
+					Array slots = (Array)f.GetValue(c);
+					if (slots != null && slots.Length >= Slots && Array.IndexOf(slots, null) < 0) continue;
+					slots = Array.CreateInstance(element, Slots);
+					for (int i = 0; i < Slots; i++) slots.SetValue(Slot(element, c.transform, depth), i);
+					f.SetValue(c, slots);
+				}
+				else if (type.Assembly == typeof(MonoBehaviour).Assembly && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+				{
+					Object blank = (Object)f.GetValue(c);
+					if (blank != null && !(blank is Transform) || blank is RectTransform) Dress(blank is GameObject ? (GameObject)blank : ((Component)blank).gameObject);
+				}
+				else if (typeof(MonoBehaviour).IsAssignableFrom(type) && f.GetValue(c) == null)
+				{
+					if (IsSingleton(type))
+						f.SetValue(c, typeof(TestGame).GetMethod("Scene").MakeGenericMethod(type).Invoke(null, null));
+					else
+						f.SetValue(c, Make(type, c.transform, depth));
+				}
+			}
+	}
+}
