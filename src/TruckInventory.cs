@@ -280,7 +280,7 @@ public class TruckInventory : MonoBehaviour, IReadyListener {
 		}
 
 		System.Action toDo = delegate() {
-			EntranceScript.GetInstance().TruckGoRefill(-1);
+			EntranceScript.GetInstance().TruckGoRefill(truckId);
 		} ;
 
 		// Tutorial step 2 shows the driver's manager dialogue first, and the truck leaves only

@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 /// <summary>
 /// The staff pages' prefabs are not shipped. A page here is made as its prefab would hold it: its serialized
 /// arrays of objects get blank slots (a slot object carries a text, an image, a button, a sprite chooser and
-/// child objects), and its unwired references
+/// child objects; a sprite sheet holds 128 blank sprites), and its unwired references
 /// to the game's own behaviours get blank ones, filled the same way; a reference to a scene singleton gets the
 /// scene's one (TestGame.Scene).
 /// </summary>
@@ -27,6 +27,14 @@ public static class StaffRig
 		T single = TestGame.Scene<T>();
 		Fill(single, 3);
 		return single;
+	}
+
+	/// <summary>A component T added to an object of a page, filled as the page is.</summary>
+	public static T Add<T>(GameObject go) where T : MonoBehaviour
+	{
+		T added = go.AddComponent<T>();
+		Fill(added, 3);
+		return added;
 	}
 
 	static GameObject assets;
@@ -73,7 +81,7 @@ public static class StaffRig
 	static void Dress(GameObject go)
 	{
 		if (go.GetComponent<Text>() == null) go.AddComponent<Text>();
-		if (go.GetComponent<Image>() == null) go.AddComponent<Image>();
+		if (go.GetComponent<Image>() == null) go.AddComponent<Image>().sprite = Resources.Load<Sprite>(go.name);
 		if (go.GetComponent<Button>() == null) go.AddComponent<Button>();
 	}
 
@@ -92,7 +100,13 @@ public static class StaffRig
 				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 				Type type = f.FieldType;
 				Type element = type.IsArray ? type.GetElementType() : null;
-				if (element == typeof(GameObject) || (element != null && typeof(Component).IsAssignableFrom(element)))
+				if (element == typeof(Sprite))
+				{
+					Sprite[] sheet = new Sprite[128];
+					for (int i = 0; i < sheet.Length; i++) sheet[i] = Resources.Load<Sprite>(f.Name);
+					f.SetValue(c, sheet);
+				}
+				else if (element == typeof(GameObject) || (element != null && typeof(Component).IsAssignableFrom(element)))
 				{
 					Array slots = (Array)f.GetValue(c);
 					if (slots != null && slots.Length >= Slots && Array.IndexOf(slots, null) < 0) continue;

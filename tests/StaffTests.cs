@@ -1,6 +1,8 @@
+using System.Linq;
 using AssemblyCSharp;
 using DataObject;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 /// <summary>Jobs of the staff: hiring, promotion, assigning managers and drivers, trips.</summary>
@@ -17,6 +19,7 @@ public class StaffTests
 		StaffRig.Single<MovingCharHelper>();
 		StaffRig.Single<BigUIScript>();
 		StaffRig.Single<NextBuildingScript>();
+		StaffRig.Single<SmallUIScript>();
 		StaffRig.Ship<TextInputter>("Ellis/NotificationText");
 	}
 
@@ -73,5 +76,47 @@ public class StaffTests
 		Assert.Equal(2, (int)ue.getEmployeeExp());
 		Assert.Equal(points - 60, (double)profile.getUserFriendPts());
 		Assert.Equal(1, (double)profile.getUserSettingMap()[1401].getItemValue());
+	}
+
+	/// <summary>The swap page's cell of the employee is tapped, then the pop-up's confirm button.</summary>
+	static void PickOnSwapPage(UserEmployee ue)
+	{
+		SwapStaffPageManager page = SwapStaffPageManager.GetInstance();
+		Object.FindObjectsOfType<SwapEmployeeObject>().First(cell => cell.GetCacheEmployee() == ue).OnClick();
+		page.GetComponentsInChildren<StaffPagePopUpInfo>().First(pop => pop != page.popDetailRef).ConfirmClick();
+	}
+
+	[Fact]
+	public void ATruckGetsTheDriverPickedOnTheSwapPage()
+	{
+		StaffRig.Ship<SwapStaffPageManager>("Melranor/SwapStaffPage_Pf");
+		UserEmployee ue = profile.getUserEmployeeMap()[12];
+		TruckInventory panel = StaffRig.Single<TruckInventory>();
+		panel.Open(1);
+
+		panel.OnClickDriver();
+		PickOnSwapPage(ue);
+
+		Assert.Same(ue, profile.getUserTruckMap()[1].getUserShopRoomEmployeeMap()[1]);
+		Assert.Equal(-1, (int)ue.getEmployeeWorkingFloor());
+	}
+
+	[Fact]
+	public void RefillingATruckPaysCoinsStocksUpAndSendsThatTruckOut()
+	{
+		EntranceScript entrance = StaffRig.Single<EntranceScript>();
+		EngineLoop.Frame(0.1f);
+		profile.getUserTruckMap()[1].getUserShopRoomEmployeeMap().Add(1, profile.getUserEmployeeMap()[12]);
+		profile.getUserProjectInventoryMap().Add(2, fakeProfile.CreateInventory(2, 0));
+		TruckInventory panel = StaffRig.Single<TruckInventory>();
+		panel.Open(1);
+		double coins = profile.getUserCoins();
+
+		panel.OnClickRefill();
+
+		Assert.Equal(coins - 20, (double)profile.getUserCoins());
+		Assert.True(StaticHelper.getTimeFromJavaLong(profile.getUserTruckMap()[1].getUserBuildUpradeFinishTime()) > System.DateTime.Now.AddSeconds(170));
+		Assert.Equal(5, (double)profile.getUserProjectInventoryMap()[2].getItemValue());
+		Assert.True(LeanTween.isTweening(entrance.trucks[0]));
 	}
 }
