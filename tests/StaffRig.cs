@@ -66,7 +66,7 @@ public static class StaffRig
 		GameObject go = new GameObject("slot");
 		go.transform.SetParent(parent, false);
 		Dress(go);
-		go.AddComponent<SpriteChooser>();
+		Fill(go.AddComponent<SpriteChooser>(), 0);
 		ChildRedirector children = go.AddComponent<ChildRedirector>();
 		for (int i = 0; i < children.ObjectMap.Length; i++)
 		{
@@ -77,12 +77,14 @@ public static class StaffRig
 		return go;
 	}
 
-	/// <summary>A blank object of the page carries what the page's code reads off such objects: a text, an image, a button.</summary>
+	/// <summary>A blank object of the page carries what the page's code reads off such objects: a text, an image, a button, a canvas.</summary>
 	static void Dress(GameObject go)
 	{
 		if (go.GetComponent<Text>() == null) go.AddComponent<Text>();
-		if (go.GetComponent<Image>() == null) go.AddComponent<Image>().sprite = Resources.Load<Sprite>(go.name);
+		Image image = go.GetComponent<Image>() ?? go.AddComponent<Image>();
+		if (image.sprite == null) image.sprite = Resources.Load<Sprite>(go.name);
 		if (go.GetComponent<Button>() == null) go.AddComponent<Button>();
+		if (go.GetComponent<Canvas>() == null) go.AddComponent<Canvas>();
 	}
 
 	static bool IsSingleton(Type type)

@@ -119,4 +119,138 @@ public class StaffTests
 		Assert.Equal(5, (double)profile.getUserProjectInventoryMap()[2].getItemValue());
 		Assert.True(LeanTween.isTweening(entrance.trucks[0]));
 	}
+
+	/// <summary>The logistics page as PopUpBoxScript.CallLogistics opens it: a driver slot shows the driver walking and the speed counted.</summary>
+	static LogisticsScript LogisticsPage()
+	{
+		StaffRig.Ship<SwapStaffPageManager>("Melranor/SwapStaffPage_Pf");
+		StaffRig.Single<LogisticsWalkingScript>();
+		LogisticsScript page = StaffRig.Page<LogisticsScript>();
+		foreach (GameObject text in page.ITL.TextItems) text.AddComponent<SelfTextCountingLabel>();
+		ImageTextLinker2D slot = StaffRig.Add<ImageTextLinker2D>(page.char_pf);
+		slot.TextItems[0].AddComponent<SelfTextCountingLabel>();
+		StaffRig.Add<CharRepeatWalking>(slot.ImageItem[0]);
+		page.Setup();
+		page.Opening();
+		return page;
+	}
+
+	[Fact]
+	public void BuyingTheSecondLogisticsSlotCostsFiftyFriendPoints()
+	{
+		LogisticsScript page = LogisticsPage();
+		double points = profile.getUserFriendPts();
+
+		page.BuyNextSlot();
+
+		Assert.Equal(2, (double)profile.getUserSettingMap()[1201].getItemValue());
+		Assert.Equal(points - 50, (double)profile.getUserFriendPts());
+	}
+
+	[Fact]
+	public void ALogisticsSlotGetsTheDriverPickedAndLetsHimGo()
+	{
+		LogisticsScript page = LogisticsPage();
+		GameObject slot = page.char_parent.Find("1").gameObject;
+		UserEmployee ue = profile.getUserEmployeeMap()[12];
+
+		page.PickChar(slot);
+		PickOnSwapPage(ue);
+
+		Assert.Same(ue, profile.getUserTruckMap()[1].getUserShopRoomEmployeeMap()[1]);
+		Assert.Equal(-1, (int)ue.getEmployeeWorkingFloor());
+		Assert.Equal(9, (int)ue.getEmployeeWorkingState());
+
+		page.RemoveChar(slot);
+
+		Assert.False(profile.getUserTruckMap()[1].getUserShopRoomEmployeeMap().ContainsKey(1));
+		Assert.Equal(0, (int)ue.getEmployeeWorkingFloor());
+		Assert.Equal(0, (int)ue.getEmployeeWorkingState());
+	}
+
+	/// <summary>The trip page as EntranceScript.ClickAirjet opens it, trip slot 1 shown.</summary>
+	static TrippingPageObject TripPage()
+	{
+		StaffRig.Ship<SwapStaffPageManager>("Melranor/SwapStaffPage_Pf");
+		TrippingManager manager = StaffRig.Page<TrippingManager>();
+		StaffRig.Add<SpeechTyper>(manager.PageObject.EmployeeLog.gameObject);
+		manager.Setup();
+		manager.MoveIn();
+		return manager.PageObject;
+	}
+
+	/// <summary>Employee 12 has been on trip slot 1 with a budget of 2000 coins since the given time.</summary>
+	UserTripping OnTrip(System.TimeSpan ago, int state)
+	{
+		UserTripping trip = profile.getUserTripMap()[1];
+		trip.setUserTripEmployeeIndex(12);
+		trip.setUserTripDuration(2000);
+		trip.setUserTripStartTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now - ago));
+		profile.getUserEmployeeMap()[12].setEmployeeWorkingState(state);
+		profile.getUserEmployeeMap()[12].setEmployeeWorkingFloor(-100);
+		return trip;
+	}
+
+	[Fact]
+	public void SendingAnEmployeeOnATripStoresTheChosenBudget()
+	{
+		TrippingPageObject page = TripPage();
+		UserEmployee ue = profile.getUserEmployeeMap()[12];
+
+		page.AssignEmployee();
+		PickOnSwapPage(ue);
+		page.ChooseBudget(1);
+		page.GoTrip();
+
+		UserTripping trip = profile.getUserTripMap()[1];
+		Assert.Equal(12, (int)trip.getUserTripEmployeeIndex());
+		Assert.Equal(2000, (double)trip.getUserTripDuration());
+		Assert.Equal(4, (int)ue.getEmployeeWorkingState());
+		Assert.Equal(-100, (int)ue.getEmployeeWorkingFloor());
+	}
+
+	[Fact]
+	public void ATripFindsItemsByTheTimeItsBudgetBuys()
+	{
+		UserTripping trip = OnTrip(System.TimeSpan.FromHours(2), 4);
+		TripPage();
+
+		EngineLoop.Run(1.2f, 0.1f);
+
+		// 2000 coins buy 2000 / (20 - speed 4) * 20 = 2500 s; charisma 5 finds (5 + 1) per 7200 s.
+		Assert.Equal(2, trip.getUserTripItemMap().Count);
+	}
+
+	[Fact]
+	public void CallingATripBackAtOnceCostsGemsForTheWayHome()
+	{
+		OnTrip(System.TimeSpan.FromMinutes(20), 4);
+		TrippingPageObject page = TripPage();
+		double gems = profile.getUserDiamond();
+
+		page.Comeback();
+		page.ComBack_Immi();
+
+		Assert.Equal(6, (int)profile.getUserEmployeeMap()[12].getEmployeeWorkingState());
+		Assert.Equal(gems - 2, (double)profile.getUserDiamond(), 1);
+	}
+
+	[Fact]
+	public void CollectingATripsFindsStoresThemAndFreesTheEmployee()
+	{
+		UserTripping trip = OnTrip(System.TimeSpan.FromHours(3), 6);
+		trip.setUserTripBackEndTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-1)));
+		trip.getUserTripItemMap().Add(1, ItemDatabase.getInstance().GetItemMap()[1001]);
+		int stored = profile.getUserEmployeeItemMap().Count;
+		profile.setUserEmployeeItemMaxInventory(stored + 1);
+		StaffRig.Single<LeftSideButtonManager>();
+		TrippingPageObject page = TripPage();
+
+		page.Collect();
+
+		Assert.Equal(stored + 1, profile.getUserEmployeeItemMap().Count);
+		Assert.Equal(0, (int)trip.getUserTripEmployeeIndex());
+		Assert.Empty(trip.getUserTripItemMap());
+		Assert.Equal(0, (int)profile.getUserEmployeeMap()[12].getEmployeeWorkingFloor());
+	}
 }
