@@ -7,7 +7,8 @@ using Object = UnityEngine.Object;
 /// <summary>
 /// The staff pages' prefabs are not shipped. A page here is made as its prefab would hold it: its serialized
 /// arrays of objects get blank slots (a slot object carries a text, an image, a button, a sprite chooser and
-/// child objects; a sprite sheet holds 128 blank sprites), and its unwired references
+/// child objects; a sprite sheet holds 128 blank sprites,
+/// other art arrays blank art), and its unwired references
 /// to the game's own behaviours get blank ones, filled the same way; a reference to a scene singleton gets the
 /// scene's one (TestGame.Scene).
 /// </summary>
@@ -15,10 +16,10 @@ public static class StaffRig
 {
 	const int Slots = 20;
 
-	/// <summary>A page or panel of type T as its prefab holds it: filled before it wakes.</summary>
-	public static T Page<T>() where T : MonoBehaviour
+	/// <summary>A page or panel of type T as its prefab holds it: filled (then wired as given) before it wakes.</summary>
+	public static T Page<T>(Action<T> wire = null) where T : MonoBehaviour
 	{
-		return (T)Make(typeof(T), null, 4);
+		return (T)Make(typeof(T), null, 4, made => wire?.Invoke((T)made));
 	}
 
 	/// <summary>The scene's singleton of type T, with its unwired slots filled.</summary>
@@ -30,9 +31,10 @@ public static class StaffRig
 	}
 
 	/// <summary>A component T added to an object of a page, filled as the page is.</summary>
-	public static T Add<T>(GameObject go) where T : MonoBehaviour
+	public static T Add<T>(GameObject go, Action<T> wire = null) where T : MonoBehaviour
 	{
 		T added = go.AddComponent<T>();
+		wire?.Invoke(added);
 		Fill(added, 3);
 		return added;
 	}
@@ -48,7 +50,7 @@ public static class StaffRig
 		return prefab;
 	}
 
-	static Component Make(Type type, Transform parent, int depth)
+	static Component Make(Type type, Transform parent, int depth, Action<Component> wire = null)
 	{
 		GameObject go = new GameObject(type.Name);
 		go.SetActive(false);
@@ -56,6 +58,7 @@ public static class StaffRig
 		Dress(go);
 		Component made = go.GetComponent(type) ?? go.AddComponent(type);
 		if (made is MonoBehaviour && depth > 0) Fill(made, depth - 1);
+		wire?.Invoke(made);
 		go.SetActive(true);
 		return made;
 	}
@@ -77,7 +80,7 @@ public static class StaffRig
 		return go;
 	}
 
-	/// <summary>A blank object of the page carries what the page's code reads off such objects: a text, an image, a button, a canvas.</summary>
+	/// <summary>A blank object of the page carries what the page's code reads off such objects: texts, an image, a button, a canvas.</summary>
 	static void Dress(GameObject go)
 	{
 		if (go.GetComponent<Text>() == null) go.AddComponent<Text>();
@@ -85,6 +88,7 @@ public static class StaffRig
 		if (image.sprite == null) image.sprite = Resources.Load<Sprite>(go.name);
 		if (go.GetComponent<Button>() == null) go.AddComponent<Button>();
 		if (go.GetComponent<Canvas>() == null) go.AddComponent<Canvas>();
+		if (go.GetComponent<TMPro.TextMeshProUGUI>() == null) go.AddComponent<TMPro.TextMeshProUGUI>();
 	}
 
 	static bool IsSingleton(Type type)
@@ -102,11 +106,11 @@ public static class StaffRig
 				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 				Type type = f.FieldType;
 				Type element = type.IsArray ? type.GetElementType() : null;
-				if (element == typeof(Sprite))
+				if (element != null && typeof(Object).IsAssignableFrom(element) && element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element))
 				{
-					Sprite[] sheet = new Sprite[128];
-					for (int i = 0; i < sheet.Length; i++) sheet[i] = Resources.Load<Sprite>(f.Name);
-					f.SetValue(c, sheet);
+					Array art = Array.CreateInstance(element, element == typeof(Sprite) ? 128 : Slots);
+					for (int i = 0; i < art.Length; i++) art.SetValue(Resources.Load(f.Name, element), i);
+					f.SetValue(c, art);
 				}
 				else if (element == typeof(GameObject) || (element != null && typeof(Component).IsAssignableFrom(element)))
 				{

@@ -253,4 +253,69 @@ public class StaffTests
 		Assert.Empty(trip.getUserTripItemMap());
 		Assert.Equal(0, (int)profile.getUserEmployeeMap()[12].getEmployeeWorkingFloor());
 	}
+
+	int Tools()
+	{
+		int tools = 0;
+		for (int id = 1000; id <= 1011; id++) tools += (int)(double)profile.getUserSettingMap()[id].getItemValue();
+		return tools;
+	}
+
+	[Fact]
+	public void OpeningASpareGiftBoxUsesAFreeBoxAndGrantsItsFiveCards()
+	{
+		foreach (UserEmployee ue in profile.getUserEmployeeMap().Values) ue.setEmployeeIsFound(true); // no staff left to draw
+		profile.getUserSettingMap()[4601].setItemValue(1);
+		double money = profile.getUserCoins() + profile.getUserFriendPts();
+		int tools = Tools(), items = profile.getUserEmployeeItemMap().Count;
+		GiftBoxOpenScript box = StaffRig.Page<GiftBoxOpenScript>();
+		box.Setup();
+
+		box.Unlock();
+
+		Assert.Equal(0, (double)profile.getUserSettingMap()[4601].getItemValue());
+		Assert.True(profile.getUserCoins() + profile.getUserFriendPts() > money);
+		Assert.Equal(tools + 1, Tools());
+		Assert.Equal(items + 3, profile.getUserEmployeeItemMap().Count);
+	}
+
+	/// <summary>The sales queue page with its eight rows; a row at or past the project cap is locked.</summary>
+	static SellingQueueScript SalesQueue()
+	{
+		StaffRig.Ship<ConfirmBoxScript>("Melsatix/ConfirmBox");
+		SellingQueueScript page = StaffRig.Page<SellingQueueScript>(queue =>
+			StaffRig.Add<SellingQueueObject>(queue.Queue_pf, row => row.sellingQueueScript = queue));
+		page.Opening();
+		return page;
+	}
+
+	static void ConfirmTheBox()
+	{
+		Object.FindObjectOfType<ConfirmBoxScript>().Confirm();
+		EngineLoop.Run(0.4f, 0.1f); // the box closes
+	}
+
+	[Fact]
+	public void UnlockingASalesSlotWithFriendPointsRaisesTheProjectCap()
+	{
+		SellingQueueObject locked = SalesQueue().QueueParent.GetComponentsInChildren<SellingQueueObject>()[3];
+
+		locked.PressUnlock_fdpoint();
+		ConfirmTheBox();
+
+		Assert.Equal(4, (double)profile.getUserProjectCap());
+		Assert.Equal(1, (double)profile.getUserSettingMap()[(int)UserSetting.UserSettingNameType.UnlockingThroughFDpoints].getItemValue());
+	}
+
+	[Fact]
+	public void SalesSlotsUnlockWithFriendPointsOnlyTwice()
+	{
+		profile.getUserSettingMap()[(int)UserSetting.UserSettingNameType.UnlockingThroughFDpoints].setItemValue(2);
+		SellingQueueObject locked = SalesQueue().QueueParent.GetComponentsInChildren<SellingQueueObject>()[3];
+
+		locked.PressUnlock_fdpoint();
+
+		Assert.Null(Object.FindObjectOfType<ConfirmBoxScript>());
+		Assert.Equal(3, (double)profile.getUserProjectCap());
+	}
 }
