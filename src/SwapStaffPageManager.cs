@@ -506,7 +506,7 @@ public class SwapStaffPageManager : MonoBehaviour
                 }
                 else if (employeeWorkingFloor < 0)
                 {
-                    StaticHelper.GetUserProfile().getUserTruckMap()[employeeWorkingFloor].getUserShopRoomEmployeeMap().Remove(1);
+                    StaticHelper.GetUserProfile().getUserTruckMap()[-employeeWorkingFloor].getUserShopRoomEmployeeMap().Remove(1);
                 }
             }
             cacheShopRoom.getUserShopRoomEmployeeMap()[cacheManagerID] = ToSwitchEmployee;

@@ -22,10 +22,11 @@ public static class StaffRig
 		return (T)Make(typeof(T), null, 4, made => wire?.Invoke((T)made));
 	}
 
-	/// <summary>The scene's singleton of type T, with its unwired slots filled.</summary>
+	/// <summary>The scene's singleton of type T (TestGame.Scene), with its unwired slots filled; a new one is filled before it wakes.</summary>
 	public static T Single<T>() where T : MonoBehaviour
 	{
-		T single = TestGame.Scene<T>();
+		T single = Object.FindObjectOfType<T>();
+		if (single == null) return (T)Make(typeof(T), null, 4);
 		Fill(single, 3);
 		return single;
 	}
@@ -41,13 +42,19 @@ public static class StaffRig
 
 	static GameObject assets;
 
-	/// <summary>A prefab of a T shipped at a path (Resources.Ship), filled as a page is; it waits under an inactive holder, its copies wake.</summary>
+	/// <summary>A prefab of a T shipped at a path (Resources.Ship).</summary>
 	public static T Ship<T>(string path) where T : MonoBehaviour
 	{
-		if (assets == null) { assets = new GameObject("Assets"); assets.SetActive(false); }
-		T prefab = (T)Make(typeof(T), assets.transform, 4);
+		T prefab = Prefab<T>();
 		Resources.Ship(path, prefab.gameObject);
 		return prefab;
+	}
+
+	/// <summary>A prefab of a T, filled as a page is; it waits under an inactive holder, its copies wake.</summary>
+	public static T Prefab<T>() where T : MonoBehaviour
+	{
+		if (assets == null) { assets = new GameObject("Assets"); assets.SetActive(false); }
+		return (T)Make(typeof(T), assets.transform, 4);
 	}
 
 	static Component Make(Type type, Transform parent, int depth, Action<Component> wire = null)

@@ -13,7 +13,8 @@ public class StaffTests
 	public StaffTests()
 	{
 		profile = TestGame.NewProfile();
-		StaffRig.Single<TowerFloorScript>();
+		TowerFloorScript tower = StaffRig.Single<TowerFloorScript>();
+		if (tower.Floor_pf.GetComponent<SingleFloorScript>() == null) tower.Floor_pf = StaffRig.Prefab<SingleFloorScript>().gameObject;
 		StaffRig.Single<SoundFXManager>();
 		StaffRig.Single<SpriteChooserHelper>();
 		StaffRig.Single<MovingCharHelper>();
@@ -317,5 +318,30 @@ public class StaffTests
 
 		Assert.Null(Object.FindObjectOfType<ConfirmBoxScript>());
 		Assert.Equal(3, (double)profile.getUserProjectCap());
+	}
+
+	[Fact]
+	public void ARoomsSwapPageTakesItsNewManagerOffHisTruck()
+	{
+		StaffRig.Ship<SwapStaffPageManager>("Melranor/SwapStaffPage_Pf");
+		StaffRig.Single<ZoomUIScript>().SetPPSInfo(); // the zoom view shows room 1
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		room.getUserShopRoomEmployeeMap().Add(1, profile.getUserEmployeeMap()[5]);
+		UserEmployee driver = profile.getUserEmployeeMap()[12];
+		driver.setEmployeeWorkingFloor(-2);
+		profile.getUserTruckMap()[2].getUserShopRoomEmployeeMap().Add(1, driver);
+		SwapStaffPageManager page = Object.Instantiate(Resources.Load("Melranor/SwapStaffPage_Pf") as GameObject).GetComponent<SwapStaffPageManager>();
+		page.SetUp(room, null, EmployeeAssignMode.Room, 1); // as ZoomUIScript.SwapManager opens it
+		page.SwitchStaffPage(true); // the staff already at work
+
+		// The zoom view's redraw after the swap (ZoomUIScript.FinishSwapManager) needs the zoomed floor's building,
+		// a prefab (FloorPf/*) that is not shipped; the swap itself is done before it.
+		System.Exception redraw = Record.Exception(() => PickOnSwapPage(driver));
+
+		Assert.Contains("FinishSwapManager", redraw.StackTrace);
+		Assert.Same(driver, room.getUserShopRoomEmployeeMap()[1]);
+		Assert.Equal(1, (int)driver.getEmployeeWorkingFloor());
+		Assert.False(profile.getUserTruckMap()[2].getUserShopRoomEmployeeMap().ContainsKey(1));
+		Assert.Equal(0, (int)profile.getUserEmployeeMap()[5].getEmployeeWorkingFloor());
 	}
 }
