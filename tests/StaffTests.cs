@@ -344,4 +344,22 @@ public class StaffTests
 		Assert.False(profile.getUserTruckMap()[2].getUserShopRoomEmployeeMap().ContainsKey(1));
 		Assert.Equal(0, (int)profile.getUserEmployeeMap()[5].getEmployeeWorkingFloor());
 	}
+
+	[Fact]
+	public void TheFreeGiftBoxOpensEveryFourHours()
+	{
+		StaffRig.Ship<GiftBoxOpenScript>("Melsatix/GiftBoxOpener");
+		foreach (UserEmployee ue in profile.getUserEmployeeMap().Values) ue.setEmployeeIsFound(true); // no staff left to draw
+		int tools = Tools();
+		StaffRig.Page<RewardBoxObject>().OnClick();
+		GiftBoxOpenScript box = Object.FindObjectOfType<GiftBoxOpenScript>();
+
+		box.OnClick();
+
+		System.DateTime next = System.DateTime.FromOADate(profile.getUserSettingMap()[1282].getItemValue());
+		Assert.InRange(next, System.DateTime.Now.AddHours(4).AddMinutes(-1), System.DateTime.Now.AddHours(4).AddMinutes(1));
+		Assert.Equal(tools + 1, Tools());
+		box.Exit();
+		EngineLoop.Run(0.7f, 0.1f); // the opener closes
+	}
 }
