@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AssemblyCSharp;
 using DataObject;
 using Xunit;
@@ -163,5 +164,18 @@ public class StaffRuleTests
 		Assert.True(profile.getUserProjectInventoryMap().ContainsKey(good));
 		Assert.Equal(good, (int)profile.getUserScienceMallMap()[good % 10].getUserShopRoomID());
 		Assert.Equal(1, (double)profile.getUserSettingMap()[1406].getItemValue());
+	}
+
+	[Fact]
+	public void AProjectHoldsCopiesOfItsListedItemsAndItsUnlockJobs()
+	{
+		UserProject food = ProjectDatabase.getInstance().GetProjectMap()[1];
+		UserProjectItem diner = ProjectItemDetailDatabase.getInstance().GetItemDetailMap()[(IndustryType)1][3];
+
+		Assert.Equal(3, food.getUserItemMap().Count);
+		Assert.NotSame(diner, food.getUserItemMap()[3]);
+		Assert.Equal("Family Diner", food.getUserItemMap()[3].getProjectItemName());
+		Assert.Equal(700, (double)food.getUserItemMap()[3].getProjectItemProfit());
+		Assert.Equal(new[] { 1, 2 }, food.getUserUnlockJobMap().Select(job => (int)job.getEmployeeJobType()));
 	}
 }

@@ -47,6 +47,31 @@ public class StaffTests
 	}
 
 	[Fact]
+	public void PayingToRefreshTheCandidatesDrawsANewPoolAfterTheLoadingBar()
+	{
+		StaffRig.Single<FloorHRScript>();
+		StaffRig.Single<AutoMapMover>();
+		StaffRig.Single<EntranceScript>();
+		profile.getUserSettingMap()[4500].setItemValue(1); // not the first visit
+		foreach (int id in new[] { 5, 6, 7 }) profile.getUserEmployeeMap()[id].setEmployeeLevel(0);
+		HirePageScript page = StaffRig.Page<HirePageScript>();
+		double coins = profile.getUserCoins();
+
+		page.PayForRefresh();
+		EngineLoop.Run(2.5f, 0.1f);
+
+		Assert.Equal(coins - 45 * 100, (double)profile.getUserCoins()); // office level 45
+		int[] rarities = { 1, 2, 2 };
+		for (int slot = 1; slot <= 3; slot++)
+		{
+			Assert.Equal(rarities[slot - 1], (int)profile.getUserHRMap()[slot].getEmployeeRarity());
+			Assert.Equal(0, (int)profile.getUserHRMap()[slot].getEmployeeLevel());
+		}
+		System.DateTime next = StaticHelper.getTimeFromJavaLong(profile.getUserHRFinishTime());
+		Assert.InRange(next, System.DateTime.Now.AddHours(8).AddMinutes(-1), System.DateTime.Now.AddHours(8).AddMinutes(1));
+	}
+
+	[Fact]
 	public void PromoteOnTheFloorPaysFriendPointsForTheNextLevel()
 	{
 		UserEmployee ue = profile.getUserEmployeeMap()[12];
