@@ -6,20 +6,33 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// The staff pages' prefabs are not shipped. A page here is made as its prefab would hold it: its serialized
-/// arrays of objects get blank slots (a slot object carries a text, an image, a button, a sprite chooser and
-/// child objects; a sprite sheet holds 128 blank sprites,
+/// arrays of objects get blank slots (a slot object carries texts, an image, a button, a sprite chooser and
+/// child objects, shared by the slots of an array; a sprite sheet holds 128 blank sprites,
 /// other art arrays blank art), and its unwired references
 /// to the game's own behaviours get blank ones, filled the same way; a reference to a scene singleton gets the
 /// scene's one (TestGame.Scene).
 /// </summary>
 public static class StaffRig
 {
-	const int Slots = 20;
+	const int Slots = 16;
 
 	/// <summary>A page or panel of type T as its prefab holds it: filled (then wired as given) before it wakes.</summary>
 	public static T Page<T>(Action<T> wire = null) where T : MonoBehaviour
 	{
-		return (T)Make(typeof(T), null, 4, made => wire?.Invoke((T)made));
+		T page = (T)Make(typeof(T), null, 4, made => wire?.Invoke((T)made));
+		pages.Add(page.gameObject);
+		return page;
+	}
+
+	static readonly System.Collections.Generic.List<GameObject> pages = new System.Collections.Generic.List<GameObject>();
+
+	/// <summary>Removes the pages made so far and those the game opened (of the given types), so later frames do not run them.</summary>
+	public static void Close(params Type[] opened)
+	{
+		foreach (Type type in opened)
+			foreach (Object page in Object.FindObjectsOfType(type)) pages.Add(((Component)page).gameObject);
+		foreach (GameObject page in pages) Object.DestroyImmediate(page);
+		pages.Clear();
 	}
 
 	/// <summary>The scene's singleton of type T (TestGame.Scene), with its unwired slots filled; a new one is filled before it wakes.</summary>
@@ -70,21 +83,28 @@ public static class StaffRig
 		return made;
 	}
 
-	static object Slot(Type type, Transform parent, int depth)
+	static object Slot(Type type, Transform parent, int depth, GameObject[] children)
 	{
 		if (type != typeof(GameObject)) return Make(type, parent, depth);
 		GameObject go = new GameObject("slot");
 		go.transform.SetParent(parent, false);
 		Dress(go);
 		Fill(go.AddComponent<SpriteChooser>(), 0);
-		ChildRedirector children = go.AddComponent<ChildRedirector>();
-		for (int i = 0; i < children.ObjectMap.Length; i++)
-		{
-			children.ObjectMap[i] = new GameObject("child");
-			children.ObjectMap[i].transform.SetParent(go.transform, false);
-			Dress(children.ObjectMap[i]);
-		}
+		go.AddComponent<ChildRedirector>().ObjectMap = children;
 		return go;
+	}
+
+	/// <summary>The child objects the slots of one array point at (a slot's ChildRedirector): shared, so a page stays small.</summary>
+	static GameObject[] Children(Transform parent)
+	{
+		GameObject[] children = new GameObject[5];
+		for (int i = 0; i < children.Length; i++)
+		{
+			children[i] = new GameObject("child");
+			children[i].transform.SetParent(parent, false);
+			Dress(children[i]);
+		}
+		return children;
 	}
 
 	/// <summary>A blank object of the page carries what the page's code reads off such objects: texts, an image, a button, a canvas.</summary>
@@ -124,7 +144,8 @@ public static class StaffRig
 					Array slots = (Array)f.GetValue(c);
 					if (slots != null && slots.Length >= Slots && Array.IndexOf(slots, null) < 0) continue;
 					slots = Array.CreateInstance(element, Slots);
-					for (int i = 0; i < Slots; i++) slots.SetValue(Slot(element, c.transform, depth), i);
+					GameObject[] children = element == typeof(GameObject) ? Children(c.transform) : null;
+					for (int i = 0; i < Slots; i++) slots.SetValue(Slot(element, c.transform, depth, children), i);
 					f.SetValue(c, slots);
 				}
 				else if (type.Assembly == typeof(MonoBehaviour).Assembly && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))

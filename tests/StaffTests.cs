@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 using Xunit;
 
 /// <summary>Jobs of the staff: hiring, promotion, assigning managers and drivers, trips.</summary>
-public class StaffTests
+public class StaffTests : System.IDisposable
 {
 	readonly UserProfile profile;
 
@@ -22,6 +22,11 @@ public class StaffTests
 		StaffRig.Single<NextBuildingScript>();
 		StaffRig.Single<SmallUIScript>();
 		StaffRig.Ship<TextInputter>("Ellis/NotificationText");
+	}
+
+	public void Dispose()
+	{
+		StaffRig.Close(typeof(SwapStaffPageManager), typeof(GiftBoxOpenScript));
 	}
 
 	[Fact]
@@ -46,21 +51,20 @@ public class StaffTests
 		Assert.NotNull(StaticHelper.UserProfileToByteArray()); // the save's copy takes the emptied slot
 	}
 
-	[Fact]
-	public void PayingToRefreshTheCandidatesDrawsANewPoolAfterTheLoadingBar()
+	/// <summary>The hire floor, visited before, with three staff of rarity 2 still to hire.</summary>
+	HirePageScript HirePage()
 	{
 		StaffRig.Single<FloorHRScript>();
 		StaffRig.Single<AutoMapMover>();
 		StaffRig.Single<EntranceScript>();
-		profile.getUserSettingMap()[4500].setItemValue(1); // not the first visit
+		profile.getUserSettingMap()[4500].setItemValue(1);
 		foreach (int id in new[] { 5, 6, 7 }) profile.getUserEmployeeMap()[id].setEmployeeLevel(0);
-		HirePageScript page = StaffRig.Page<HirePageScript>();
-		double coins = profile.getUserCoins();
+		return StaffRig.Page<HirePageScript>();
+	}
 
-		page.PayForRefresh();
-		EngineLoop.Run(2.5f, 0.1f);
-
-		Assert.Equal(coins - 45 * 100, (double)profile.getUserCoins()); // office level 45
+	/// <summary>A fresh pool of candidates: rarities 1, 2, 2 not yet hired, and the next free pool eight hours away.</summary>
+	void AssertANewPool()
+	{
 		int[] rarities = { 1, 2, 2 };
 		for (int slot = 1; slot <= 3; slot++)
 		{
@@ -69,6 +73,34 @@ public class StaffTests
 		}
 		System.DateTime next = StaticHelper.getTimeFromJavaLong(profile.getUserHRFinishTime());
 		Assert.InRange(next, System.DateTime.Now.AddHours(8).AddMinutes(-1), System.DateTime.Now.AddHours(8).AddMinutes(1));
+	}
+
+	[Fact]
+	public void PayingToRefreshTheCandidatesDrawsANewPoolAfterTheLoadingBar()
+	{
+		HirePageScript page = HirePage();
+		double coins = profile.getUserCoins();
+
+		page.PayForRefresh();
+		EngineLoop.Run(2.5f, 0.1f);
+
+		Assert.Equal(coins - 45 * 100, (double)profile.getUserCoins()); // office level 45
+		AssertANewPool();
+	}
+
+	[Fact]
+	public void AnOpenHirePageDrawsAFreePoolOnceEightHoursAreUp()
+	{
+		HirePageScript page = HirePage();
+		profile.setUserHRStatus(0);
+		profile.setUserHRFinishTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddSeconds(-1)));
+		double coins = profile.getUserCoins();
+		page.Opening();
+
+		EngineLoop.Run(1.2f, 0.1f);
+
+		Assert.Equal(coins, (double)profile.getUserCoins());
+		AssertANewPool();
 	}
 
 	[Fact]
