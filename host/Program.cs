@@ -22,7 +22,7 @@ public static class Program
 		typeof(UIDragDetector), typeof(LeftSideButtonManager), typeof(RightSideButtonManager), typeof(FloorHRScript), typeof(FBbookManager),
 		typeof(LogisticsWalkingScript), typeof(TruckInventory), typeof(TheMenuScript), typeof(NotificationCaller), typeof(LowMenuScript),
 		typeof(SpinBoardButton), typeof(GuideMissionManager), typeof(ProgressMissionManager), typeof(AchievementCheckManager),
-		typeof(ManagerTutor), typeof(ResourcLabel), typeof(EmptyLandManager), typeof(newsBarII),
+		typeof(ManagerTutor), typeof(ResourcLabel), typeof(EmptyLandManager), typeof(newsBarII), typeof(BottomNotice),
 	};
 
 	public static int Main(string[] args)
@@ -45,6 +45,8 @@ public static class Program
 		{
 			var go = new GameObject(type.Name);
 			go.SetActive(false);
+			// The map mover sits on the scene's main camera.
+			if (type == typeof(AutoMapMover)) { go.tag = "MainCamera"; go.AddComponent<Camera>(); }
 			var component = go.AddComponent(type);
 			if (component is GameStartUpManager manager)
 				foreach (var flag in flags)
