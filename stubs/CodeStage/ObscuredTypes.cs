@@ -1,13 +1,14 @@
 // Stand-in for the Anti-Cheat Toolkit's obscured types (CodeStage.AntiCheat.ObscuredTypes): each one
-// behaves as the plain type it wraps (conversions both ways, arithmetic through the plain type,
-// ++/--, equality and hashing as dictionary keys, ToString) and is [Serializable] for BinaryFormatter.
+// behaves as the plain type it wraps (conversions both ways, arithmetic through the plain type, and
+// the ++, ToString and equality and hashing as dictionary keys that the game uses) and is [Serializable]
+// for BinaryFormatter.
 // Keeping the value scrambled in memory is not needed here.
 using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[Serializable]
-	public struct ObscuredInt : IEquatable<ObscuredInt>, IComparable<ObscuredInt>, IComparable, IFormattable
+	public struct ObscuredInt : IEquatable<ObscuredInt>, IFormattable
 	{
 		readonly int value;
 
@@ -21,27 +22,19 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static ObscuredInt operator ++(ObscuredInt v) { return new ObscuredInt((int)(v.value + 1)); }
 
-		public static ObscuredInt operator --(ObscuredInt v) { return new ObscuredInt((int)(v.value - 1)); }
-
 		public bool Equals(ObscuredInt other) { return value.Equals(other.value); }
 
 		public override bool Equals(object obj) { return obj is ObscuredInt o && Equals(o); }
 
 		public override int GetHashCode() { return value.GetHashCode(); }
 
-		public int CompareTo(ObscuredInt other) { return value.CompareTo(other.value); }
-
-		public int CompareTo(object obj) { return obj is ObscuredInt o ? CompareTo(o) : value.CompareTo(obj); }
-
 		public override string ToString() { return value.ToString(); }
-
-		public string ToString(string format) { return value.ToString(format); }
 
 		public string ToString(string format, IFormatProvider provider) { return value.ToString(format, provider); }
 	}
 
 	[Serializable]
-	public struct ObscuredLong : IEquatable<ObscuredLong>, IComparable<ObscuredLong>, IComparable, IFormattable
+	public struct ObscuredLong
 	{
 		readonly long value;
 
@@ -50,30 +43,10 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredLong(long value) { return new ObscuredLong(value); }
 
 		public static implicit operator long(ObscuredLong value) { return value.value; }
-
-		public static ObscuredLong operator ++(ObscuredLong v) { return new ObscuredLong((long)(v.value + 1)); }
-
-		public static ObscuredLong operator --(ObscuredLong v) { return new ObscuredLong((long)(v.value - 1)); }
-
-		public bool Equals(ObscuredLong other) { return value.Equals(other.value); }
-
-		public override bool Equals(object obj) { return obj is ObscuredLong o && Equals(o); }
-
-		public override int GetHashCode() { return value.GetHashCode(); }
-
-		public int CompareTo(ObscuredLong other) { return value.CompareTo(other.value); }
-
-		public int CompareTo(object obj) { return obj is ObscuredLong o ? CompareTo(o) : value.CompareTo(obj); }
-
-		public override string ToString() { return value.ToString(); }
-
-		public string ToString(string format) { return value.ToString(format); }
-
-		public string ToString(string format, IFormatProvider provider) { return value.ToString(format, provider); }
 	}
 
 	[Serializable]
-	public struct ObscuredFloat : IEquatable<ObscuredFloat>, IComparable<ObscuredFloat>, IComparable, IFormattable
+	public struct ObscuredFloat
 	{
 		readonly float value;
 
@@ -83,29 +56,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator float(ObscuredFloat value) { return value.value; }
 
-		public static ObscuredFloat operator ++(ObscuredFloat v) { return new ObscuredFloat((float)(v.value + 1)); }
-
-		public static ObscuredFloat operator --(ObscuredFloat v) { return new ObscuredFloat((float)(v.value - 1)); }
-
-		public bool Equals(ObscuredFloat other) { return value.Equals(other.value); }
-
-		public override bool Equals(object obj) { return obj is ObscuredFloat o && Equals(o); }
-
-		public override int GetHashCode() { return value.GetHashCode(); }
-
-		public int CompareTo(ObscuredFloat other) { return value.CompareTo(other.value); }
-
-		public int CompareTo(object obj) { return obj is ObscuredFloat o ? CompareTo(o) : value.CompareTo(obj); }
-
 		public override string ToString() { return value.ToString(); }
-
-		public string ToString(string format) { return value.ToString(format); }
-
-		public string ToString(string format, IFormatProvider provider) { return value.ToString(format, provider); }
 	}
 
 	[Serializable]
-	public struct ObscuredDouble : IEquatable<ObscuredDouble>, IComparable<ObscuredDouble>, IComparable, IFormattable
+	public struct ObscuredDouble : IFormattable
 	{
 		readonly double value;
 
@@ -119,27 +74,13 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static ObscuredDouble operator ++(ObscuredDouble v) { return new ObscuredDouble((double)(v.value + 1)); }
 
-		public static ObscuredDouble operator --(ObscuredDouble v) { return new ObscuredDouble((double)(v.value - 1)); }
-
-		public bool Equals(ObscuredDouble other) { return value.Equals(other.value); }
-
-		public override bool Equals(object obj) { return obj is ObscuredDouble o && Equals(o); }
-
-		public override int GetHashCode() { return value.GetHashCode(); }
-
-		public int CompareTo(ObscuredDouble other) { return value.CompareTo(other.value); }
-
-		public int CompareTo(object obj) { return obj is ObscuredDouble o ? CompareTo(o) : value.CompareTo(obj); }
-
 		public override string ToString() { return value.ToString(); }
-
-		public string ToString(string format) { return value.ToString(format); }
 
 		public string ToString(string format, IFormatProvider provider) { return value.ToString(format, provider); }
 	}
 
 	[Serializable]
-	public struct ObscuredBool : IEquatable<ObscuredBool>, IComparable<ObscuredBool>, IComparable
+	public struct ObscuredBool
 	{
 		readonly bool value;
 
@@ -148,17 +89,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredBool(bool value) { return new ObscuredBool(value); }
 
 		public static implicit operator bool(ObscuredBool value) { return value.value; }
-
-		public bool Equals(ObscuredBool other) { return value.Equals(other.value); }
-
-		public override bool Equals(object obj) { return obj is ObscuredBool o && Equals(o); }
-
-		public override int GetHashCode() { return value.GetHashCode(); }
-
-		public int CompareTo(ObscuredBool other) { return value.CompareTo(other.value); }
-
-		public int CompareTo(object obj) { return obj is ObscuredBool o ? CompareTo(o) : value.CompareTo(obj); }
-
-		public override string ToString() { return value.ToString(); }
 	}
 }

@@ -14,7 +14,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>No network here: the request is done at once with an error and no text.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		public WWW(string url) : this(url, null) { }
 
@@ -28,12 +28,9 @@ namespace UnityEngine
 		public bool isDone { get { return true; } }
 		public string error { get { return "Cannot resolve destination host"; } }
 		public string text { get { return ""; } }
-		public byte[] bytes { get { return new byte[0]; } }
-		public float progress { get { return 1f; } }
-		public void Dispose() { }
 	}
 
-	public enum ConnectionTesterStatus { Error = -2, Undetermined = -1 }
+	public enum ConnectionTesterStatus { Error = -2 }
 
 	public static class Network
 	{
@@ -41,13 +38,11 @@ namespace UnityEngine
 	}
 
 	/// <summary>A phone with nothing else installed: a call finds nothing and gives null or the type's default.</summary>
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return default(T); }
-		public void Call(string methodName, params object[] args) { }
 		public T GetStatic<T>(string fieldName) { return default(T); }
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
@@ -82,7 +77,7 @@ namespace UnityEngine.Advertisements
 
 namespace UnityEngine.Analytics
 {
-	public enum Gender { Male, Female, Unknown }
+	public enum Gender { Female = 1 }
 
 	public enum AnalyticsResult { Ok }
 

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal readonly List<Transform> children = new List<Transform>();
@@ -16,10 +14,6 @@ namespace UnityEngine
 		Vector3 localScl = Vector3.one;
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-
-		public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
-
-		public int childCount { get { return children.Count; } }
 
 		public bool hasChanged { get; set; }
 
@@ -47,15 +41,7 @@ namespace UnityEngine
 
 		public Vector3 lossyScale { get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); } }
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-
-		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
@@ -63,10 +49,6 @@ namespace UnityEngine
 			var v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
-
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -101,12 +83,6 @@ namespace UnityEngine
 			if (this is RectTransform rt && from is RectTransform rf) rt.CopyRect(rf);
 		}
 
-		public Transform GetChild(int index)
-		{
-			if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
-			return children[index];
-		}
-
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -122,10 +98,6 @@ namespace UnityEngine
 
 		public Transform FindChild(string n) { return Find(n); }
 
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-
-		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
-
 		public void SetSiblingIndex(int index)
 		{
 			if (parentT == null) return;
@@ -136,29 +108,6 @@ namespace UnityEngine
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-		public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(translation) : translation; }
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			var q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRotation = localRot * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
-		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-
-		public void LookAt(Transform target) { LookAt(target.position); }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
@@ -196,38 +145,6 @@ namespace UnityEngine
 		}
 
 		public Rect rect { get { return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y); } }
-
-		public enum Axis { Horizontal, Vertical }
-
-		public enum Edge { Left, Right, Top, Bottom }
-
-		public void SetSizeWithCurrentAnchors(Axis axis, float value)
-		{
-			if (axis == Axis.Horizontal) size.x = value; else size.y = value;
-		}
-
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float s)
-		{
-			if (edge == Edge.Left || edge == Edge.Right) size.x = s; else size.y = s;
-		}
-
-		public void GetWorldCorners(Vector3[] corners)
-		{
-			var r = rect;
-			corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin, 0));
-			corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax, 0));
-			corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax, 0));
-			corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0));
-		}
-
-		public void GetLocalCorners(Vector3[] corners)
-		{
-			var r = rect;
-			corners[0] = new Vector3(r.xMin, r.yMin, 0);
-			corners[1] = new Vector3(r.xMin, r.yMax, 0);
-			corners[2] = new Vector3(r.xMax, r.yMax, 0);
-			corners[3] = new Vector3(r.xMax, r.yMin, 0);
-		}
 
 		internal void CopyRect(RectTransform from)
 		{
