@@ -452,7 +452,6 @@ namespace UnityEngine
 		{
 			if (value == null) return null;
 			if (value is Object o) return map != null && map.TryGetValue(o, out var copy) ? copy : o;
-			if (value is Events.UnityEventBase e) return e.CloneEmpty();
 			if (value is Array a && !a.GetType().GetElementType().IsValueType)
 			{
 				var arr = (Array)a.Clone();

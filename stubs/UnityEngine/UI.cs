@@ -6,21 +6,6 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
-
-	public abstract class UnityEventBase
-	{
-		internal abstract UnityEventBase CloneEmpty();
-	}
-
-	[Serializable]
-	public class UnityEvent<T0> : UnityEventBase
-	{
-		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-
-		public void Invoke(T0 arg0) { foreach (var l in listeners.ToArray()) l(arg0); }
-		internal override UnityEventBase CloneEmpty() { return (UnityEventBase)Activator.CreateInstance(GetType()); }
-	}
 }
 
 namespace UnityEngine.UI
@@ -72,23 +57,17 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
-		public class OnChangeEvent : UnityEvent<string> { }
-
 		string value = "";
-		public string text { get { return value; } set { this.value = value ?? ""; onValueChanged.Invoke(this.value); } }
-		public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+		public string text { get { return value; } set { this.value = value ?? ""; } }
 	}
 
 	public class ScrollRect : MonoBehaviour
 	{
-		public class ScrollRectEvent : UnityEvent<Vector2> { }
-
 		Vector2 normalized = new Vector2(0, 1);
 
 		public Vector2 velocity { get; set; }
-		public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
-		public Vector2 normalizedPosition { get { return normalized; } set { normalized = value; onValueChanged.Invoke(value); } }
+		public Vector2 normalizedPosition { get { return normalized; } set { normalized = value; } }
 		public float horizontalNormalizedPosition { get { return normalized.x; } set { normalizedPosition = new Vector2(value, normalized.y); } }
 		public float verticalNormalizedPosition { get { return normalized.y; } set { normalizedPosition = new Vector2(normalized.x, value); } }
 		public void StopMovement() { velocity = Vector2.zero; }
