@@ -245,6 +245,7 @@ public class BuildRoomBoxScript : MonoBehaviour {
             usr.setUserShopRoomStockMax(FormulaUtils.CalculateUserStockMax(usr));
 			usr.setUserShopRoomMaxCap(FormulaUtils.CalculateMaxCap(usr));
             usr.setUserShopRoomLevel(1);
+            usr.setUserShopRoomUnlockItem(1);
             // Build status -1 marks the room as still under construction.
             usr.setUserBuildStatus(-1);
 			usr.setUserShopRoomIndex(floorNumber);

@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using AssemblyCSharp;
+using DataObject;
+using UnityEngine;
+using Xunit;
+
+// The tower's jobs (selling, collecting, building, upgrading) through the floor, box and timer code the scene runs.
+public class TowerTests
+{
+	static double Setting(UserProfile profile, int key)
+	{
+		return profile.getUserSettingMap().ContainsKey(key) ? (double)profile.getUserSettingMap()[key].getItemValue() : 0;
+	}
+
+	[Fact]
+	public void CollectingAFloorsIncomeMovesItsMoneyPoolIntoTheCoins()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerScene.Emitter();
+		// The first floor's object (index 0), as the tower places it.
+		SingleFloorScript floor = TowerScene.Make<SingleFloorScript>();
+		profile.getUserShopRoomMap()[1].setUserShopRoomMoneyPool(120);
+		double coins = profile.getUserCoins(), collects = Setting(profile, 1404);
+
+		floor.GetMoneyFromPool(floor.gameObject);
+		floor.GetMoneyFromPool(floor.gameObject);
+
+		Assert.Equal(coins + 120, (double)profile.getUserCoins());
+		Assert.Equal(0d, (double)profile.getUserShopRoomMap()[1].getUserShopRoomMoneyPool());
+		Assert.Equal(collects + 2, Setting(profile, 1404));
+		Assert.Equal(120d, Setting(profile, 1402));
+	}
+
+	[Fact]
+	public void AnEmployeeWhoSellsOutFillsTheRoomsMoneyPoolAndTakesTheNextQueuedProduct()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerFloorScript tower = TowerScene.Tower();
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		UserEmployee seller = profile.getUserEmployeeMap()[4];
+		room.getUserShopRoomEmployeeMap()[1] = seller;
+		seller.setEmployeeWorkingFloor(1);
+		seller.setEmployeeStockItemId(1);
+		seller.setEmployeeStock(1);
+		seller.setEmployeeStockGrowth(1);
+		seller.setEmployeeWorkingState(2);
+		seller.getEmployeeWorkingQueue().Add(1, room.getUserShopRoomItemMap()[2]);
+		double sale = FormulaUtils.CalculateAllProfitAllSellItem(room, room.getUserShopRoomItemMap()[1], seller);
+
+		tower.StartSellingLoop();
+		EngineLoop.Frame(0.01f);
+		tower.CancelInvoke("loopSelling5s");
+
+		Assert.Equal(sale, (double)room.getUserShopRoomMoneyPool(), 6);
+		Assert.True(tower.GetFloorObject(0).GetMoney.gameObject.activeSelf);
+		Assert.Equal(2, (int)seller.getEmployeeStockItemId());
+		Assert.Equal((double)FormulaUtils.CalculateStock(room.getUserShopRoomItemMap()[2], seller), (double)seller.getEmployeeStock());
+		Assert.Empty(seller.getEmployeeWorkingQueue());
+	}
+
+	[Fact]
+	public void TheIntrosSecondFloorIsBuiltAfterItsFiveSecondCountdown()
+	{
+		EconomyTests.Profile();
+		fakeProfile.MakeRealProfile();
+		UserProfile profile = StaticHelper.GetUserProfile();
+		TowerFloorScript tower = TowerScene.Tower();
+		tower.SetIsTutor(true);
+		ConstructionController site = TowerScene.Make<ConstructionController>(c => c.ITL = TowerScene.Linker(1, 1));
+		site.Setup_2f();
+
+		site.OpenBuildMenu();
+		EngineLoop.Run(7.5f, 0.1f);
+		tower.SetIsTutor(false);
+
+		Assert.Equal(2, (int)profile.getUserOfficeLv());
+		Assert.Equal(-1d, Setting(profile, 1602));
+	}
+
+	/// <summary>Runs a job that stops where the floor loads its building, a prefab that is not shipped.</summary>
+	static void RunUntilTheFloorBuildingLoads(Action job, string loader)
+	{
+		ArgumentException stop = Assert.Throws<ArgumentException>(job);
+		Assert.Contains("at SingleFloorScript." + loader + "(", stop.StackTrace);
+	}
+
+	[Fact]
+	public void BuildingARoomRaisesTheTowerAndPutsTheRoomUnderConstructionWithItsFirstProductOnSale()
+	{
+		EconomyTests.Profile();
+		fakeProfile.MakeRealProfile();
+		UserProfile profile = StaticHelper.GetUserProfile();
+		TowerScene.Tower();
+		TestGame.Scene<TopHintBar>();
+		TestGame.Scene<BigUIScript>();
+		BuildRoomBoxScript box = TowerScene.Make<BuildRoomBoxScript>();
+		UserShopRoom kind = ShopRoomDatabase.getInstance().GetShopRoomMap_ByUnlockLv()[1];
+		DateTime start = UnbiasedTime.Instance.Now();
+
+		RunUntilTheFloorBuildingLoads(() => box.ChangeFloor(kind.getUserShopRoomID()), "Setup_Empty_Build");
+
+		Assert.Equal(2, (int)profile.getUserOfficeLv());
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		Assert.Equal((int)kind.getUserShopRoomID(), (int)room.getUserShopRoomID());
+		Assert.Equal(1, (int)room.getUserShopRoomLevel());
+		Assert.Equal(-1, (int)room.getUserBuildStatus());
+		int buildTime = kind.getUserShopRoomUpgradeTime();
+		Assert.InRange(StaticHelper.getTimeFromJavaLong(room.getUserBuildUpradeFinishTime()), start.AddSeconds(buildTime - 1), DateTime.Now.AddSeconds(buildTime + 1));
+		Assert.Equal(1, (int)room.getUserShopRoomUnlockItem());
+	}
+
+	[Fact]
+	public void ARoomWhoseBuildTimeHasPassedIsFinishedByItsFloorsTimer()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerFloorScript tower = TowerScene.Tower();
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		room.setUserBuildStatus(-1);
+		room.setUserBuildUpradeFinishTime(StaticHelper.getTimeInJavaLong(UnbiasedTime.Instance.Now().AddSeconds(-1)));
+		EmptyFloorScript site = TowerScene.Make<EmptyFloorScript>(e => e.ITL = TowerScene.Linker(3));
+
+		// The first floor's timer; finishing rebuilds the floor as a shop, whose building is not shipped (logged).
+		site.Setup_Building(400, tower.GetFloorObject(0), room);
+		EngineLoop.Run(0.2f, 0.1f);
+
+		Assert.Equal(0, (int)room.getUserBuildStatus());
+	}
+}
