@@ -21,14 +21,12 @@ static class TowerScene
 		return made;
 	}
 
-	/// <summary>An object carrying component T (with a blank sprite when T is an image, as a placed image has one).</summary>
+	/// <summary>An object carrying component T.</summary>
 	public static T With<T>(Transform parent = null) where T : Component
 	{
 		GameObject go = new GameObject(typeof(T).Name);
 		go.transform.SetParent(parent, false);
-		T made = go.AddComponent<T>();
-		if (made is Image image) image.sprite = Resources.Load<Sprite>("blank");
-		return made;
+		return go.AddComponent<T>();
 	}
 
 	/// <summary>A linker of the given number of texts, images, extra objects and rects, each a child object.</summary>
@@ -87,6 +85,32 @@ static class TowerScene
 			floor.Shop_ITL = Linker(0, 0, 4, 3, floor.transform);
 			floor.Bubble_Icon = With<Image>(floor.transform).gameObject.AddComponent<SpriteChooser>();
 			floor.Bubble_Icon.item = new[] { Resources.Load<Sprite>("no stock"), Resources.Load<Sprite>("stock ready") };
+		});
+	}
+
+	/// <summary>The zoomed floor view's room-upgrade panel, opened on a floor (0-based) as ZoomUIScript.Upgrade opens it.</summary>
+	public static RoomUpgradeBoxScript UpgradePanel(int floor, DataObject.UserShopRoom room)
+	{
+		ZoomView();
+		RoomUpgradeBoxScript panel = Make<RoomUpgradeBoxScript>(box =>
+		{
+			box.ITL = Linker(5, 0, 0, 1, box.transform);
+			box.shopItem = Enumerable.Range(0, 5).Select(i => Linker(4, 2, 0, 2, box.transform)).ToArray();
+			box.splash = Enumerable.Range(0, 5).Select(i => With<ParticleSystem>(box.transform)).ToArray();
+			box.chipIndicator = With<Text>(box.transform).gameObject.AddComponent<SelfCountingLabel_Text>();
+		});
+		panel.Setup(floor, room);
+		return panel;
+	}
+
+	/// <summary>The zoomed floor view, with its product-assign panel (which shows no room until a floor is zoomed).</summary>
+	static ZoomUIScript ZoomView()
+	{
+		return ZoomUIScript.GetInstance() ?? Make<ZoomUIScript>(zoom =>
+		{
+			zoom.ITL = Linker(0, 0, 1, 0, zoom.transform);
+			zoom.FloorText = Linker(0, 0, 0, 0, zoom.transform);
+			zoom.CharAssignUI = With<CharAssignUIScript>(zoom.transform).gameObject;
 		});
 	}
 }

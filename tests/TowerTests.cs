@@ -78,11 +78,14 @@ public class TowerTests
 		Assert.Equal(-1d, Setting(profile, 1602));
 	}
 
-	/// <summary>Runs a job that stops where the floor loads its building, a prefab that is not shipped.</summary>
-	static void RunUntilTheFloorBuildingLoads(Action job, string loader)
+	/// <summary>
+	/// Runs a job whose profile change is followed by the floor's view, which stops here: a floor object has no
+	/// building (FloorPf/*, a prefab that is not shipped), so loading or refreshing it fails.
+	/// </summary>
+	static void RunUntilTheFloorView(Action job, string floorMethod)
 	{
-		ArgumentException stop = Assert.Throws<ArgumentException>(job);
-		Assert.Contains("at SingleFloorScript." + loader + "(", stop.StackTrace);
+		Exception stop = Assert.ThrowsAny<Exception>(job);
+		Assert.Contains("at SingleFloorScript." + floorMethod + "(", stop.StackTrace);
 	}
 
 	[Fact]
@@ -98,7 +101,7 @@ public class TowerTests
 		UserShopRoom kind = ShopRoomDatabase.getInstance().GetShopRoomMap_ByUnlockLv()[1];
 		DateTime start = UnbiasedTime.Instance.Now();
 
-		RunUntilTheFloorBuildingLoads(() => box.ChangeFloor(kind.getUserShopRoomID()), "Setup_Empty_Build");
+		RunUntilTheFloorView(() => box.ChangeFloor(kind.getUserShopRoomID()), "Setup_Empty_Build");
 
 		Assert.Equal(2, (int)profile.getUserOfficeLv());
 		UserShopRoom room = profile.getUserShopRoomMap()[1];
@@ -125,5 +128,63 @@ public class TowerTests
 		EngineLoop.Run(0.2f, 0.1f);
 
 		Assert.Equal(0, (int)room.getUserBuildStatus());
+	}
+
+	[Fact]
+	public void UpgradingAShopRoomSpendsItsChipsAndRaisesItsProfitAndVisitors()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerScene.Tower();
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		int baseVisitors = ShopRoomDatabase.getInstance().GetShopRoomMap()[(int)room.getUserShopRoomID()].getUserShopRoomVisitor();
+		double chips = profile.getUserFriendPts(), cost = FormulaUtils.CalculateShopRoomUpgradeChips(room);
+		RoomUpgradeBoxScript panel = TowerScene.UpgradePanel(0, room);
+
+		RunUntilTheFloorView(panel.UpgradeRoom, "RefreshShop");
+
+		Assert.Equal(chips - cost, (double)profile.getUserFriendPts());
+		Assert.Equal(2, (int)room.getUserShopRoomLevel());
+		Assert.Equal(20d, (double)room.getUserShopRoomUnitProfit());
+		Assert.Equal((int)(baseVisitors * 1.2), (int)room.getUserShopRoomVisitor());
+	}
+
+	[Fact]
+	public void TheTutorialsRoomUpgradeIsFreeWhenTheChipsAreShortAndNeverLeavesThemNegative()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerFloorScript tower = TowerScene.Tower();
+		profile.setUserFriendPts(10);
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		RoomUpgradeBoxScript panel = TowerScene.UpgradePanel(0, room);
+		tower.SetTutorNum(3);
+		try
+		{
+			RunUntilTheFloorView(panel.UpgradeRoom, "RefreshShop");
+		}
+		finally
+		{
+			tower.SetTutorNum(-999);
+		}
+		Assert.Equal(2, (int)room.getUserShopRoomLevel());
+		Assert.Equal(10d, (double)profile.getUserFriendPts());
+	}
+
+	[Fact]
+	public void UpgradingAProductSpendsChipsByItsLevelAndAddsATenthOfItsBasePrice()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerScene.Tower();
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		UserShopItem item = room.getUserShopRoomItemMap()[1];
+		item.setShopItemLevel(3);
+		double chips = profile.getUserFriendPts(), price = item.getShopItemSalesPrice();
+		double basePrice = ShopItemDatabase.getInstance().GetShopItemMap_ByShopID(room.getUserShopRoomID())[1].getShopItemSalesPrice();
+		RoomUpgradeBoxScript panel = TowerScene.UpgradePanel(0, room);
+
+		panel.UpgradeItem(1);
+
+		Assert.Equal(chips - 3 * (double)item.getShopItemUpgradeCost(), (double)profile.getUserFriendPts());
+		Assert.Equal(4, (int)item.getShopItemLevel());
+		Assert.Equal(price + basePrice / 10, (double)item.getShopItemSalesPrice(), 6);
 	}
 }
