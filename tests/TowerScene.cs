@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using AssemblyCSharp;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -112,5 +113,36 @@ static class TowerScene
 			zoom.FloorText = Linker(0, 0, 0, 0, zoom.transform);
 			zoom.CharAssignUI = With<CharAssignUIScript>(zoom.transform).gameObject;
 		});
+	}
+
+	/// <summary>The ground floor's entrance with its four market shops: open shop, building site, build sign for each.</summary>
+	public static EntranceScript Entrance()
+	{
+		return EntranceScript.GetInstance() ?? Make<EntranceScript>(entrance =>
+		{
+			entrance.Pool = new[] { new GameObject("pool"), new GameObject("pool") };
+			entrance.ResourcesShops = Enumerable.Range(0, 4).Select(i => new GameObject("shop")).ToArray();
+			entrance.ResourcesShops_Cons = Enumerable.Range(0, 4).Select(i => new GameObject("sign")).ToArray();
+			entrance.ResourcesShops_Cons_Ing = Enumerable.Range(0, 4).Select(i => With<SuperMarket_ConstrucingObj>().gameObject).ToArray();
+		});
+	}
+
+	/// <summary>The office and avatar upgrade page with its item list; returns a cell of the list, showing the given item.</summary>
+	public static UpgradeItemObj UpgradePageCell(DataObject.UserUpgradeItem item)
+	{
+		TestGame.Scene<SpriteChooserHelper>().AbilityIconSC = With<SpriteChooser>();
+		UpgradeItemObj cellPrefab = Make<UpgradeItemObj>(cell => cell.UnlockedText = With<TextMeshProUGUI>(cell.transform).gameObject);
+		Make<UpgradeOfficeManager>(page =>
+		{
+			Transform list = new GameObject("Scroll View").transform;
+			new GameObject("Container").transform.SetParent(list, false);
+			page.upgradeObjectController = With<UpgradeObjectController>(list);
+			page.upgradeObjectController.ListObject_pf = cellPrefab;
+			page.OfficeSC = With<SpriteChooser>();
+			page.AvatarSC = With<SpriteChooser>();
+		});
+		UpgradeItemObj shown = UnityEngine.Object.Instantiate(cellPrefab);
+		shown.Setup(0, item, null);
+		return shown;
 	}
 }

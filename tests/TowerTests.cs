@@ -187,4 +187,42 @@ public class TowerTests
 		Assert.Equal(4, (int)item.getShopItemLevel());
 		Assert.Equal(price + basePrice / 10, (double)item.getShopItemSalesPrice(), 6);
 	}
+
+	[Fact]
+	public void AMarketShopIsLockedBelowItsFloorThenBuiltAndOpensOnATapOnceItsBuildTimeHasPassed()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerScene.Tower();
+		EntranceScript entrance = TowerScene.Entrance();
+		// ClickMarket(shop, false) is the sign's state: 1 locked, 2 to build, 3 building, 4 open.
+		profile.setUserOfficeLv(3);
+		Assert.Equal(1, entrance.ClickMarket(1, false));
+		profile.setUserOfficeLv(4);
+		Assert.Equal(2, entrance.ClickMarket(1, false));
+		// The purchase (a pop-up, not shipped) sets the build's finish time; here it has passed.
+		StaticHelper.setUserSettingMapItem_FinishTime(4805, StaticHelper.getTimeInJavaLong(UnbiasedTime.Instance.Now().AddSeconds(-1)));
+		Assert.Equal(3, entrance.ClickMarket(1, false));
+
+		entrance.ClickMarket(1);
+
+		Assert.Equal(1d, Setting(profile, 4805));
+		Assert.Equal(4, entrance.ClickMarket(1, false));
+	}
+
+	[Fact]
+	public void UnlockingAnOfficeUpgradeMarksItUnlockedAndItsStarsRaiseTheLevel()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerScene.Emitter();
+		UserUpgradeItem desk = profile.getUserOfficeItemMap()[1];
+		UpgradeItemObj cell = TowerScene.UpgradePageCell(desk);
+		profile.setUserLv(9);
+		profile.setUserExp(88);
+
+		cell.UnlockItem();
+
+		Assert.True(desk.getUpgradeItemUnlocked());
+		Assert.Equal(10, (int)profile.getUserLv());
+		Assert.Equal(88L + (long)(double)desk.getUpgradeItemXP() - 90, (long)profile.getUserExp());
+	}
 }
