@@ -147,4 +147,54 @@ public class EconomyTests
 		Assert.Equal(all, FormulaUtils.GetMonthlyVisitorAndCleanData());
 		Assert.All(profile.getUserShopRoomMap().Values, r => Assert.Equal(0, (int)r.getUserShopRoomVisitor()));
 	}
+
+	static UserEmployee WithSkill(int type, double effect)
+	{
+		UserEmployee employee = new UserEmployee();
+		GameCombo skill = new GameCombo();
+		skill.setGameComboType(type);
+		skill.setGameComboEffect(effect);
+		employee.getEmployeeSkillMap().Add(1, skill);
+		return employee;
+	}
+
+	[Fact]
+	public void ARoomsLevelSetsItsUpgradeCostProfitVisitorsStockAndCustomerCap()
+	{
+		Profile();
+		UserShopRoom room = new UserShopRoom();
+		room.copyFrom(ShopRoomDatabase.getInstance().GetShopRoomMap_ByUnlockLv()[3]);
+		room.setUserShopRoomLevel(4);
+
+		Assert.Equal(210d, (double)FormulaUtils.CalculateShopRoomUpgradeChips(room));
+		Assert.Equal(40d, (double)FormulaUtils.AssignUnitProfitToRoom(room));
+		Assert.Equal((int)room.getUserShopRoomVisitor() * 1.728, (double)FormulaUtils.ShopVisitorGrowth(room), 6);
+		Assert.Equal(40, FormulaUtils.CalculateUserStockMax(room));
+		Assert.Equal(6, (int)FormulaUtils.CalculateMaxCap(room));
+		room.setUserShopRoomLevel(7);
+		Assert.Equal(8, (int)FormulaUtils.CalculateMaxCap(room));
+		// The manager's customer-cap skills (type 1) go on top of the cap of 8.
+		room.getUserShopRoomEmployeeMap().Add(1, WithSkill(1, 2));
+		Assert.Equal(10, (int)FormulaUtils.CalculateMaxCap(room));
+	}
+
+	[Fact]
+	public void AProductsStockIsAtLeastTenAndItsPriceGrowsByATenthOfItsBasePricePerUpgrade()
+	{
+		UserProfile profile = Profile();
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		UserShopItem item = new UserShopItem();
+		item.copyFrom(room.getUserShopRoomItemMap()[1]);
+		double basePrice = item.getShopItemSalesPrice();
+
+		item.setShopItemStock(4);
+		Assert.Equal(10d, (double)FormulaUtils.CalculateStock(item, new UserEmployee()));
+		item.setShopItemStock(40);
+		// The seller's stock skills (type 9) add their effect in percent.
+		Assert.Equal(50d, (double)FormulaUtils.CalculateStock(item, WithSkill(9, 25)));
+
+		item.setShopItemSalesPrice(FormulaUtils.ShopitemSalesGrowth(room, item));
+		item.setShopItemSalesPrice(FormulaUtils.ShopitemSalesGrowth(room, item));
+		Assert.Equal(basePrice * 1.2, (double)item.getShopItemSalesPrice(), 6);
+	}
 }
