@@ -13,6 +13,33 @@ public class TowerTests
 		return profile.getUserSettingMap().ContainsKey(key) ? (double)profile.getUserSettingMap()[key].getItemValue() : 0;
 	}
 
+	/// <summary>
+	/// A floor object here has no building (FloorPf/*, a prefab that is not shipped), so a job that goes on to load or
+	/// refresh the floor's view stops there, after its profile change. These check that it stops there and not before.
+	/// </summary>
+	static void RunUntilTheFloorView(Action job, string floorMethod)
+	{
+		Exception stop = Assert.ThrowsAny<Exception>(job);
+		Assert.Contains("at SingleFloorScript." + floorMethod + "(", stop.StackTrace);
+	}
+
+	/// <summary>The same for a timer's job, which fails inside a frame: the engine logs the failure and goes on.</summary>
+	static void RunFramesUntilTheFloorView(float seconds, string floorMethod)
+	{
+		string logged = "";
+		Action<LogType, string> keep = (type, text) => { if (type == LogType.Exception) logged += text; };
+		Debug.LogWritten += keep;
+		try
+		{
+			EngineLoop.Run(seconds, 0.1f);
+		}
+		finally
+		{
+			Debug.LogWritten -= keep;
+		}
+		Assert.Contains("at SingleFloorScript." + floorMethod + "(", logged);
+	}
+
 	[Fact]
 	public void CollectingAFloorsIncomeMovesItsMoneyPoolIntoTheCoins()
 	{
@@ -38,6 +65,7 @@ public class TowerTests
 		UserProfile profile = EconomyTests.Profile();
 		TowerFloorScript tower = TowerScene.Tower();
 		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		// The room's manager sells product 1 (its last unit), product 2 waits in the queue.
 		UserEmployee seller = profile.getUserEmployeeMap()[4];
 		room.getUserShopRoomEmployeeMap()[1] = seller;
 		seller.setEmployeeWorkingFloor(1);
@@ -53,6 +81,7 @@ public class TowerTests
 		tower.CancelInvoke("loopSelling5s");
 
 		Assert.Equal(sale, (double)room.getUserShopRoomMoneyPool(), 6);
+		// The floor's coin bubble shows.
 		Assert.True(tower.GetFloorObject(0).GetMoney.gameObject.activeSelf);
 		Assert.Equal(2, (int)seller.getEmployeeStockItemId());
 		Assert.Equal((double)FormulaUtils.CalculateStock(room.getUserShopRoomItemMap()[2], seller), (double)seller.getEmployeeStock());
@@ -66,6 +95,7 @@ public class TowerTests
 		fakeProfile.MakeRealProfile();
 		UserProfile profile = StaticHelper.GetUserProfile();
 		TowerFloorScript tower = TowerScene.Tower();
+		// The intro builds the second floor by its script, on a tap of the construction site.
 		tower.SetIsTutor(true);
 		ConstructionController site = TowerScene.Make<ConstructionController>(c => c.ITL = TowerScene.Linker(1, 1));
 		site.Setup_2f();
@@ -78,19 +108,11 @@ public class TowerTests
 		Assert.Equal(-1d, Setting(profile, 1602));
 	}
 
-	/// <summary>
-	/// Runs a job whose profile change is followed by the floor's view, which stops here: a floor object has no
-	/// building (FloorPf/*, a prefab that is not shipped), so loading or refreshing it fails.
-	/// </summary>
-	static void RunUntilTheFloorView(Action job, string floorMethod)
-	{
-		Exception stop = Assert.ThrowsAny<Exception>(job);
-		Assert.Contains("at SingleFloorScript." + floorMethod + "(", stop.StackTrace);
-	}
-
 	[Fact]
 	public void BuildingARoomRaisesTheTowerAndPutsTheRoomUnderConstructionWithItsFirstProductOnSale()
 	{
+		// The room goes on the floor above the last room; the floor objects here all stand at floor 1, so the
+		// tower has no room yet.
 		EconomyTests.Profile();
 		fakeProfile.MakeRealProfile();
 		UserProfile profile = StaticHelper.GetUserProfile();
@@ -123,9 +145,8 @@ public class TowerTests
 		room.setUserBuildUpradeFinishTime(StaticHelper.getTimeInJavaLong(UnbiasedTime.Instance.Now().AddSeconds(-1)));
 		EmptyFloorScript site = TowerScene.Make<EmptyFloorScript>(e => e.ITL = TowerScene.Linker(3));
 
-		// The first floor's timer; finishing rebuilds the floor as a shop, whose building is not shipped (logged).
 		site.Setup_Building(400, tower.GetFloorObject(0), room);
-		EngineLoop.Run(0.2f, 0.1f);
+		RunFramesUntilTheFloorView(0.2f, "Setup");
 
 		Assert.Equal(0, (int)room.getUserBuildStatus());
 	}
