@@ -45,9 +45,9 @@ static class TowerScene
 	/// <summary>The map camera and the icon emitter that flies collected resources to the HUD counters (coins, gems...).</summary>
 	public static IconEmitter Emitter()
 	{
-		IconEmitter found = UnityEngine.Object.FindObjectOfType<IconEmitter>();
-		if (found != null) return found;
-		if (AutoMapMover.GetInstance() == null) With<Camera>().gameObject.AddComponent<AutoMapMover>();
+		IconEmitter found = IconEmitter.GetInstance();
+		if (found != null && found.Target.Length == 4) return found;
+		if (AutoMapMover.GetInstance() == null || AutoMapMover.GetInstance().GetComponent<Camera>() == null) With<Camera>().gameObject.AddComponent<AutoMapMover>();
 		IconEmitter emitter = Make<IconEmitter>(e =>
 		{
 			e.Target = Enumerable.Range(0, 4).Select(i => new GameObject("counter " + (ResourceType)i)).ToArray();
@@ -70,8 +70,9 @@ static class TowerScene
 		Emitter();
 		AutoMapMover.GetInstance().transform.position = new Vector3(0, 5.6f * 1000, -10);
 		TestGame.Scene<ConveyorManager>();
-		TowerFloorScript tower = TestGame.Scene<TowerFloorScript>();
-		if (tower.Floor_pf.GetComponent<SingleFloorScript>() == null) tower.Floor_pf = FloorPrefab().gameObject;
+		TowerFloorScript tower = TowerFloorScript.GetInstance();
+		if (tower == null || tower.Floor_pf.GetComponent<SingleFloorScript>() == null)
+			tower = Make<TowerFloorScript>(t => t.Floor_pf = FloorPrefab().gameObject);
 		tower.SetIsTutor(false);
 		tower.SetTutorNum(-999);
 		tower.ResetOutlook();
@@ -107,7 +108,7 @@ static class TowerScene
 	/// <summary>The zoomed floor view, with its product-assign panel (which shows no room until a floor is zoomed).</summary>
 	static ZoomUIScript ZoomView()
 	{
-		return ZoomUIScript.GetInstance() ?? Make<ZoomUIScript>(zoom =>
+		return Make<ZoomUIScript>(zoom =>
 		{
 			zoom.ITL = Linker(0, 0, 1, 0, zoom.transform);
 			zoom.FloorText = Linker(0, 0, 0, 0, zoom.transform);
@@ -118,7 +119,7 @@ static class TowerScene
 	/// <summary>The ground floor's entrance with its four market shops: open shop, building site, build sign for each.</summary>
 	public static EntranceScript Entrance()
 	{
-		return EntranceScript.GetInstance() ?? Make<EntranceScript>(entrance =>
+		return Make<EntranceScript>(entrance =>
 		{
 			entrance.Pool = new[] { new GameObject("pool"), new GameObject("pool") };
 			entrance.ResourcesShops = Enumerable.Range(0, 4).Select(i => new GameObject("shop")).ToArray();
