@@ -245,7 +245,6 @@ public class BuildRoomBoxScript : MonoBehaviour {
             usr.setUserShopRoomStockMax(FormulaUtils.CalculateUserStockMax(usr));
 			usr.setUserShopRoomMaxCap(FormulaUtils.CalculateMaxCap(usr));
             usr.setUserShopRoomLevel(1);
-            usr.setUserShopRoomUnlockItem(1);
             // Build status -1 marks the room as still under construction.
             usr.setUserBuildStatus(-1);
 			usr.setUserShopRoomIndex(floorNumber);

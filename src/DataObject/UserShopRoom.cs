@@ -19,7 +19,9 @@ namespace DataObject
 		private ObscuredInt userShopRoomExp = 0;
 		private ObscuredInt userShopRoomIndex = 0;
 		private ObscuredInt userShopRoomUnlockLevel = 0;
-		private ObscuredInt userShopRoomUnlockItem = 0;
+		// A room starts with its first product unlocked: FormulaUtils.ShopItemNeedExp prices the
+		// unlocks from the second product on.
+		private ObscuredInt userShopRoomUnlockItem = 1;
 		private ObscuredInt userShopRoomUpgradeCost = 0;
 		private ObscuredInt userShopRoomUpgradeCurve = 0;
 		private ObscuredInt userShopRoomUpgradeTime = 0;
