@@ -233,7 +233,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// TextAssets are read from the text files shipped under the game's Resources folder (path + ".txt");
-	/// art (sprites, textures, sounds, materials, fonts) is a blank placeholder; prefabs are not shipped, so they load as null.
+	/// art (sprites, textures, sounds, materials, fonts) is a blank placeholder; prefabs are not shipped, so they load as null
+	/// unless a test has shipped one (Ship).
 	/// </summary>
 	public static class Resources
 	{
@@ -243,8 +244,14 @@ namespace UnityEngine
 
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
+		static readonly Dictionary<string, Object> shipped = new Dictionary<string, Object>();
+
+		/// <summary>Ships an asset at a path, as a build holding that prefab would: a test builds the few prefabs its job loads.</summary>
+		public static void Ship(string path, Object asset) { shipped[path] = asset; }
+
 		public static Object Load(string path, Type type)
 		{
+			if (shipped.TryGetValue(path, out var asset) && type.IsInstanceOfType(asset)) return asset;
 			var file = Path.Combine(Root, path + ".txt");
 			if ((type == typeof(Object) || type == typeof(TextAsset)) && File.Exists(file))
 				return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };

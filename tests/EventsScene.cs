@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The scene parts the event, mission and shop jobs reach, wired as the main scene wires them: sound, the icon
+/// emitter (which credits the profile), the side bars the mission progress shows on, the UI canvases, the sprite
+/// sets, and the few prefabs these jobs load (the pop-up message, the reward particles).
+/// </summary>
+public static class EventsScene
+{
+	public static readonly List<string> Errors = new List<string>();
+
+	static EventsScene()
+	{
+		Debug.LogWritten += (type, text) => { if (type == LogType.Error || type == LogType.Exception) Errors.Add(text); };
+	}
+
+	/// <summary>A fresh test profile in a scene holding the shared singletons; the errors logged so far are cleared.</summary>
+	public static DataObject.UserProfile Start()
+	{
+		DataObject.UserProfile profile = TestGame.NewProfile();
+		if (IconEmitter.GetInstance() == null) Build();
+		Errors.Clear();
+		return profile;
+	}
+
+	static void Build()
+	{
+		TestGame.Scene<SoundFXManager>();
+		TestGame.Scene<BigUIScript>();
+		TestGame.Scene<RightSideButtonManager>();
+		TestGame.Scene<AchievementCheckManager>();
+		Make<AssemblyCSharp.NextBuildingScript>(n => n.countingValue = new GameObject("Count", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>());
+		Make<BottomNotice>(b => b.TextObject = Labelled("Notice"));
+		Make<LeftSideButtonManager>(l =>
+		{
+			l.ShareStorageBar_Clone = new GameObject("Bar").AddComponent<ShareStorageBar>();
+			l.barIconSprite = new Sprite[10];
+		});
+		Make<SpriteChooserHelper>(h =>
+		{
+			foreach (FieldInfo f in typeof(SpriteChooserHelper).GetFields())
+				if (f.FieldType == typeof(SpriteChooser)) f.SetValue(h, Chooser(f.Name));
+		});
+		GameObject icon = new GameObject("Icon", typeof(Image), typeof(SpriteChooser));
+		new GameObject("Text", typeof(Text)).transform.SetParent(icon.transform);
+		Make<IconEmitter>(e =>
+		{
+			e.Target = Objects(4);
+			e.Icon_pf = icon;
+		});
+		Labelled(Prefab("Ellis/NotificationText"));
+		Prefab("Dana/particle/GemBusrt").AddComponent<ParticleSystem>();
+		Prefab("Melsatix/particle/StarBurst").AddComponent<ParticleSystem>();
+		EngineLoop.Frame(0.1f); // the singletons start; so does the start's GameStartUpManager, whose listeners this scene lacks
+	}
+
+	/// <summary>Fails with what was logged as an error since Start (a behaviour's or a tween's exception is logged, not thrown).</summary>
+	public static void NoErrors()
+	{
+		if (Errors.Count > 0) Xunit.Assert.Fail(string.Join("\n", Errors));
+	}
+
+	/// <summary>A behaviour woken after its scene references are wired.</summary>
+	public static T Make<T>(Action<T> wire) where T : MonoBehaviour
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		go.SetActive(false);
+		T behaviour = go.AddComponent<T>();
+		wire(behaviour);
+		go.SetActive(true);
+		return behaviour;
+	}
+
+	public static GameObject[] Objects(int count)
+	{
+		GameObject[] objects = new GameObject[count];
+		for (int i = 0; i < count; i++) objects[i] = new GameObject("Item" + i);
+		return objects;
+	}
+
+	public static SpriteChooser Chooser(string name)
+	{
+		SpriteChooser chooser = new GameObject(name, typeof(Image)).AddComponent<SpriteChooser>();
+		chooser.item = new Sprite[128];
+		return chooser;
+	}
+
+	/// <summary>An object whose TextInputter writes its first text to a label.</summary>
+	public static GameObject Labelled(GameObject go)
+	{
+		go.AddComponent<TextInputter>().TextItems[0] = new GameObject("Text", typeof(Text));
+		return go;
+	}
+
+	static GameObject Labelled(string name) { return Labelled(new GameObject(name)); }
+
+	/// <summary>A prefab shipped at a path; kept inactive, as an asset takes no frames.</summary>
+	static GameObject Prefab(string path)
+	{
+		GameObject prefab = new GameObject(path);
+		prefab.SetActive(false);
+		Resources.Ship(path, prefab);
+		return prefab;
+	}
+
+	/// <summary>Whether the last pop-up message shown carries the text of this id.</summary>
+	public static bool Shown(int textId)
+	{
+		string text = GameText.getInstance().langMap[textId];
+		foreach (Text label in UnityEngine.Object.FindObjectsOfType<Text>())
+			if (label.text == text && label.gameObject.activeInHierarchy) return true;
+		return false;
+	}
+}
