@@ -81,7 +81,7 @@ public class SpinBoardButton : MonoBehaviour,IReadyListener {
             if(Counter <= 0){
                 Counter = 0;
                 // Marks the spin as available so the next OnReady skips the countdown.
-                StaticHelper.getUserSettingMapItem(1280).setItemId((ObscuredInt)1);
+                StaticHelper.GetUserProfile().getUserSettingMap()[1280].setItemId((ObscuredInt)1);
                 SpinReady();
             }
             timerCounter.text = FormatUtils.TimeInMinHour(Counter);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,6 +34,7 @@ public static class EventsScene
 		TestGame.Scene<BigUIScript>();
 		TestGame.Scene<RightSideButtonManager>();
 		TestGame.Scene<AchievementCheckManager>();
+		TestGame.Scene<TheMenuScript>();
 		Make<AssemblyCSharp.NextBuildingScript>(n => n.countingValue = new GameObject("Count", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>());
 		Make<BottomNotice>(b => b.TextObject = Labelled("Notice"));
 		Make<LeftSideButtonManager>(l =>
@@ -55,7 +57,7 @@ public static class EventsScene
 		Labelled(Prefab("Ellis/NotificationText"));
 		Prefab("Dana/particle/GemBusrt").AddComponent<ParticleSystem>();
 		Prefab("Melsatix/particle/StarBurst").AddComponent<ParticleSystem>();
-		EngineLoop.Frame(0.1f); // the singletons start; so does the start's GameStartUpManager, whose listeners this scene lacks
+		EngineLoop.Run(0.3f, 0.1f); // the singletons start; so does the start's GameStartUpManager, whose listeners this scene lacks
 	}
 
 	/// <summary>Fails with what was logged as an error since Start (a behaviour's or a tween's exception is logged, not thrown).</summary>
@@ -85,7 +87,7 @@ public static class EventsScene
 	public static SpriteChooser Chooser(string name)
 	{
 		SpriteChooser chooser = new GameObject(name, typeof(Image)).AddComponent<SpriteChooser>();
-		chooser.item = new Sprite[128];
+		chooser.item = Enumerable.Repeat(new Sprite(), 128).ToArray();
 		return chooser;
 	}
 
@@ -98,13 +100,23 @@ public static class EventsScene
 
 	static GameObject Labelled(string name) { return Labelled(new GameObject(name)); }
 
-	/// <summary>A prefab shipped at a path; kept inactive, as an asset takes no frames.</summary>
-	static GameObject Prefab(string path)
+	static GameObject assets;
+
+	/// <summary>A prefab shipped at a path. It waits under an inactive holder, as an asset takes no frames; its copies wake.</summary>
+	public static GameObject Prefab(string path)
 	{
+		if (assets == null) { assets = new GameObject("Assets"); assets.SetActive(false); }
 		GameObject prefab = new GameObject(path);
-		prefab.SetActive(false);
+		prefab.transform.SetParent(assets.transform);
 		Resources.Ship(path, prefab);
 		return prefab;
+	}
+
+	public static T Prefab<T>(string path, Action<T> wire) where T : MonoBehaviour
+	{
+		T behaviour = Prefab(path).AddComponent<T>();
+		wire(behaviour);
+		return behaviour;
 	}
 
 	/// <summary>Whether the last pop-up message shown carries the text of this id.</summary>
