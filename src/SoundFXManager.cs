@@ -665,19 +665,17 @@ public class SoundFXManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The value written is the inverse of the value Start reads. Writing 1 sets haveSound true
-	/// here, but the next Start reads 1 as off. The same applies to the voice switch below.
+	/// Follows the switch the settings menu has just saved, read as Start reads it: 0 is on. The
+	/// voice switch below writes the inverse of what Start reads.
 	/// </summary>
 	public void SwitchOnOffSound()
 	{
 		if(PlayerPrefs.GetInt(SoundFXManager.SOUND_SWITCH_KEY) == 0 )
 		{
-			PlayerPrefs.SetInt(SoundFXManager.SOUND_SWITCH_KEY,1);
 			haveSound = true;
 		}
 		else
 		{
-			PlayerPrefs.SetInt(SoundFXManager.SOUND_SWITCH_KEY,0);
 			haveSound = false;
 		}
 	}
