@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The casino table, the prize wheel and its button's timer, the chance/fate cards.
+// The casino table, the prize wheel and its button's timer, the chance/fate cards, the monthly report.
 public class MiniGameTests
 {
 	static GameObject Card()
@@ -131,6 +131,44 @@ public class MiniGameTests
 		Assert.Equal(gems - 10, (double)profile.getUserDiamond());
 		Assert.Equal(coins, (double)profile.getUserCoins());
 		Assert.Equal(points, (double)profile.getUserFriendPts());
+		EventsScene.NoErrors();
+	}
+
+	static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject child = new GameObject(name, components);
+		child.transform.SetParent(parent.transform);
+		return child;
+	}
+
+	[Fact]
+	public void TheMonthlyReportCountsEveryFloorsVisitorsAndClosesTheMonth()
+	{
+		UserProfile profile = EventsScene.Start();
+		foreach (UserShopRoom room in profile.getUserShopRoomMap().Values) room.setUserShopRoomVisitor(10);
+		profile.setUserMonthlyProfit(5000);
+		profile.setUserMonthlyCost(-1200);
+		EventsScene.Prefab<PopMonthlyReportScript>("Melsatix/PopMonthlyReport", r =>
+		{
+			r.gameObject.AddComponent<Canvas>();
+			r.TextLabel = Enumerable.Range(0, 4).Select(i => Child(r.gameObject, "Row" + i, typeof(Text), typeof(CountText)).GetComponent<CountText>()).ToArray();
+			r.Grade = Enumerable.Range(0, 2).Select(i => Child(r.gameObject, "Grade" + i, typeof(Image), typeof(SpriteChooser)).GetComponent<SpriteChooser>()).ToArray();
+			foreach (SpriteChooser grade in r.Grade) grade.item = Enumerable.Repeat(new Sprite(), 12).ToArray();
+			r.ITL = Child(r.gameObject, "ITL").AddComponent<ImageTextLinker2D>();
+			r.ITL.ImageItem = new[] { Child(r.gameObject, "Boss", typeof(Image), typeof(SpriteChooser)) };
+			r.ITL.RectItem = Enumerable.Range(0, 6).Select(i => Child(r.gameObject, "Rect" + i).GetComponent<RectTransform>()).ToArray();
+			r.speech = Child(r.gameObject, "Speech").AddComponent<SpeechTyper>();
+		});
+
+		PopUpBoxScript.CallPopMonthlyReport();
+		EngineLoop.Run(3f, 0.1f);
+
+		PopMonthlyReportScript report = UnityEngine.Object.FindObjectOfType<PopMonthlyReportScript>();
+		Assert.Equal((10 * profile.getUserShopRoomMap().Count).ToString(), report.TextLabel[0].GetComponent<Text>().text);
+		Assert.All(profile.getUserShopRoomMap().Values, room => Assert.Equal(0, (int)room.getUserShopRoomVisitor()));
+		Assert.Equal(0, (double)profile.getUserMonthlyProfit());
+		Assert.Equal(0, (double)profile.getUserMonthlyCost());
+		PopUpBoxScript.KillPopMonthlyReport();
 		EventsScene.NoErrors();
 	}
 }

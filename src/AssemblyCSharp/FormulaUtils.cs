@@ -1135,15 +1135,15 @@ public class FormulaUtils
 	}
 	/// <summary>
 	/// When cleanData is true, each counted room's visitor count is reset to zero after it is
-	/// added, so a second call returns zero. The loop runs from key 1 up to Count minus one, so a
-	/// room keyed at Count or higher is not counted.
+	/// added, so a second call returns zero. The loop runs over keys 1 to Count, so a room keyed
+	/// above Count is not counted.
 	/// </summary>
 	public static CodeStage.AntiCheat.ObscuredTypes.ObscuredInt GetTotalVisitors(bool cleanData)
 	{
 		ObscuredInt visitor = 0;
 		UserProfile user = StaticHelper.GetUserProfile();
 		// Skipped keys are tested with ContainsKey, so gaps do not throw.
-		for (int i = 1; i < user.getUserShopRoomMap().Count; i++)
+		for (int i = 1; i <= user.getUserShopRoomMap().Count; i++)
 		{
 			if (user.getUserShopRoomMap().ContainsKey(i))
 			{
@@ -1170,7 +1170,7 @@ public class FormulaUtils
 		UserProfile user = StaticHelper.GetUserProfile();
 		ObscuredDouble total = 0;
 		ObscuredDouble floorCount = 0;
-		// Same key range as GetTotalVisitors: keys 1 to Count minus one, with gaps skipped. The
+		// Keys 1 to Count minus one, with gaps skipped. The
 		// average divides only by the rooms found, so with no rooms it returns 0 instead of
 		// dividing by zero.
 		for (int i = 1; i < user.getUserShopRoomMap().Count; i++)
