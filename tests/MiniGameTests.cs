@@ -8,10 +8,11 @@ using Xunit;
 // The casino table, the prize wheel and its button's timer, the chance/fate cards, the monthly report.
 public class MiniGameTests
 {
-	static GameObject Card()
+	static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
-		GameObject card = new GameObject("Card", typeof(Image), typeof(ChanceFateCard));
-		return card;
+		GameObject child = new GameObject(name, components);
+		child.transform.SetParent(parent.transform);
+		return child;
 	}
 
 	static T Linker<T>(int images, int texts) where T : TextInputter
@@ -47,11 +48,12 @@ public class MiniGameTests
 		EngineLoop.Run(3f, 0.1f);
 		if (table.Action_Part.activeSelf) table.Stand();
 		int result = -1;
-		for (float waited = 0; waited < 4f; EngineLoop.Frame(0.1f))
+		for (float waited = 0, left = 15f; waited < 4f && left > 0; left -= 0.1f, EngineLoop.Frame(0.1f))
 		{
 			if (result < 0) result = Array.FindIndex(table.resultText, r => r.activeSelf);
 			else waited += 0.1f;
 		}
+		Assert.InRange(result, 0, 2);
 
 		Assert.Equal(points - 100 + 100 * result, (double)profile.getUserFriendPts());
 		Assert.Equal(chips + (result == 2 ? 100 : 0), (double)StaticHelper.getUserSettingMapItem(1550).getItemValue());
@@ -109,7 +111,7 @@ public class MiniGameTests
 		UserProfile profile = EventsScene.Start();
 		EventsScene.Prefab<ChanceFateBoxManager>("Melranor/ChanceFateBox", m =>
 		{
-			m.cardButton = Enumerable.Range(0, 3).Select(i => Card().AddComponent<Button>()).ToArray();
+			m.cardButton = Enumerable.Range(0, 3).Select(i => Child(m.gameObject, "Card" + i, typeof(Image), typeof(ChanceFateCard), typeof(Button)).GetComponent<Button>()).ToArray();
 			m.sc = Enumerable.Range(0, 4).Select(i => EventsScene.Chooser("Group" + i)).ToArray();
 		});
 		EventsScene.Prefab("Melranor/ChanceFateBoxResult").AddComponent<ChanceFateResultManager>();
@@ -132,13 +134,6 @@ public class MiniGameTests
 		Assert.Equal(coins, (double)profile.getUserCoins());
 		Assert.Equal(points, (double)profile.getUserFriendPts());
 		EventsScene.NoErrors();
-	}
-
-	static GameObject Child(GameObject parent, string name, params Type[] components)
-	{
-		GameObject child = new GameObject(name, components);
-		child.transform.SetParent(parent.transform);
-		return child;
 	}
 
 	[Fact]
