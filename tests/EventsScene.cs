@@ -23,19 +23,23 @@ public static class EventsScene
 	public static DataObject.UserProfile Start()
 	{
 		DataObject.UserProfile profile = TestGame.NewProfile();
-		if (IconEmitter.GetInstance() == null) Build();
+		if (!built) Build();
+		EngineLoop.Run(0.2f, 0.1f); // what other tests left queued (delayed calls, tweens) runs out first
 		Errors.Clear();
 		return profile;
 	}
 
+	static bool built;
+
 	static void Build()
 	{
+		built = true;
 		TestGame.Scene<SoundFXManager>();
 		TestGame.Scene<BigUIScript>();
 		TestGame.Scene<RightSideButtonManager>();
 		TestGame.Scene<AchievementCheckManager>();
 		TestGame.Scene<TheMenuScript>();
-		Make<AssemblyCSharp.NextBuildingScript>(n => n.countingValue = new GameObject("Count", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>());
+		Make<AssemblyCSharp.NextBuildingScript>(n => n.countingValue = TestGame.Object("Count", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>());
 		Make<BottomNotice>(b => b.TextObject = Labelled("Notice"));
 		Make<LeftSideButtonManager>(l =>
 		{
@@ -47,13 +51,7 @@ public static class EventsScene
 			foreach (FieldInfo f in typeof(SpriteChooserHelper).GetFields())
 				if (f.FieldType == typeof(SpriteChooser)) f.SetValue(h, Chooser(f.Name));
 		});
-		GameObject icon = new GameObject("Icon", typeof(Image), typeof(SpriteChooser));
-		new GameObject("Text", typeof(Text)).transform.SetParent(icon.transform);
-		Make<IconEmitter>(e =>
-		{
-			e.Target = Objects(4);
-			e.Icon_pf = icon;
-		});
+		TowerScene.Emitter();
 		Labelled(Prefab("Ellis/NotificationText"));
 		Prefab("Dana/particle/GemBusrt").AddComponent<ParticleSystem>();
 		Prefab("Melsatix/particle/StarBurst").AddComponent<ParticleSystem>();
@@ -86,7 +84,7 @@ public static class EventsScene
 
 	public static SpriteChooser Chooser(string name)
 	{
-		SpriteChooser chooser = new GameObject(name, typeof(Image)).AddComponent<SpriteChooser>();
+		SpriteChooser chooser = TestGame.Object(name, typeof(Image)).AddComponent<SpriteChooser>();
 		chooser.item = Enumerable.Repeat(new Sprite(), 128).ToArray();
 		return chooser;
 	}
@@ -94,7 +92,7 @@ public static class EventsScene
 	/// <summary>An object whose TextInputter writes its first text to a label.</summary>
 	public static GameObject Labelled(GameObject go)
 	{
-		go.AddComponent<TextInputter>().TextItems[0] = new GameObject("Text", typeof(Text));
+		go.AddComponent<TextInputter>().TextItems[0] = TestGame.Object("Text", typeof(Text));
 		return go;
 	}
 

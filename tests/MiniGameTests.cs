@@ -10,7 +10,7 @@ public class MiniGameTests
 {
 	static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
-		GameObject child = new GameObject(name, components);
+		GameObject child = TestGame.Object(name, components);
 		child.transform.SetParent(parent.transform);
 		return child;
 	}
@@ -18,7 +18,7 @@ public class MiniGameTests
 	static T Linker<T>(int images, int texts) where T : TextInputter
 	{
 		T linker = new GameObject(typeof(T).Name).AddComponent<T>();
-		linker.TextItems = Enumerable.Range(0, texts).Select(i => new GameObject("Text" + i, typeof(Text))).ToArray();
+		linker.TextItems = Enumerable.Range(0, texts).Select(i => TestGame.Object("Text" + i, typeof(Text))).ToArray();
 		if (linker is ImageTextLinker2D itl)
 			itl.ImageItem = Enumerable.Range(0, images).Select(i => { GameObject go = new GameObject("Image" + i); go.AddComponent<Image>().sprite = new Sprite(); return go; }).ToArray();
 		return linker;

@@ -27,8 +27,8 @@ public class MissionAndAchievementTests
 			p.missionObj.AddComponent<GuideMissionObject>();
 			p.Tabs = Enumerable.Range(0, 4).Select(i => new GameObject("Tab" + i).AddComponent<GuideMissionTab>()).ToArray();
 			p.noticeIcon = Enumerable.Range(0, 4).Select(i => new GameObject("Notice" + i).AddComponent<Image>()).ToArray();
-			p.cashLabel = new GameObject("Cash", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
-			p.diamondLabel = new GameObject("Gems", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
+			p.cashLabel = TestGame.Object("Cash", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
+			p.diamondLabel = TestGame.Object("Gems", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
 			p.currentSpeech = new GameObject("Speech").AddComponent<SpeechTyper>();
 		});
 		EngineLoop.Frame(0.1f);
@@ -37,7 +37,7 @@ public class MissionAndAchievementTests
 
 	static GuideMissionObject ShownTask(GuideMissionManager panel)
 	{
-		return panel.GetComponentsInChildren<GuideMissionObject>().Single();
+		return panel.gameObject.GetComponentsInChildren<GuideMissionObject>(false).Single();
 	}
 
 	[Fact]
@@ -112,7 +112,7 @@ public class MissionAndAchievementTests
 		page.Setup();
 		int row = profile.getUserAchievementMap().Keys.ToList().IndexOf(1505);
 		double gems = profile.getUserDiamond();
-		page.GetComponentsInChildren<AchievementObj>()[row].GetGift();
+		page.gameObject.GetComponentsInChildren<AchievementObj>(false)[row].GetGift();
 
 		Assert.Equal(gems + 10, (double)profile.getUserDiamond());
 		UserAchievement next = profile.getUserAchievementMap()[1505];
@@ -130,7 +130,7 @@ public class MissionAndAchievementTests
 		page.Setup();
 		double gems = profile.getUserDiamond();
 
-		page.GetComponentsInChildren<AchievementObj>()[profile.getUserAchievementMap().Keys.ToList().IndexOf(1505)].GetGift();
+		page.gameObject.GetComponentsInChildren<AchievementObj>(false)[profile.getUserAchievementMap().Keys.ToList().IndexOf(1505)].GetGift();
 
 		Assert.Equal(gems, (double)profile.getUserDiamond());
 		Assert.Equal(1, (int)profile.getUserAchievementMap()[1505].getAchievementID());

@@ -38,8 +38,8 @@ public class OutsideServiceTests
 		{
 			s.GemsButtons = EventsScene.Objects(6);
 			s.CashButtons = EventsScene.Objects(6);
-			s.coinLabel = new GameObject("Coins", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
-			s.gemLabel = new GameObject("Gems", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
+			s.coinLabel = TestGame.Object("Coins", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
+			s.gemLabel = TestGame.Object("Gems", typeof(Text)).AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
 		});
 		double gems = profile.getUserDiamond(), coins = profile.getUserCoins();
 		double bought = StaticHelper.getUserSettingMapItem(SettingID.PurchesCount).getItemValue();

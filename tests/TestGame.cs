@@ -40,6 +40,14 @@ public static class TestGame
 		return StaticHelper.GetUserProfile();
 	}
 
+	/// <summary>A new scene object with these components, as the scene holds it.</summary>
+	public static GameObject Object(string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		foreach (Type type in components) go.AddComponent(type);
+		return go;
+	}
+
 	/// <summary>The scene's behaviour of type T: the one awake in the scene, or a new one on its own object.</summary>
 	public static T Scene<T>() where T : MonoBehaviour
 	{
