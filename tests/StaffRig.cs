@@ -14,7 +14,7 @@ using Object = UnityEngine.Object;
 /// </summary>
 public static class StaffRig
 {
-	const int Slots = 16;
+	const int Slots = 16, Parts = 5;
 
 	/// <summary>A page or panel of type T as its prefab holds it: filled (then wired as given) before it wakes.</summary>
 	public static T Page<T>(Action<T> wire = null) where T : MonoBehaviour
@@ -31,16 +31,21 @@ public static class StaffRig
 	{
 		foreach (Type type in opened)
 			foreach (Object page in Object.FindObjectsOfType(type)) pages.Add(((Component)page).gameObject);
-		foreach (GameObject page in pages) Object.DestroyImmediate(page);
+		foreach (GameObject page in pages)
+		{
+			page.SetActive(false);
+			Object.Destroy(page);
+		}
 		pages.Clear();
 	}
 
-	/// <summary>The scene's singleton of type T (TestGame.Scene), with its unwired slots filled; a new one is filled before it wakes.</summary>
-	public static T Single<T>() where T : MonoBehaviour
+	/// <summary>The scene's singleton of type T, its unwired references and unfilled slots filled (what the scene wired stays); a new one
+	/// is filled before it wakes, its references to the given depth.</summary>
+	public static T Single<T>(int depth = 2) where T : MonoBehaviour
 	{
 		T single = Object.FindObjectOfType<T>();
-		if (single == null) return (T)Make(typeof(T), null, 4);
-		Fill(single, 3);
+		if (single == null) return (T)Make(typeof(T), null, depth);
+		Fill(single, depth - 1, true);
 		return single;
 	}
 
@@ -55,9 +60,11 @@ public static class StaffRig
 
 	static GameObject assets;
 
-	/// <summary>A prefab of a T shipped at a path (Resources.Ship).</summary>
+	/// <summary>A prefab of a T shipped at a path (Resources.Ship), unless one is shipped there already.</summary>
 	public static T Ship<T>(string path) where T : MonoBehaviour
 	{
+		GameObject shipped = Resources.Load(path) as GameObject;
+		if (shipped != null && shipped.GetComponent<T>() != null) return shipped.GetComponent<T>();
 		T prefab = Prefab<T>();
 		Resources.Ship(path, prefab.gameObject);
 		return prefab;
@@ -125,7 +132,7 @@ public static class StaffRig
 		return false;
 	}
 
-	static void Fill(Component c, int depth)
+	static void Fill(Component c, int depth, bool keepWired = false)
 	{
 		for (Type t = c.GetType(); t.Assembly != typeof(MonoBehaviour).Assembly; t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -135,6 +142,8 @@ public static class StaffRig
 				Type element = type.IsArray ? type.GetElementType() : null;
 				if (element != null && typeof(Object).IsAssignableFrom(element) && element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element))
 				{
+					Array wired = (Array)f.GetValue(c);
+					if (keepWired && wired != null && Array.IndexOf(wired, null) < 0) continue;
 					Array art = Array.CreateInstance(element, element == typeof(Sprite) ? 128 : Slots);
 					for (int i = 0; i < art.Length; i++) art.SetValue(Resources.Load(f.Name, element), i);
 					f.SetValue(c, art);
@@ -142,10 +151,12 @@ public static class StaffRig
 				else if (element == typeof(GameObject) || (element != null && typeof(Component).IsAssignableFrom(element)))
 				{
 					Array slots = (Array)f.GetValue(c);
-					if (slots != null && slots.Length >= Slots && Array.IndexOf(slots, null) < 0) continue;
-					slots = Array.CreateInstance(element, Slots);
+					// A list of the game's own parts (the rows of a page, its walkers) holds five; a list of objects sixteen.
+					int count = typeof(MonoBehaviour).IsAssignableFrom(element) && element.Assembly != typeof(MonoBehaviour).Assembly ? Parts : Slots;
+					if (slots != null && (slots.Length >= count || keepWired) && Array.IndexOf(slots, null) < 0) continue;
+					slots = Array.CreateInstance(element, count);
 					GameObject[] children = element == typeof(GameObject) ? Children(c.transform) : null;
-					for (int i = 0; i < Slots; i++) slots.SetValue(Slot(element, c.transform, depth, children), i);
+					for (int i = 0; i < count; i++) slots.SetValue(Slot(element, c.transform, depth, children), i);
 					f.SetValue(c, slots);
 				}
 				else if (type.Assembly == typeof(MonoBehaviour).Assembly && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))

@@ -13,8 +13,7 @@ public class StaffTests : System.IDisposable
 	public StaffTests()
 	{
 		profile = TestGame.NewProfile();
-		TowerFloorScript tower = StaffRig.Single<TowerFloorScript>();
-		if (tower.Floor_pf.GetComponent<SingleFloorScript>() == null) tower.Floor_pf = StaffRig.Prefab<SingleFloorScript>().gameObject;
+		TowerScene.Tower();
 		StaffRig.Single<SoundFXManager>();
 		StaffRig.Single<SpriteChooserHelper>();
 		StaffRig.Single<MovingCharHelper>();
@@ -27,6 +26,7 @@ public class StaffTests : System.IDisposable
 	public void Dispose()
 	{
 		StaffRig.Close(typeof(SwapStaffPageManager), typeof(GiftBoxOpenScript));
+		EngineLoop.Run(3f, 1f); // what the pages left queued (delayed calls, tweens) runs out here, not in a later test
 	}
 
 	[Fact]
@@ -141,7 +141,7 @@ public class StaffTests : System.IDisposable
 	{
 		SwapStaffPageManager page = SwapStaffPageManager.GetInstance();
 		Object.FindObjectsOfType<SwapEmployeeObject>().First(cell => cell.GetCacheEmployee() == ue).OnClick();
-		page.GetComponentsInChildren<StaffPagePopUpInfo>().First(pop => pop != page.popDetailRef).ConfirmClick();
+		Object.FindObjectsOfType<StaffPagePopUpInfo>().First(pop => pop.transform.parent == page.transform && pop != page.popDetailRef).ConfirmClick();
 	}
 
 	[Fact]
@@ -162,8 +162,8 @@ public class StaffTests : System.IDisposable
 	[Fact]
 	public void RefillingATruckPaysCoinsStocksUpAndSendsThatTruckOut()
 	{
-		EntranceScript entrance = StaffRig.Single<EntranceScript>();
-		EngineLoop.Frame(0.1f);
+		EntranceScript entrance = StaffRig.Page<EntranceScript>();
+		EngineLoop.Frame(0.1f); // it starts: the trucks' home places
 		profile.getUserTruckMap()[1].getUserShopRoomEmployeeMap().Add(1, profile.getUserEmployeeMap()[12]);
 		profile.getUserProjectInventoryMap().Add(2, fakeProfile.CreateInventory(2, 0));
 		TruckInventory panel = StaffRig.Single<TruckInventory>();
@@ -182,7 +182,7 @@ public class StaffTests : System.IDisposable
 	static LogisticsScript LogisticsPage()
 	{
 		StaffRig.Ship<SwapStaffPageManager>("Melranor/SwapStaffPage_Pf");
-		StaffRig.Single<LogisticsWalkingScript>();
+		StaffRig.Single<LogisticsWalkingScript>(4); // the walkers' paths and their figures
 		LogisticsScript page = StaffRig.Page<LogisticsScript>();
 		foreach (GameObject text in page.ITL.TextItems) text.AddComponent<SelfTextCountingLabel>();
 		ImageTextLinker2D slot = StaffRig.Add<ImageTextLinker2D>(page.char_pf);
@@ -337,14 +337,14 @@ public class StaffTests : System.IDisposable
 		Assert.Equal(items + 3, profile.getUserEmployeeItemMap().Count);
 	}
 
-	/// <summary>The sales queue page with its eight rows; a row at or past the project cap is locked.</summary>
-	static SellingQueueScript SalesQueue()
+	/// <summary>A row of the sales queue page (eight rows) past the project cap, so locked.</summary>
+	static SellingQueueObject LockedSalesSlot()
 	{
 		StaffRig.Ship<ConfirmBoxScript>("Melsatix/ConfirmBox");
 		SellingQueueScript page = StaffRig.Page<SellingQueueScript>(queue =>
 			StaffRig.Add<SellingQueueObject>(queue.Queue_pf, row => row.sellingQueueScript = queue));
 		page.Opening();
-		return page;
+		return Object.FindObjectsOfType<SellingQueueObject>().Last(row => row.transform.parent == page.QueueParent);
 	}
 
 	static void ConfirmTheBox()
@@ -356,7 +356,7 @@ public class StaffTests : System.IDisposable
 	[Fact]
 	public void UnlockingASalesSlotWithFriendPointsRaisesTheProjectCap()
 	{
-		SellingQueueObject locked = SalesQueue().QueueParent.GetComponentsInChildren<SellingQueueObject>()[3];
+		SellingQueueObject locked = LockedSalesSlot();
 
 		locked.PressUnlock_fdpoint();
 		ConfirmTheBox();
@@ -369,7 +369,7 @@ public class StaffTests : System.IDisposable
 	public void SalesSlotsUnlockWithFriendPointsOnlyTwice()
 	{
 		profile.getUserSettingMap()[(int)UserSetting.UserSettingNameType.UnlockingThroughFDpoints].setItemValue(2);
-		SellingQueueObject locked = SalesQueue().QueueParent.GetComponentsInChildren<SellingQueueObject>()[3];
+		SellingQueueObject locked = LockedSalesSlot();
 
 		locked.PressUnlock_fdpoint();
 
