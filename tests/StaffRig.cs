@@ -1,16 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The staff pages' prefabs are not shipped. A page here is made as its prefab would hold it: its serialized
-/// arrays of objects get blank slots (a slot object carries texts, an image, a button, a sprite chooser and
-/// child objects, shared by the slots of an array; a sprite sheet holds 128 blank sprites,
-/// other art arrays blank art), and its unwired references
-/// to the game's own behaviours get blank ones, filled the same way; a reference to a scene singleton gets the
-/// scene's one (TestGame.Scene).
+/// The staff pages' prefabs are not shipped; a page here is made as its prefab would hold it. Its serialized lists of
+/// objects get blank slots (each slot carries the texts, image, button, sprite chooser and child objects the pages
+/// read off their slots; a list of the game's own parts holds five), its art lists blank art (a sprite sheet 128
+/// sprites), its blank objects the same components, and its unwired references to the game's own behaviours blank
+/// ones, filled the same way to a depth; a reference to a scene singleton gets the scene's one (TestGame.Scene).
 /// </summary>
 public static class StaffRig
 {
@@ -24,7 +24,7 @@ public static class StaffRig
 		return page;
 	}
 
-	static readonly System.Collections.Generic.List<GameObject> pages = new System.Collections.Generic.List<GameObject>();
+	static readonly List<GameObject> pages = new List<GameObject>();
 
 	/// <summary>Removes the pages made so far and those the game opened (of the given types), so later frames do not run them.</summary>
 	public static void Close(params Type[] opened)
@@ -162,7 +162,7 @@ public static class StaffRig
 				else if (type.Assembly == typeof(MonoBehaviour).Assembly && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
 				{
 					Object blank = (Object)f.GetValue(c);
-					if (blank != null && !(blank is Transform) || blank is RectTransform) Dress(blank is GameObject ? (GameObject)blank : ((Component)blank).gameObject);
+					if (blank != null && !keepWired) Dress(blank is GameObject ? (GameObject)blank : ((Component)blank).gameObject);
 				}
 				else if (typeof(MonoBehaviour).IsAssignableFrom(type) && f.GetValue(c) == null)
 				{

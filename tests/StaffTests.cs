@@ -29,28 +29,6 @@ public class StaffTests : System.IDisposable
 		EngineLoop.Run(3f, 1f); // what the pages left queued (delayed calls, tweens) runs out here, not in a later test
 	}
 
-	[Fact]
-	public void HireWithCoinsTakesTheCandidateOnAndEmptiesItsSlot()
-	{
-		StaffRig.Single<FloorHRScript>();
-		StaffRig.Single<AutoMapMover>();
-		UserEmployee candidate = profile.getUserEmployeeMap()[2];
-		profile.getUserHRMap()[1] = candidate;
-		HirePageScript page = StaffRig.Page<HirePageScript>();
-		page.Setup(candidate, 0);
-		double coins = profile.getUserCoins();
-		int cost = FormulaUtils.GetEmployeeHireCost_Coin(candidate);
-
-		page.BuyWithCoin();
-
-		Assert.Equal(1, (int)candidate.getEmployeeLevel());
-		Assert.True(candidate.getEmployeeIsFound());
-		Assert.Equal(coins - cost, (double)profile.getUserCoins());
-		Assert.Equal(1, (double)profile.getUserSettingMap()[1502].getItemValue());
-		Assert.NotSame(candidate, profile.getUserHRMap()[1]);
-		Assert.NotNull(StaticHelper.UserProfileToByteArray()); // the save's copy takes the emptied slot
-	}
-
 	/// <summary>The hire floor, visited before, with three staff of rarity 2 still to hire.</summary>
 	HirePageScript HirePage()
 	{
@@ -73,6 +51,26 @@ public class StaffTests : System.IDisposable
 		}
 		System.DateTime next = StaticHelper.getTimeFromJavaLong(profile.getUserHRFinishTime());
 		Assert.InRange(next, System.DateTime.Now.AddHours(8).AddMinutes(-1), System.DateTime.Now.AddHours(8).AddMinutes(1));
+	}
+
+	[Fact]
+	public void HireWithCoinsTakesTheCandidateOnAndEmptiesItsSlot()
+	{
+		HirePageScript page = HirePage();
+		UserEmployee candidate = profile.getUserEmployeeMap()[2];
+		profile.getUserHRMap()[1] = candidate;
+		page.Setup(candidate, 0); // its slot on the hire floor tapped
+		double coins = profile.getUserCoins();
+		int cost = FormulaUtils.GetEmployeeHireCost_Coin(candidate);
+
+		page.BuyWithCoin();
+
+		Assert.Equal(1, (int)candidate.getEmployeeLevel());
+		Assert.True(candidate.getEmployeeIsFound());
+		Assert.Equal(coins - cost, (double)profile.getUserCoins());
+		Assert.Equal(1, (double)profile.getUserSettingMap()[1502].getItemValue());
+		Assert.NotSame(candidate, profile.getUserHRMap()[1]);
+		Assert.NotNull(StaticHelper.UserProfileToByteArray()); // the save's copy takes the emptied slot
 	}
 
 	[Fact]
@@ -282,15 +280,15 @@ public class StaffTests : System.IDisposable
 	[Fact]
 	public void CallingATripBackAtOnceCostsGemsForTheWayHome()
 	{
-		OnTrip(System.TimeSpan.FromMinutes(20), 4);
+		OnTrip(System.TimeSpan.FromMinutes(30), 4);
 		TrippingPageObject page = TripPage();
 		double gems = profile.getUserDiamond();
 
-		page.Comeback();
+		page.Comeback(); // the way home takes half the time out: 15 minutes
 		page.ComBack_Immi();
 
 		Assert.Equal(6, (int)profile.getUserEmployeeMap()[12].getEmployeeWorkingState());
-		Assert.Equal(gems - 2, (double)profile.getUserDiamond(), 1);
+		Assert.Equal(gems - 2, (double)profile.getUserDiamond()); // 900 s / 600 + 1, in whole gems
 	}
 
 	[Fact]
@@ -417,6 +415,6 @@ public class StaffTests : System.IDisposable
 		Assert.InRange(next, System.DateTime.Now.AddHours(4).AddMinutes(-1), System.DateTime.Now.AddHours(4).AddMinutes(1));
 		Assert.Equal(tools + 1, Tools());
 		box.Exit();
-		EngineLoop.Run(0.7f, 0.1f); // the opener closes
+		EngineLoop.Run(0.7f, 0.1f); // the opener closes, and PopUpBoxScript lets it go
 	}
 }
