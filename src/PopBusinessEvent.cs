@@ -403,13 +403,14 @@ public class PopBusinessEvent : MonoBehaviour {
         Exit();
     }
     /// <summary>
-    /// Rolls 1 to 100 against successScore. The cost is charged whatever the outcome.
+    /// A roll of 1 to 100 above successScore fails, so the deal succeeds with the shown chance. The
+    /// cost is charged whatever the outcome.
     /// </summary>
     public void Confirm()
     {
         SoundFXManager.GetInstance().PlayPopUpCute();
         bool _isSucceed = true;
-        if (UnityEngine.Random.Range(1, 101) < successScore)
+        if (UnityEngine.Random.Range(1, 101) > successScore)
         {
             _isSucceed = false;
         }

@@ -41,7 +41,6 @@ public class TowerFloorScript : MonoBehaviour, IReadyListener {
     private bool floorExchangeMode = false;
     /// <summary>
     /// Value per floor index (0-based): x is the buff id, y is the seconds left, z is the strength.
-    /// GetFloorBuff reads back only x and y.
     /// </summary>
     Dictionary<int, Vector3> floor_buff = new Dictionary<int, Vector3>();
 
@@ -872,9 +871,9 @@ public class TowerFloorScript : MonoBehaviour, IReadyListener {
         }
     }
 
-    public Vector2 GetFloorBuff(int floornum) {
+    public Vector3 GetFloorBuff(int floornum) {
         if (floor_buff.ContainsKey(floornum)) {
-            return (Vector2)floor_buff[floornum];
+            return floor_buff[floornum];
         }
         return new Vector2(0, 0);
     }

@@ -105,12 +105,17 @@ static class TowerScene
 		return panel;
 	}
 
-	/// <summary>The zoomed floor view, with its product-assign panel (which shows no room until a floor is zoomed).</summary>
-	static ZoomUIScript ZoomView()
+	/// <summary>
+	/// The zoomed floor view, with its product-assign panel (which shows no room until a floor is zoomed) and its floor-buff
+	/// box (texts 5, 6 and 8, time fill 2, panel 4): the scene's when wired so.
+	/// </summary>
+	public static ZoomUIScript ZoomView()
 	{
+		ZoomUIScript found = ZoomUIScript.GetInstance();
+		if (found != null && found.ITL.ExtraItem.Length == 5) return found;
 		return Make<ZoomUIScript>(zoom =>
 		{
-			zoom.ITL = Linker(0, 0, 1, 0, zoom.transform);
+			zoom.ITL = Linker(9, 3, 5, 0, zoom.transform);
 			zoom.FloorText = Linker(0, 0, 0, 0, zoom.transform);
 			zoom.CharAssignUI = With<CharAssignUIScript>(zoom.transform).gameObject;
 		});

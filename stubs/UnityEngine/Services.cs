@@ -213,10 +213,13 @@ namespace UnityEngine
 
 		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 
-		/// <summary>A folder of art loads as one blank placeholder; there are no other shipped assets to list.</summary>
+		/// <summary>
+		/// A folder of art loads as six blank placeholders, the frames of a walking strip as the game reads them
+		/// (front and rear walks index frames 0 to 5); there are no other shipped assets to list.
+		/// </summary>
 		public static Object[] LoadAll(string path, Type type)
 		{
-			if (IsArt(type)) return new[] { Blank(type, path) };
+			if (IsArt(type)) return Enumerable.Range(0, 6).Select(i => Blank(type, path)).ToArray();
 			var dir = Path.Combine(Root, path);
 			if (Directory.Exists(dir) && (type == typeof(TextAsset) || type == typeof(Object)))
 				return Directory.GetFiles(dir, "*.txt").Select(f => (Object)new TextAsset(File.ReadAllText(f)) { name = Path.GetFileNameWithoutExtension(f) }).ToArray();

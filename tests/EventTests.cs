@@ -1,0 +1,209 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using AssemblyCSharp;
+using DataObject;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The floor events: the business deal, the surprise question and their result pop-up.
+public class EventTests
+{
+	static string Label(TextInputter linker, int i) { return linker.TextItems[i].GetComponent<Text>().text; }
+
+	/// <summary>The percentage a label shows (a bonus, or a penalty with its minus), as a factor.</summary>
+	static float Percent(string shown) { return float.Parse(Regex.Match(shown, @"-?\d+(?=%)").Value) / 100f; }
+
+	static SpeechTyper Typer(Transform parent, string text = "")
+	{
+		Text label = TowerScene.With<Text>(parent);
+		label.text = text;
+		SpeechTyper typer = label.gameObject.AddComponent<SpeechTyper>();
+		typer.Target = label;
+		return typer;
+	}
+
+	/// <summary>The intro banner the event pop-ups open with: its backing image and its title.</summary>
+	static void Banner(RectTransform openText)
+	{
+		ImageTextLinker2D banner = openText.gameObject.AddComponent<ImageTextLinker2D>();
+		banner.ImageItem = new[] { TowerScene.With<Image>(openText).gameObject };
+		banner.RectItem = new[] { banner.ImageItem[0].GetComponent<RectTransform>(), TowerScene.With<Text>(openText).rectTransform };
+	}
+
+	/// <summary>The result pop-up of the floor events, as its prefab is wired.</summary>
+	static void ShipResult()
+	{
+		EventsScene.Prefab<PopEventResultScript>("Melsatix/PopEventResult", r =>
+		{
+			r.gameObject.AddComponent<Canvas>();
+			r.ITL = TowerScene.Linker(10, 5, 0, 0, r.transform);
+			r.charRepeatWalking = TowerScene.With<CharRepeatWalking>(r.transform);
+			r.charRepeatWalking.Body.sprite = new Sprite();
+			r.resultText = Typer(r.transform);
+			r.rewardText.AddComponent<Text>();
+			r.topTitle.gameObject.AddComponent<Text>();
+		});
+	}
+
+	static PopEventResultScript Result()
+	{
+		EngineLoop.Run(3.5f, 0.1f); // the loading bar runs, then the result shows
+		return Object.FindObjectOfType<PopEventResultScript>();
+	}
+
+	/// <summary>A floor with a manager of these abilities (the business chance reads them), the tower and its zoom view.</summary>
+	static TowerFloorScript StaffedTower(UserProfile profile, int floor, int ability)
+	{
+		UserEmployee manager = profile.getUserEmployeeMap()[2];
+		manager.setEmployeeAbilitySpeed(ability);
+		manager.setEmployeeAbilityProfitability(ability);
+		profile.getUserShopRoomMap()[floor].getUserShopRoomEmployeeMap().Add(1, manager);
+		if (QuestionManager.GetInstance() == null) // the next event is far off: no event starts by itself in the tests
+			TowerScene.Make<QuestionManager>(q => q.timeMin = q.timeMax = 1e6f);
+		TowerScene.ZoomView();
+		return TowerScene.Tower();
+	}
+
+	/// <summary>The business deal offered on a floor (QuestionManager's call), open until its buttons show.</summary>
+	static PopBusinessEvent OpenDeal(int floor)
+	{
+		ShipResult();
+		EventsScene.Prefab<PopBusinessEvent>("Melsatix/PopBusinessEvent", b =>
+		{
+			b.gameObject.AddComponent<Canvas>();
+			b.ITL = TowerScene.Linker(15, 6, 3, 0, b.transform);
+			Banner(b.OpenText);
+			b.speech = Typer(b.transform, "Boss, a deal!");
+			b.mainBonusText = Typer(b.transform);
+		});
+		PopUpBoxScript.CallPopBusinessEvent(floor, 0);
+		EngineLoop.Run(6f, 0.1f);
+		return Object.FindObjectOfType<PopBusinessEvent>();
+	}
+
+	[Fact]
+	public void ADealShownAtAFullChanceChargesItsCostSucceedsAndBuffsTheFloor()
+	{
+		UserProfile profile = EventsScene.Start();
+		TowerFloorScript tower = StaffedTower(profile, 1, 150); // room 1 weighs speed and profitability: 50% x 2
+		PopBusinessEvent deal = OpenDeal(1);
+		Assert.Equal("100%", Label(deal.ITL, 8));
+		double coins = profile.getUserCoins(), cost = double.Parse(Label(deal.ITL, 9).TrimStart('$'));
+		// A price deal raises the floor's prices by its bonus, a friend-point deal its friend points (+100%), for 300 s;
+		// the sell-out deal's effect (TriggerAllStockCompleteImmediate) is empty.
+		Vector3 buff = deal.profitBonus.activeSelf ? new Vector3(4, 300, Percent(Label(deal.ITL, 4)))
+			: deal.friendPitsBonus.activeSelf ? new Vector3(7, 300, 1) : tower.GetFloorBuff(0);
+
+		deal.Confirm();
+		PopEventResultScript result = Result();
+		result.DoNothing();
+
+		Assert.Equal(coins - cost, (double)profile.getUserCoins());
+		Assert.Contains(GameText.getInstance().langMap[100085], Label(result.ITL, 2));
+		Assert.Equal(buff, tower.GetFloorBuff(0));
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void ADealThatFailsKeepsItsCostAndPaysNothing()
+	{
+		UserProfile profile = EventsScene.Start();
+		TowerFloorScript tower = StaffedTower(profile, 1, 0);
+		PopBusinessEvent deal = OpenDeal(1);
+		Assert.Equal("40%", Label(deal.ITL, 8)); // the lowest chance shown
+		double coins = profile.getUserCoins(), cost = double.Parse(Label(deal.ITL, 9).TrimStart('$'));
+		Vector3 buff = tower.GetFloorBuff(0);
+
+		UnityEngine.Random.seed = 0; // the deal's roll of 1-100 is then 73
+		deal.Confirm();
+		PopEventResultScript result = Result();
+		result.DoNothing(); // "Give up"
+
+		Assert.Equal(coins - cost, (double)profile.getUserCoins());
+		Assert.Contains(GameText.getInstance().langMap[100086], Label(result.ITL, 2));
+		Assert.Equal(buff, tower.GetFloorBuff(0));
+		EngineLoop.Run(2f, 0.1f); // the result closes
+		EventsScene.NoErrors();
+	}
+
+	/// <summary>
+	/// The surprise question asked on a floor (QuestionManager's call), open until its answers are typed; the question is
+	/// the one drawn with the same seed.
+	/// </summary>
+	static PopSecretEventScript AskQuestion(int floor, out GameQuestion asked)
+	{
+		ShipResult();
+		EventsScene.Prefab<PopSecretEventScript>("Melsatix/PopSecretEvent", q =>
+		{
+			q.gameObject.AddComponent<Canvas>();
+			q.ITL = TowerScene.Linker(11, 3, 0, 0, q.transform);
+			q.iconChooser = TowerScene.With<SpriteChooser>(q.transform);
+			Banner(q.OpenText);
+			q.CharSpeech = Typer(q.transform);
+			q.Choice = Enumerable.Range(0, 3).Select(i => TowerScene.With<RectTransform>(q.transform)).ToArray();
+			q.Choice_ST = new[] { 4, 6, 8 }.Select(i => Typer(q.ITL.TextItems[i].transform)).ToArray();
+		});
+		TestGame.Scene<TopHintBar>();
+		if (ResourceManager.GetInstance() == null) // the loading scene's manager, gone with its scene, still loads the pop-up
+			Object.Destroy(TowerScene.Make<ResourceManager>().gameObject);
+		UnityEngine.Random.seed = 1;
+		asked = QuestionDatabase.getInstance().GetRandomQuestion(1);
+		UnityEngine.Random.seed = 1;
+		PopUpBoxScript.CallPopSecretEvent(floor, 0);
+		EngineLoop.Run(7f, 0.1f);
+		return Object.FindObjectOfType<PopSecretEventScript>();
+	}
+
+	static int ChoiceOf(PopSecretEventScript question, string answer)
+	{
+		return System.Array.FindIndex(new[] { 4, 6, 8 }, i => Label(question.ITL, i) == answer) + 1;
+	}
+
+	[Fact]
+	public void ARightAnswerPaysFiveFriendPointsAndItsBonusBuffsTheFloor()
+	{
+		UserProfile profile = EventsScene.Start();
+		TowerFloorScript tower = StaffedTower(profile, 1, 50); // room 1 asks the questions of category 1, the only one held
+		PopSecretEventScript question = AskQuestion(1, out GameQuestion asked);
+		string answer = GameText.getInstance().langMap[asked.getQuestionTextId() * 10 + asked.getAnswerId()];
+		double points = profile.getUserFriendPts();
+
+		question.PickChoice(ChoiceOf(question, answer));
+		PopEventResultScript result = Result();
+		// A bonus on prices by the shown percentage, or +100% friend points, for 300 s.
+		Vector3 buff = result.moneyReward.activeSelf ? new Vector3(4, 300, Percent(Label(result.ITL, 4))) : new Vector3(7, 300, 1);
+		result.DoNothing();
+
+		Assert.Equal(points + 5, (double)profile.getUserFriendPts());
+		Assert.Contains(GameText.getInstance().langMap[7009], Label(result.ITL, 2));
+		Assert.Equal(buff, tower.GetFloorBuff(0));
+		Assert.True(EventsScene.Shown(7006));
+		EngineLoop.Run(2f, 0.1f);
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void AWrongAnswerStillPaysFiveFriendPointsAndGivingUpSetsItsPenaltyOnTheFloor()
+	{
+		UserProfile profile = EventsScene.Start();
+		TowerFloorScript tower = StaffedTower(profile, 1, 50);
+		PopSecretEventScript question = AskQuestion(1, out GameQuestion asked);
+		string answer = GameText.getInstance().langMap[asked.getQuestionTextId() * 10 + asked.getAnswerId()];
+		double points = profile.getUserFriendPts();
+
+		question.PickChoice(ChoiceOf(question, answer) % 3 + 1);
+		PopEventResultScript result = Result();
+		// The bonus shown becomes a loss: prices, or friend points (-100%), for 300 s.
+		Vector3 buff = result.moneyReward.activeSelf ? new Vector3(4, 300, Percent(Label(result.ITL, 4))) : new Vector3(7, 300, -1);
+		result.DoNothing(); // "Give up"
+
+		Assert.Equal(points + 5, (double)profile.getUserFriendPts());
+		Assert.Contains(GameText.getInstance().langMap[7007], Label(result.ITL, 2));
+		Assert.True(buff.z < 0);
+		Assert.Equal(buff, tower.GetFloorBuff(0));
+		Assert.True(EventsScene.Shown(7011));
+		EngineLoop.Run(2f, 0.1f);
+		EventsScene.NoErrors();
+	}
+}
