@@ -6,7 +6,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The floor events: the business deal, the surprise question and their result pop-up.
+// The events: the business deal, the surprise question and their result pop-up; the map's visitor, gifts and secret box;
+// the spare gift box.
 public class EventTests
 {
 	static string Label(TextInputter linker, int i) { return linker.TextItems[i].GetComponent<Text>().text; }
@@ -204,6 +205,179 @@ public class EventTests
 		Assert.Equal(buff, tower.GetFloorBuff(0));
 		Assert.True(EventsScene.Shown(7011));
 		EngineLoop.Run(2f, 0.1f);
+		EventsScene.NoErrors();
+	}
+
+	/// <summary>The map's event icon (MapRandomItemManager) with the one map gift it drops, the tower (no tutorial) and the HUD.</summary>
+	static MapRandomItemManager MapEvents()
+	{
+		TowerScene.Tower();
+		TestGame.Scene<SmallUIScript>();
+		if (MapRandomItemManager.GetInstance() != null) return MapRandomItemManager.GetInstance();
+		MapRandomItem gift = TowerScene.Make<MapRandomItem>();
+		return TowerScene.Make<MapRandomItemManager>(m => m.randomItem = new[] { gift });
+	}
+
+	static ImageTextLinker2D Pictured(ImageTextLinker2D linker)
+	{
+		foreach (GameObject image in linker.ImageItem) image.GetComponent<Image>().sprite = new Sprite();
+		return linker;
+	}
+
+	static int Tools(UserProfile profile) { return Enumerable.Range(1000, 12).Sum(t => (int)(double)profile.getUserSettingMap()[t].getItemValue()); }
+
+	[Fact]
+	public void AMapGiftTappedPaysFriendPointsOrCoinsOnceItsRingFills()
+	{
+		UserProfile profile = EventsScene.Start();
+		MapRandomItemManager map = MapEvents();
+		map.ActivateImmediate(); // what the manager does once a gift has been away 120 s
+		double points = profile.getUserFriendPts(), coins = profile.getUserCoins();
+
+		map.randomItem[0].ClickOnDo();
+		EngineLoop.Run(5.2f, 0.1f);
+
+		double level = profile.getUserOfficeLv();
+		if (profile.getUserFriendPts() > points) Assert.InRange((double)profile.getUserFriendPts() - points, 5, 11);
+		else Assert.InRange((double)profile.getUserCoins() - coins, 4 * level, 10 * level - 1);
+		Assert.False(map.randomItem[0].movable.activeSelf);
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void AStandingVisitorsSuppliesBoughtWithGemsCostFiveAndAddOneConstructionTool()
+	{
+		UserProfile profile = EventsScene.Start();
+		MapEvents();
+		EventsScene.Prefab<MoiveGetToolScript>("Melsatix/MoiveGetTools", m =>
+		{
+			m.gameObject.AddComponent<Canvas>();
+			m.ITL = Pictured(TowerScene.Linker(4, 3, 0, 0, m.transform));
+			m.storyLabel = Typer(m.transform);
+		});
+		QustionCharScript visitor = QustionCharScript.GetInstance() ?? TowerScene.Make<QustionCharScript>(v =>
+		{
+			v.standPoint = Enumerable.Range(0, 5).Select(i => TowerScene.With<RectTransform>(v.transform)).ToArray();
+			v.QuestGuy = TowerScene.Linker(0, 1, 0, 0, v.transform);
+			v.QuestGuy.ImageItem[0].AddComponent<SpriteChooser>().item = Enumerable.Repeat(new Sprite(), 5).ToArray();
+		});
+		StandingQuestionManager standing = StandingQuestionManager.GetInstance() ?? TowerScene.Make<StandingQuestionManager>();
+		double gems = profile.getUserDiamond();
+		int tools = Tools(profile);
+
+		standing.ShowTheGuy(); // its 240 s are up
+		visitor.Press();
+		MoiveGetToolScript supplies = Object.FindObjectOfType<MoiveGetToolScript>();
+		supplies.PressGem();
+
+		Assert.Equal(gems - 5, (double)profile.getUserDiamond());
+		Assert.Equal(tools + 1, Tools(profile));
+		Assert.False(visitor.QuestGuy.gameObject.activeSelf);
+		supplies.PressExit();
+		EngineLoop.Run(0.5f, 0.1f); // the pop-up closes; the next visitor comes in 240 s
+		EventsScene.NoErrors();
+	}
+
+	/// <summary>
+	/// The map's secret box tapped (ChanceBoxScripts, once its 300 s are up) with the scene's box pop-up, whose four cards
+	/// are (lucky id 1 to 4) coins won, friend points won, coins lost, friend points lost; box 0 opened.
+	/// </summary>
+	static int OpenSecretBox()
+	{
+		MapEvents();
+		EventOpenBoxScript box = EventOpenBoxScript.GetInstance() ?? TowerScene.Make<EventOpenBoxScript>(b =>
+		{
+			b.cardPool = Enumerable.Range(1, 4).Select(id =>
+			{
+				LuckyBoxResult card = TowerScene.With<LuckyBoxResult>(b.transform);
+				card.luckyId = id;
+				return card.gameObject;
+			}).ToArray();
+			b.coreBox = Enumerable.Range(0, 3).Select(i => TowerScene.With<Image>(b.transform)).ToArray();
+			b.clickBoxArrow = Enumerable.Range(0, 3).Select(i => TowerScene.With<Image>(b.transform)).ToArray();
+			b.titleText = Typer(b.transform);
+		});
+		ChanceBoxScripts chance = ChanceBoxScripts.GetInstance() ?? TowerScene.Make<ChanceBoxScripts>();
+		chance.ShowBox();
+		chance.OnClickBox();
+		EngineLoop.Run(0.8f, 0.1f); // the panel slides in and deals
+		box.OnClickItemBox(0);
+		EngineLoop.Run(1.2f, 0.1f); // the card rises and the choices show
+		return box.cardPool.Single(c => c.transform.localScale.x > 1.5f).GetComponent<LuckyBoxResult>().luckyId;
+	}
+
+	[Fact]
+	public void TheSecretBoxPaysOrTakesByTheCardOpened()
+	{
+		UserProfile profile = EventsScene.Start();
+		int card = OpenSecretBox();
+		double level = profile.getUserOfficeLv(), coins = profile.getUserCoins(), points = profile.getUserFriendPts();
+
+		EventOpenBoxScript.GetInstance().AcceptIt();
+
+		double[] change = { 28 * level, 20, -0.2 * coins, -10 * level }; // coins, friend points, coins, friend points
+		Assert.Equal(card % 2 == 1 ? coins + change[card - 1] : coins, (double)profile.getUserCoins(), 6);
+		Assert.Equal(card % 2 == 0 ? points + change[card - 1] : points, (double)profile.getUserFriendPts(), 6);
+		EngineLoop.Run(1.2f, 0.1f); // the box closes; the next comes in 300 s
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void RetryingTheSecretBoxForFiveGemsPaysAGainTwoAndAHalfTimesOrDealsALossAgain()
+	{
+		UserProfile profile = EventsScene.Start();
+		int card = OpenSecretBox();
+		EventOpenBoxScript box = EventOpenBoxScript.GetInstance();
+		double level = profile.getUserOfficeLv(), gems = profile.getUserDiamond(), coins = profile.getUserCoins(), points = profile.getUserFriendPts();
+
+		box.RetryByDiamond();
+
+		Assert.Equal(gems - 5, (double)profile.getUserDiamond());
+		Assert.Equal(card == 1 ? coins + 2.5 * 28 * level : coins, (double)profile.getUserCoins());
+		Assert.Equal(card == 2 ? points + 2.5 * 20 : points, (double)profile.getUserFriendPts());
+		Assert.Equal(card > 2, box.clickBoxArrow[0].gameObject.activeSelf); // a loss: the boxes wait for another pick
+		if (card > 2) box.ForceRemove();
+		EngineLoop.Run(1.2f, 0.1f);
+		EventsScene.NoErrors();
+	}
+
+	/// <summary>The spare gift box the map's gift shop opens (EntranceScript.ClickGiftBox), as its prefab is wired.</summary>
+	static GiftBoxOpenScript OpenGiftBox()
+	{
+		EventsScene.Prefab<GiftBoxOpenScript>("Melsatix/GiftBoxPop", g =>
+		{
+			g.gameObject.AddComponent<Canvas>();
+			g.ITL = TowerScene.Linker(3, 0, 0, 5, g.transform);
+			g.TI = TowerScene.Linker(10, 0, 0, 0, g.transform);
+			g.GiftBox_Mat = Enumerable.Range(0, 5).Select(i => new Material()).ToArray();
+			g.screenAutoScaler = TowerScene.With<ScreenAutoScaler>(g.transform);
+		});
+		PopUpBoxScript.CallGiftBoxPop();
+		return Object.FindObjectOfType<GiftBoxOpenScript>();
+	}
+
+	[Fact]
+	public void ASpareGiftBoxPaidWithGemsDrawsFiveCardsAndFindsTheStaffDrawn()
+	{
+		UserProfile profile = EventsScene.Start();
+		TowerScene.Tower();
+		GiftBoxOpenScript box = OpenGiftBox();
+		double gems = profile.getUserDiamond(), money = profile.getUserCoins() + profile.getUserFriendPts();
+		int tools = Tools(profile), items = profile.getUserEmployeeItemMap().Count;
+		UserEmployee[] unfound = profile.getUserEmployeeMap().Values.Where(e => !e.getEmployeeIsFound()).ToArray();
+
+		UnityEngine.Random.seed = 6; // a draw holding two staff cards (rarity 3: none of rarity 2 is left to find)
+		box.Unlock(); // no free box left: 20 gems
+
+		UserEmployee[] found = unfound.Where(e => e.getEmployeeIsFound()).ToArray();
+		Assert.Equal(gems - 20, (double)profile.getUserDiamond());
+		Assert.True(profile.getUserCoins() + profile.getUserFriendPts() > money); // card 1: coins or friend points
+		Assert.Equal(tools + 1, Tools(profile)); // card 2: a construction tool
+		Assert.NotEmpty(found); // cards 3 to 5: rare gear or staff
+		Assert.All(found, e => Assert.Equal(1, (int)e.getEmployeeLevel()));
+		Assert.Equal(items + 3 - found.Length, profile.getUserEmployeeItemMap().Count);
+		box.Exit();
+		EngineLoop.Run(1f, 0.1f); // the box closes before its cards fly
 		EventsScene.NoErrors();
 	}
 }
