@@ -103,6 +103,7 @@ public class EventTests
 		Assert.Equal(coins - cost, (double)profile.getUserCoins());
 		Assert.Contains(GameText.getInstance().langMap[100085], Label(result.ITL, 2));
 		Assert.Equal(buff, tower.GetFloorBuff(0));
+		EngineLoop.Run(2f, 0.1f); // the result closes
 		EventsScene.NoErrors();
 	}
 
@@ -156,9 +157,13 @@ public class EventTests
 		return Object.FindObjectOfType<PopSecretEventScript>();
 	}
 
-	static int ChoiceOf(PopSecretEventScript question, string answer)
+	/// <summary>The choice (1 to 3) showing the question's right answer.</summary>
+	static int RightChoice(PopSecretEventScript question, GameQuestion asked)
 	{
-		return System.Array.FindIndex(new[] { 4, 6, 8 }, i => Label(question.ITL, i) == answer) + 1;
+		string answer = GameText.getInstance().langMap[asked.getQuestionTextId() * 10 + asked.getAnswerId()];
+		int choice = System.Array.FindIndex(new[] { 4, 6, 8 }, i => Label(question.ITL, i) == answer) + 1;
+		Assert.InRange(choice, 1, 3);
+		return choice;
 	}
 
 	[Fact]
@@ -167,10 +172,9 @@ public class EventTests
 		UserProfile profile = EventsScene.Start();
 		TowerFloorScript tower = StaffedTower(profile, 1, 50); // room 1 asks the questions of category 1, the only one held
 		PopSecretEventScript question = AskQuestion(1, out GameQuestion asked);
-		string answer = GameText.getInstance().langMap[asked.getQuestionTextId() * 10 + asked.getAnswerId()];
 		double points = profile.getUserFriendPts();
 
-		question.PickChoice(ChoiceOf(question, answer));
+		question.PickChoice(RightChoice(question, asked));
 		PopEventResultScript result = Result();
 		// A bonus on prices by the shown percentage, or +100% friend points, for 300 s.
 		Vector3 buff = result.moneyReward.activeSelf ? new Vector3(4, 300, Percent(Label(result.ITL, 4))) : new Vector3(7, 300, 1);
@@ -185,15 +189,33 @@ public class EventTests
 	}
 
 	[Fact]
+	public void DoublingARightAnswersBonusCostsAGemAndDoublesItsFloorBuff()
+	{
+		UserProfile profile = EventsScene.Start();
+		TowerFloorScript tower = StaffedTower(profile, 1, 50);
+		PopSecretEventScript question = AskQuestion(1, out GameQuestion asked);
+		question.PickChoice(RightChoice(question, asked));
+		PopEventResultScript result = Result();
+		Vector3 buff = result.moneyReward.activeSelf ? new Vector3(4, 300, 2 * Percent(Label(result.ITL, 4))) : new Vector3(7, 300, 2);
+		double gems = profile.getUserDiamond();
+
+		result.UseGem(); // "Double it"
+
+		Assert.Equal(gems - 1, (double)profile.getUserDiamond());
+		Assert.Equal(buff, tower.GetFloorBuff(0));
+		EngineLoop.Run(2f, 0.1f);
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
 	public void AWrongAnswerStillPaysFiveFriendPointsAndGivingUpSetsItsPenaltyOnTheFloor()
 	{
 		UserProfile profile = EventsScene.Start();
 		TowerFloorScript tower = StaffedTower(profile, 1, 50);
 		PopSecretEventScript question = AskQuestion(1, out GameQuestion asked);
-		string answer = GameText.getInstance().langMap[asked.getQuestionTextId() * 10 + asked.getAnswerId()];
 		double points = profile.getUserFriendPts();
 
-		question.PickChoice(ChoiceOf(question, answer) % 3 + 1);
+		question.PickChoice(RightChoice(question, asked) % 3 + 1);
 		PopEventResultScript result = Result();
 		// The bonus shown becomes a loss: prices, or friend points (-100%), for 300 s.
 		Vector3 buff = result.moneyReward.activeSelf ? new Vector3(4, 300, Percent(Label(result.ITL, 4))) : new Vector3(7, 300, -1);
@@ -204,6 +226,25 @@ public class EventTests
 		Assert.True(buff.z < 0);
 		Assert.Equal(buff, tower.GetFloorBuff(0));
 		Assert.True(EventsScene.Shown(7011));
+		EngineLoop.Run(2f, 0.1f);
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void AQuestionLeftUnansweredForAMinuteCountsWrongAndPaysNothing()
+	{
+		UserProfile profile = EventsScene.Start();
+		StaffedTower(profile, 1, 50);
+		AskQuestion(1, out _);
+		double points = profile.getUserFriendPts();
+
+		EngineLoop.Run(66f, 0.1f); // the last answers are typed, then the countdown runs: 60 s shown, then 0 s
+		PopEventResultScript result = Object.FindObjectOfType<PopEventResultScript>(); // shown at once, with no loading bar
+
+		Assert.Null(Object.FindObjectOfType<PopSecretEventScript>());
+		Assert.Equal(points, (double)profile.getUserFriendPts());
+		Assert.Contains(GameText.getInstance().langMap[7007], Label(result.ITL, 2));
+		result.Exit();
 		EngineLoop.Run(2f, 0.1f);
 		EventsScene.NoErrors();
 	}
@@ -371,9 +412,9 @@ public class EventTests
 
 		UserEmployee[] found = unfound.Where(e => e.getEmployeeIsFound()).ToArray();
 		Assert.Equal(gems - 20, (double)profile.getUserDiamond());
-		Assert.True(profile.getUserCoins() + profile.getUserFriendPts() > money); // card 1: coins or friend points
-		Assert.Equal(tools + 1, Tools(profile)); // card 2: a construction tool
-		Assert.NotEmpty(found); // cards 3 to 5: rare gear or staff
+		Assert.True(profile.getUserCoins() + profile.getUserFriendPts() > money); // a card of coins or friend points
+		Assert.Equal(tools + 1, Tools(profile)); // a construction tool
+		Assert.NotEmpty(found); // three cards of rare gear or staff
 		Assert.All(found, e => Assert.Equal(1, (int)e.getEmployeeLevel()));
 		Assert.Equal(items + 3 - found.Length, profile.getUserEmployeeItemMap().Count);
 		box.Exit();
