@@ -1,6 +1,6 @@
 // Stand-in for the native plugin suite's singleton bases (SA_Singleton for the Android and social
 // managers, ISN_Singleton for the iOS ones): the manager is made on its own object when first asked
-// for, and made again once that object is gone (after EngineLoop.Reset, for example).
+// for, and made again once that object is gone (when it is destroyed).
 using UnityEngine;
 
 public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour

@@ -94,16 +94,6 @@ namespace UnityEngine
 			foreach (var mb in Behaviours()) Messages.Call(mb, "OnApplicationQuit");
 		}
 
-		/// <summary>Unloads the scene: every object is destroyed and the clock starts again (a new start in the same process).</summary>
-		public static void Reset()
-		{
-			foreach (var go in objects.ToArray()) if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
-			objects.Clear();
-			invokes.Clear();
-			destroyQueue.Clear();
-			Time.Reset();
-		}
-
 		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float rate)
 		{
 			if (Messages.Find(mb.GetType(), method, 0) == null)
@@ -199,13 +189,6 @@ namespace UnityEngine
 			unscaledTime += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-		}
-
-		internal static void Reset()
-		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
-			frameCount = 0;
-			timeScale = 1f;
 		}
 	}
 
