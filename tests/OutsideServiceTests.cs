@@ -1,11 +1,14 @@
+using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using DataObject;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 // The outside services as the stand-ins answer them: the store never sells, no ad is ever ready, the player is
-// signed out of the cloud; and the settings kept in PlayerPrefs.
+// signed out of the cloud, the leaderboards come from the stand-in server; and the settings kept in PlayerPrefs.
 public class OutsideServiceTests
 {
 	static InAppPurchaseManager Billing()
@@ -128,5 +131,50 @@ public class OutsideServiceTests
 		Assert.Equal(0, PlayerPrefs.GetInt(SoundFXManager.SOUND_SWITCH_KEY));
 		PlayerPrefs.SetInt(SoundFXManager.MUSIC_SWITCH_KEY, 0);
 		PlayerPrefs.SetString("DISPLAY_LANGUAGE", "English");
+	}
+
+	[Fact]
+	public void TheLeaderboardListsTheScoresSubmittedToTheServerBestFirstWithThePlayersRank()
+	{
+		UserProfile profile = EventsScene.Start();
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		GameServer server = new GameServer(port);
+		server.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+		try
+		{
+			AssemblyCSharp.TopChartManager prefab = StaffRig.Ship<AssemblyCSharp.TopChartManager>("Melsatix/PopRankChange");
+			prefab.controller.topChartManager = prefab;
+			new GameObject("Container").transform.SetParent(prefab.transform, false);
+			profile.setUserGameID(101);
+			profile.setUserDisplayName("Ann");
+			profile.getUserSettingMap()[1550].setItemValue(300);
+			PopUpBoxScript.CallPopRankChange(); // sends Ann's three scores
+			AssemblyCSharp.TopChartManager board = UnityEngine.Object.FindObjectOfType<AssemblyCSharp.TopChartManager>();
+			profile.setUserGameID(202);
+			profile.setUserDisplayName("Bob");
+			profile.getUserSettingMap()[1550].setItemValue(500);
+			board.SendScore_BlackJack();
+			using (var client = new System.Net.Http.HttpClient())
+				for (DateTime end = DateTime.Now.AddSeconds(10); client.GetStringAsync("http://127.0.0.1:" + port + "/tower/blackjack_get.php").Result.Count(c => c == ';') < 2 && DateTime.Now < end; ) { }
+
+			board.ChangePage(3);
+			for (DateTime end = DateTime.Now.AddSeconds(10); board.playerRank.text == "-" && DateTime.Now < end; ) EngineLoop.Frame(0.1f);
+
+			string[] rows = board.controller.myScroller.transform.Find("Container").Cast<Transform>().Select(cell => cell.GetComponent<LeaderObject>().ITL)
+				.Select(row => row.TextItems[1].GetComponent<Text>().text + " " + row.TextItems[2].GetComponent<Text>().text).ToArray();
+			EventsScene.NoErrors();
+			Assert.Equal(new[] { "Bob 500", "Ann 300" }, rows);
+			Assert.Equal(MelsatixUtils.rankNumber(1), board.playerRank.text);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER", null);
+			server.Stop();
+			PopUpBoxScript.KillPopRankChange();
+		}
 	}
 }

@@ -1,33 +1,65 @@
-// Stand-in for the Unity engine's outside services and platform glue: WWW (no network: every request
-// ends with an error), ads (never ready), analytics and crash reports (logged only), the Android
+// Stand-in for the Unity engine's outside services and platform glue: WWW (no network, every request
+// ends with an error, unless GAME_SERVER names the server to send it to), ads (never ready), analytics and crash reports (logged only), the Android
 // bridge (a phone with nothing else installed), immediate-mode GUI (no screen, so no button is pressed).
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
 
 namespace UnityEngine
 {
 	public class WWWForm
 	{
-		readonly Dictionary<string, string> fields = new Dictionary<string, string>();
+		internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
 		public void AddField(string fieldName, string value) { fields[fieldName] = value; }
 		public void AddField(string fieldName, int i) { fields[fieldName] = i.ToString(); }
 	}
 
-	/// <summary>No network here: the request is done at once with an error and no text.</summary>
+	/// <summary>
+	/// No network unless the environment variable GAME_SERVER gives the address (http://host:port) that stands for the
+	/// game's server: a request is then sent there with its path and query (GET, or POST with the form's fields) and is
+	/// done when the answer has come, with its text, and an error only when it failed. Without it the request is done at
+	/// once with an error and no text.
+	/// </summary>
 	public class WWW
 	{
+		static readonly HttpClient client = new HttpClient();
+		volatile bool done;
+
 		public WWW(string url) : this(url, null) { }
 
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
-			Debug.Log("WWW: no network, request to " + url + " fails");
+			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+			if (string.IsNullOrEmpty(server))
+			{
+				Debug.Log("WWW: no network, request to " + url + " fails");
+				error = "Cannot resolve destination host";
+				done = true;
+				return;
+			}
+			Send(new Uri(new Uri(server), new Uri(url).PathAndQuery), form);
+		}
+
+		async void Send(Uri to, WWWForm form)
+		{
+			try
+			{
+				HttpResponseMessage answer = form == null ? await client.GetAsync(to) : await client.PostAsync(to, new FormUrlEncodedContent(form.fields));
+				text = await answer.Content.ReadAsStringAsync();
+				if (!answer.IsSuccessStatusCode) error = (int)answer.StatusCode + " " + answer.ReasonPhrase;
+			}
+			catch (Exception e)
+			{
+				error = e.Message;
+			}
+			done = true;
 		}
 
 		public string url { get; }
-		public bool isDone { get { return true; } }
-		public string error { get { return "Cannot resolve destination host"; } }
-		public string text { get { return ""; } }
+		public bool isDone { get { return done; } }
+		public string error { get; private set; }
+		public string text { get; private set; } = "";
 	}
 
 	public enum ConnectionTesterStatus { Error = -2 }
