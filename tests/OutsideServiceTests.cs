@@ -134,6 +134,29 @@ public class OutsideServiceTests
 	}
 
 	[Fact]
+	public void ALanguageChosenInTheSettingsLoadsItsTableOnTheNextStartAndEveryTableHoldsTheEnglishIds()
+	{
+		EventsScene.Start();
+		Settings().PressLang("CNS");
+		GameText nextStart = new GameObject("GameText").AddComponent<GameText>();
+		try
+		{
+			nextStart.initDatabase(null, () => { });
+		}
+		finally
+		{
+			PlayerPrefs.SetString("DISPLAY_LANGUAGE", "English");
+		}
+
+		Assert.Equal("招聘员工", nextStart.langMap[1000]);
+		Assert.NotEqual(GameText.getInstance().langMap[1000], nextStart.langMap[1000]);
+		Func<string, string[]> ids = table => Resources.Load<TextAsset>("TextAsset/" + table).text.Split('\n')
+			.Where(row => row.Contains("#") && !row.StartsWith("#")).Select(row => row.Split('#')[0]).ToArray();
+		foreach (string table in new[] { "TextDatabase", "TextDatabase_SC", "TextDatabase_SP", "TextDatabase_PG" })
+			Assert.Equal(ids("TextDatabase_EN"), ids(table));
+	}
+
+	[Fact]
 	public void TheLeaderboardListsTheScoresSubmittedToTheServerBestFirstWithThePlayersRank()
 	{
 		UserProfile profile = EventsScene.Start();
