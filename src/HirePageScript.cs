@@ -638,11 +638,10 @@ public class HirePageScript : MonoBehaviour {
 			preAnimate ();
 			startAnimate();
 
+			StaticHelper.addUserProfileValue_Gem(0 - (int)FormulaUtils.GetEmployeeHireCost_Gem(casheEmployee));
 			userProfile.getUserEmployeeMap()[casheEmployee.getEmployeeID()].setEmployeeLevel(1);
 			userProfile.getUserEmployeeMap()[casheEmployee.getEmployeeID()].setEmployeeIsFound(true);
 			StaticHelper.UpdateUserProfile(userProfile);
-			// Unlike the coin path, gems are deducted after the profile is saved.
-			StaticHelper.addUserProfileValue_Gem(0 - (int)FormulaUtils.GetEmployeeHireCost_Gem(casheEmployee));
 			StaticHelper.addUserSettingMapValue(1502,1);//use HR 1 time
 
 			AnalyticsManager.Analytic_HireTalents();

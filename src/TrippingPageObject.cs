@@ -622,6 +622,7 @@ public class TrippingPageObject : MonoBehaviour
 		{
 			StaticHelper.ShowPopUpMessage(GameText.getInstance().langMap[80004]);
 		}
+		StaticHelper.addUserProfileValue_Coin(0 - (int)ChooseCoin);
 		cacheUT.setUserTripStartTime(StaticHelper.getTimeNowInJavaLong());
 		// The chosen coin amount is stored as the trip duration.
 		cacheUT.setUserTripDuration(ChooseCoin);

@@ -10,9 +10,12 @@ public class StaffTests : System.IDisposable
 {
 	readonly UserProfile profile;
 
-	public StaffTests()
+	public StaffTests() { profile = Rig(); }
+
+	/// <summary>A fresh test profile in a scene holding the tower and the singletons the staff pages reach.</summary>
+	internal static UserProfile Rig()
 	{
-		profile = TestGame.NewProfile();
+		UserProfile profile = TestGame.NewProfile();
 		TowerScene.Tower();
 		StaffRig.Single<SoundFXManager>();
 		StaffRig.Single<SpriteChooserHelper>();
@@ -21,6 +24,7 @@ public class StaffTests : System.IDisposable
 		StaffRig.Single<NextBuildingScript>();
 		StaffRig.Single<SmallUIScript>();
 		StaffRig.Ship<TextInputter>("Ellis/NotificationText");
+		return profile;
 	}
 
 	public void Dispose()
@@ -30,8 +34,9 @@ public class StaffTests : System.IDisposable
 	}
 
 	/// <summary>The hire floor, visited before, with three staff of rarity 2 still to hire.</summary>
-	HirePageScript HirePage()
+	internal static HirePageScript HirePage()
 	{
+		UserProfile profile = StaticHelper.GetUserProfile();
 		StaffRig.Single<FloorHRScript>();
 		StaffRig.Single<AutoMapMover>();
 		StaffRig.Single<EntranceScript>();
@@ -135,7 +140,7 @@ public class StaffTests : System.IDisposable
 	}
 
 	/// <summary>The swap page's cell of the employee is tapped, then the pop-up's confirm button.</summary>
-	static void PickOnSwapPage(UserEmployee ue)
+	internal static void PickOnSwapPage(UserEmployee ue)
 	{
 		SwapStaffPageManager page = SwapStaffPageManager.GetInstance();
 		Object.FindObjectsOfType<SwapEmployeeObject>().First(cell => cell.GetCacheEmployee() == ue).OnClick();
@@ -225,7 +230,7 @@ public class StaffTests : System.IDisposable
 	}
 
 	/// <summary>The trip page as EntranceScript.ClickAirjet opens it, trip slot 1 shown.</summary>
-	static TrippingPageObject TripPage()
+	internal static TrippingPageObject TripPage()
 	{
 		StaffRig.Ship<SwapStaffPageManager>("Melranor/SwapStaffPage_Pf");
 		TrippingManager manager = StaffRig.Page<TrippingManager>();
