@@ -87,11 +87,9 @@ public class StorePageManager : MonoBehaviour
                 }
                 else
                 {
-                    // Gems are deducted before the confirm box; the coins are emitted only from
-                    // its confirm delegate, and the cancel delegate does nothing.
-                    StaticHelper.addUserProfileValue_Gem(-50.0);
                     PopUpBoxScript.CallConfirmBox_Dia("Get coins by gems", delegate
                     {
+                        StaticHelper.addUserProfileValue_Gem(-50.0);
                         IconEmitter.GetInstance().Edmit_Coin_2D(this.CashButtons[CashPackageID], 10000.0, 10, 0.4f, 1f, false);
                     }, delegate
                     {
@@ -105,9 +103,9 @@ public class StorePageManager : MonoBehaviour
                 }
                 else
                 {
-                    StaticHelper.addUserProfileValue_Gem(-450.0);
                     PopUpBoxScript.CallConfirmBox_Dia("Get coins by gems", delegate
                     {
+                        StaticHelper.addUserProfileValue_Gem(-450.0);
                         IconEmitter.GetInstance().Edmit_Coin_2D(this.CashButtons[CashPackageID], 100000.0, 10, 0.4f, 1f, false);
                     }, delegate
                     {
@@ -121,9 +119,9 @@ public class StorePageManager : MonoBehaviour
                 }
                 else
                 {
-                    StaticHelper.addUserProfileValue_Gem(-3800.0);
                     PopUpBoxScript.CallConfirmBox_Dia("Get coins by gems", delegate
                     {
+                        StaticHelper.addUserProfileValue_Gem(-3800.0);
                         IconEmitter.GetInstance().Edmit_Coin_2D(this.CashButtons[CashPackageID], 1000000.0, 10, 0.4f, 1f, false);
                     }, delegate
                     {

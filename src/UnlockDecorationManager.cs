@@ -311,6 +311,7 @@ public class UnlockDecorationManager : MonoBehaviour, IReadyListener
             this.isBuying = false;
             return;
         }
+        StaticHelper.addUserProfileValue_Coin(0 - (double)this.cacheGI.getItemSalePrice());
         this.Buy_PE.Stop();
         this.Buy_PE.Play();
         SoundFXManager.GetInstance().PlayFinishFloor();

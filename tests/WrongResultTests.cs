@@ -49,4 +49,72 @@ public class WrongResultTests : System.IDisposable
 
 		Assert.Equal(coins - 1000, (double)profile.getUserCoins());
 	}
+
+	/// <summary>
+	/// The entrance's decorations (sprites on the map, one of OtherItem for each decoration, all where the tower's camera
+	/// looks, above the floors) and the decoration shop, opened from the menu, its rows loaded.
+	/// </summary>
+	static UnlockDecorationObject[] DecorationShop()
+	{
+		StaffRig.Page<EntranceScript>(e =>
+		{
+			e.OtherItem = EventsScene.Objects(BuildingDatabase.getInstance().GetDecoMap().Count);
+			foreach (GameObject[] set in new[] { e.Tree, e.Chair, e.BeachUmbrella, e.BeachPad, e.OtherItem, e.FrontDoorSign })
+				foreach (GameObject deco in set)
+				{
+					deco.AddComponent<SpriteRenderer>();
+					deco.transform.position = AutoMapMover.GetInstance().transform.position;
+				}
+		});
+		StaffRig.Ship<UnlockDecorationManager>("Melranor/UnlockDecorationManager");
+		TestGame.Scene<UniversialLoadingScript>();
+		TestGame.Scene<TopHintBar>();
+		BigUIScript.GetInstance().UiCenter("DecorateList");
+		EngineLoop.Run(0.5f, 0.01f); // its 29 rows load, one a frame
+		return Object.FindObjectsOfType<UnlockDecorationObject>();
+	}
+
+	[Fact]
+	public void BuyingADecorationTakesItsPrice()
+	{
+		UserProfile profile = StaffTests.Rig();
+		UnlockDecorationObject row = DecorationShop().First(r => r.CostText.text == "50");
+		double coins = profile.getUserCoins();
+
+		row.PressIcon();
+		UnlockDecorationManager.GetInstance().BuyDeco();
+
+		Assert.Equal(coins - 50, (double)profile.getUserCoins());
+		Assert.Single(profile.getUserDecorationMap());
+		BigUIScript.GetInstance().UiCenter("None");
+	}
+
+	[Fact]
+	public void ACancelledGemsToCoinsTradeCostsNothingAndAConfirmedOnePays()
+	{
+		UserProfile profile = EventsScene.Start();
+		TowerScene.Tower();
+		StaffRig.Ship<ConfirmBoxScript>("Melsatix/ConfirmBox");
+		StorePageManager store = EventsScene.Make<StorePageManager>(s =>
+		{
+			s.GemsButtons = EventsScene.Objects(6);
+			s.CashButtons = EventsScene.Objects(6);
+			s.coinLabel = TestGame.Object("Coins", typeof(Text)).AddComponent<SelfTextCountingLabel>();
+			s.gemLabel = TestGame.Object("Gems", typeof(Text)).AddComponent<SelfTextCountingLabel>();
+		});
+		double gems = profile.getUserDiamond(), coins = profile.getUserCoins();
+
+		store.GemsToMoney(0);
+		Object.FindObjectOfType<ConfirmBoxScript>().Cancel();
+		EngineLoop.Run(0.4f, 0.1f); // the box closes
+
+		Assert.Equal(gems, (double)profile.getUserDiamond());
+		Assert.Equal(coins, (double)profile.getUserCoins());
+		store.GemsToMoney(0);
+		Object.FindObjectOfType<ConfirmBoxScript>().Confirm();
+		EngineLoop.Run(3f, 0.1f); // the coins fly to the counter
+		Assert.Equal(gems - 50, (double)profile.getUserDiamond());
+		Assert.Equal(coins + 10000, (double)profile.getUserCoins());
+		EventsScene.NoErrors();
+	}
 }
