@@ -119,7 +119,7 @@ public class PopVoteRequestBoxScript : MonoBehaviour {
     void exit()
     {
 
-        PopUpBoxScript.KillPopFinishBox();
+        PopUpBoxScript.KillPopVoteRequestBox();
 
     }
 

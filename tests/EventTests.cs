@@ -285,10 +285,9 @@ public class EventTests
 		EventsScene.NoErrors();
 	}
 
-	[Fact]
-	public void AStandingVisitorsSuppliesBoughtWithGemsCostFiveAndAddOneConstructionTool()
+	/// <summary>The map's standing visitor, the manager that brings him and the supplies pop-up he opens, as the scene wires them.</summary>
+	internal static QustionCharScript Visitor()
 	{
-		UserProfile profile = EventsScene.Start();
 		MapEvents();
 		EventsScene.Prefab<MoiveGetToolScript>("Melsatix/MoiveGetTools", m =>
 		{
@@ -296,13 +295,21 @@ public class EventTests
 			m.ITL = Pictured(TowerScene.Linker(4, 3, 0, 0, m.transform));
 			m.storyLabel = Typer(m.transform);
 		});
-		QustionCharScript visitor = QustionCharScript.GetInstance() ?? TowerScene.Make<QustionCharScript>(v =>
+		if (StandingQuestionManager.GetInstance() == null) TowerScene.Make<StandingQuestionManager>();
+		return QustionCharScript.GetInstance() ?? TowerScene.Make<QustionCharScript>(v =>
 		{
 			v.standPoint = Enumerable.Range(0, 5).Select(i => TowerScene.With<RectTransform>(v.transform)).ToArray();
 			v.QuestGuy = TowerScene.Linker(0, 1, 0, 0, v.transform);
 			v.QuestGuy.ImageItem[0].AddComponent<SpriteChooser>().item = Enumerable.Repeat(new Sprite(), 5).ToArray();
 		});
-		StandingQuestionManager standing = StandingQuestionManager.GetInstance() ?? TowerScene.Make<StandingQuestionManager>();
+	}
+
+	[Fact]
+	public void AStandingVisitorsSuppliesBoughtWithGemsCostFiveAndAddOneConstructionTool()
+	{
+		UserProfile profile = EventsScene.Start();
+		QustionCharScript visitor = Visitor();
+		StandingQuestionManager standing = StandingQuestionManager.GetInstance();
 		double gems = profile.getUserDiamond();
 		int tools = Tools(profile);
 

@@ -117,4 +117,51 @@ public class WrongResultTests : System.IDisposable
 		Assert.Equal(coins + 10000, (double)profile.getUserCoins());
 		EventsScene.NoErrors();
 	}
+
+	[Fact]
+	public void TheStandingVisitorComesAgainOnceHisCounterRunsOut()
+	{
+		EventsScene.Start();
+		QustionCharScript visitor = EventTests.Visitor();
+		StandingQuestionManager.GetInstance().ShowTheGuy(); // his 240 s are up
+		visitor.Press();
+		Object.FindObjectOfType<MoiveGetToolScript>().PressExit();
+
+		EngineLoop.Run(241f, 1f);
+
+		Assert.True(visitor.QuestGuy.gameObject.activeSelf);
+		EventsScene.NoErrors();
+	}
+
+	/// <summary>Friend requests that arrived, as FBbookManager hands them to the vote-request box.</summary>
+	static List<FB_AppRequest> Requests(params string[] from)
+	{
+		return from.Select(name => new FB_AppRequest { FromId = name, FromName = name }).ToList();
+	}
+
+	[Fact]
+	public void TheVoteRequestBoxClosesOnceEachRequestIsAnsweredAndShowsLaterOnes()
+	{
+		EventsScene.Start();
+		EventsScene.Prefab<PopVoteRequestBoxScript>("Melsatix/PopVoteRequestBox", box =>
+		{
+			box.gameObject.AddComponent<Canvas>();
+			box.Page_pf = EventsScene.Labelled(new GameObject("Page"));
+			box.Empty_pf = new GameObject("Empty");
+			box.empty_parent = box.transform;
+		});
+		PopUpBoxScript.CallPopVoteRequestBox(Requests("Ann", "Bob"));
+		PopVoteRequestBoxScript shown = Object.FindObjectOfType<PopVoteRequestBoxScript>();
+
+		shown.Cancel();
+		EngineLoop.Run(0.7f, 0.1f); // the first page flies out
+		shown.Cancel();
+		EngineLoop.Run(0.7f, 0.1f);
+
+		Assert.Null(Object.FindObjectOfType<PopVoteRequestBoxScript>());
+		PopUpBoxScript.CallPopVoteRequestBox(Requests("Cat"));
+		Assert.NotNull(Object.FindObjectOfType<PopVoteRequestBoxScript>());
+		PopUpBoxScript.KillPopVoteRequestBox();
+		EventsScene.NoErrors();
+	}
 }

@@ -45,6 +45,7 @@ namespace AssemblyCSharp
 
         public void ResetStandingCounter()
         {
+            isShowingBox = false;
             countDownTime = 240;
             startCount = true;
         }
