@@ -37,8 +37,7 @@ public class AnalyticsManager : MonoBehaviour {
 		/*** Event Data ***/
 		Dictionary<string, object> EventData_ = new Dictionary<string, object>();
 
-		// The office level is read from a new UserProfile, not from the current user's profile.
-		UserProfile userProfile = new UserProfile();
+		UserProfile userProfile = StaticHelper.GetUserProfile();
 
 		/*** User data ***/
 		EventData_.Add("Floor_Lv.",(int)userProfile.getUserOfficeLv());

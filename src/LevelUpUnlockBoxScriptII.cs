@@ -169,9 +169,9 @@ public class LevelUpUnlockBoxScriptII : MonoBehaviour {
 				if(floornum >= 20){
 					KillOtherMenu(); // 防止 直接送現金大禮 UPMAX的問題
 					DataObject.UserProfile profile = StaticHelper.GetUserProfile();
-					if ((double)profile.getUserSettingMap()[4813].getItemValue() == 0){ 
+					if ((double)profile.getUserSettingMap()[4817].getItemValue() == 0){ 
 						LeanTween.delayedCall(0.1f, delegate() {
-							profile.getUserSettingMap()[4813].setItemValue(1);
+							profile.getUserSettingMap()[4817].setItemValue(1);
 							PopUpBoxScript.CallLateTutor(14);
 						});
 					}

@@ -164,4 +164,48 @@ public class WrongResultTests : System.IDisposable
 		PopUpBoxScript.KillPopVoteRequestBox();
 		EventsScene.NoErrors();
 	}
+
+	[Fact]
+	public void TheTwentiethFloorOpensTheTripTutorialOnItsOwnFlag()
+	{
+		UserProfile profile = StaffTests.Rig();
+		StaffRig.Single<TheMenuScript>();
+		StaffRig.Single<FacilityOpenScript>();
+		StaffRig.Single<TopHintBar>();
+		StaticHelper.setUserSettingMapItem(4817, 0); // the earlier floors' tutorials are seen (the skipped intro sets them), not this one
+		StaffRig.Ship<LevelUpUnlockBoxScriptII>("Melsatix/LevelUpUnlockBox3");
+		StaffRig.Ship<LateTutorScript>("Melsatix/LateTutor");
+		// The 20th floor's room is built. The box's pictures of the room's goods (Melsatix/Image/ShopItem/*) are art that
+		// is not shipped: its Setup stops at them, the floor number taken, and it does not slide in.
+		System.Exception unshipped = Record.Exception(() => PopUpBoxScript.CallLevelUpUnlockBoxII(20, profile.getUserShopRoomMap()[20]));
+		Assert.Contains("datainput", unshipped.StackTrace);
+
+		Object.FindObjectOfType<LevelUpUnlockBoxScriptII>().Confirm();
+		EngineLoop.Run(0.6f, 0.1f); // the box slides out, then the tutorial opens
+
+		Assert.Equal(1, (double)profile.getUserSettingMap()[4817].getItemValue());
+		Assert.NotNull(LateTutorScript.GetInstance());
+		Assert.Equal(14, TowerFloorScript.GetInstance().GetTutorNum());
+		Object.Destroy(LateTutorScript.GetInstance().gameObject); // as its last step does
+		TowerFloorScript.GetInstance().SetTutorNum(-999);
+	}
+
+	[Fact]
+	public void TheNewFloorEventSendsTheTowersNewLevel()
+	{
+		UserProfile profile = StaffTests.Rig();
+		List<string> sent = new List<string>();
+		System.Action<LogType, string> log = (type, text) => { if (text.StartsWith("Analytics: New_Floor")) sent.Add(text); };
+		Debug.LogWritten += log;
+		profile.getUserSettingMap()[1601].setItemValue(System.DateTime.Now.ToOADate()); // the floor being built is due
+		profile.getUserSettingMap()[1602].setItemValue(0);
+		ConstructionController site = StaffRig.Page<ConstructionController>();
+
+		site.Setup(0); // the construction floor's building is set up and polls its timer
+		EngineLoop.Run(1.5f, 0.1f);
+		Debug.LogWritten -= log;
+
+		Assert.Equal(46, (int)profile.getUserOfficeLv());
+		Assert.Equal(new[] { "Analytics: New_Floor Floor_Lv.=46" }, sent);
+	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's outside services and platform glue: WWW (no network: every request
-// ends with an error), ads (never ready), analytics and crash reports (logged only), the Android
+// ends with an error), ads (never ready), analytics (each event logged with its data) and crash reports (logged only), the Android
 // bridge (a phone with nothing else installed), immediate-mode GUI (no screen, so no button is pressed).
 using System;
 using System.Collections.Generic;
@@ -86,7 +86,9 @@ namespace UnityEngine.Analytics
 	{
 		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
 		{
-			Debug.Log("Analytics: " + customEventName);
+			string data = "";
+			foreach (KeyValuePair<string, object> item in eventData ?? new Dictionary<string, object>()) data += " " + item.Key + "=" + item.Value;
+			Debug.Log("Analytics: " + customEventName + data);
 			return AnalyticsResult.Ok;
 		}
 
