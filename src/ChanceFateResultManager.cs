@@ -67,21 +67,28 @@ public class ChanceFateResultManager : MonoBehaviour {
 				temp.setGameComboConstant (temp.getGameComboConstant () * 2);
 			}
 
+			// Groups 1 to 3 change every floor's selling price, customer speed or customer flow by
+			// the card's percent for 300 s; group 4 changes each employee's profitability by it, and
+			// pays its constant in gems or friend points.
 			switch (temp.getGameComboId () / 1000) {
 				case 1:
+					AssemblyCSharp.SpecialEventEffectManager.TriggerSellingPriceChange (100 + temp.getGameComboEffect (), 300, -1);
 					break;
 				case 2:
+					AssemblyCSharp.SpecialEventEffectManager.TriggerCustomerSpeed (100 + temp.getGameComboEffect (), 300, -1);
 					break;
 				case 3:
+					AssemblyCSharp.SpecialEventEffectManager.TriggerCustomerPopularityChange (100 + temp.getGameComboEffect (), 300, -1);
 					break;
 				case 4:
 					foreach (UserEmployee t_employeeData in StaticHelper.GetUserProfile ().getUserEmployeeMap ().Values) {
+						t_employeeData.setEmployeeAbilityProfitability (t_employeeData.getEmployeeAbilityProfitability () + t_employeeData.getEmployeeAbilityProfitability () * temp.getGameComboEffect () / 100.0);
 					}
 
 					if (temp.getGameComboName ().Contains ("GEMS")) {
-
+						StaticHelper.addUserProfileValue_Gem (temp.getGameComboConstant ());
 					} else if (temp.getGameComboName ().Contains ("PTS")) {
-
+						StaticHelper.addUserProfileValue_FriendPt (temp.getGameComboConstant ());
 					}
 					break;
 			}

@@ -106,7 +106,7 @@ public class MiniGameTests
 	}
 
 	[Fact]
-	public void ChanceCardsCostGemsToRevealOrDoubleAndGrantNothing()
+	public void ChanceCardsCostGemsToRevealOrDouble()
 	{
 		UserProfile profile = EventsScene.Start();
 		EventsScene.Prefab<ChanceFateBoxManager>("Melranor/ChanceFateBox", m =>
@@ -125,6 +125,7 @@ public class MiniGameTests
 		Assert.All(box.cardButton, c => Assert.Contains((int)c.GetComponent<ChanceFateCard>().GetCardID(), ChanceFateCardTypeDataBase.getInstance().GetNothingEventMap().Keys));
 		box.ShowAllCard();
 		Assert.Equal(gems - 5, (double)profile.getUserDiamond());
+		box.cardButton[1].GetComponent<ChanceFateCard>().SetCardID(4004); // Bad Luck, which pays nothing
 		box.cardButton[1].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 120);
 		box.cardButton[1].GetComponent<ChanceFateCard>().CardDraged();
 		ChanceFateResultManager.GetInstnce().RunCardEffect(0);
