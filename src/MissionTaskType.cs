@@ -1,8 +1,9 @@
 /// <summary>
-/// Task of a progress mission, stored as the mission type.
+/// Task of a progress mission, stored as the mission type; type 0 marks a collected mission
+/// (ProgressMissionObject.GetPrize), so the tasks count from 1.
 /// </summary>
 public enum MissionTaskType {
-	TOTAL_CASHFLOW,
+	TOTAL_CASHFLOW = 1,
 	UNLOCK_INDUSTRY,
 	SOLO_START_BUSINESS,
 	SOLO_UNLOCK_INDUSTRY,

@@ -10,6 +10,11 @@ public class ProgressMissionDatabase
 {
     private DispatchCallback callBack;
     private Dictionary<int, DataObject.UserProgressMission> missionMap = new Dictionary<int, DataObject.UserProgressMission>();
+    /// <summary>
+    /// The player's missions, copies of the table's whose goal counts down to 0, keyed by mission
+    /// ID. ProgressMissionManager.CheckNew adds them; they are kept for the session, not saved.
+    /// </summary>
+    private Dictionary<int, DataObject.UserProgressMission> userMissionMap = new Dictionary<int, DataObject.UserProgressMission>();
     //---------------------
 
     /** 実体 */
@@ -38,6 +43,11 @@ public class ProgressMissionDatabase
         return missionMap;
     }
 
+    public Dictionary<int, DataObject.UserProgressMission> GetUserMissionMap()
+    {
+        return userMissionMap;
+    }
+
     /// <summary>
     /// The MonoBehaviour is not used. A second call throws, because Dictionary.Add rejects the
     /// mission IDs that are already present.
@@ -48,8 +58,24 @@ public class ProgressMissionDatabase
         initBuildingList();
     }
 
+    /// <summary>
+    /// Takes a setting's added value off the goal of the player's missions of its task: coins
+    /// earned (1506) count for TOTAL_CASHFLOW, the town's industry upgrades (1804) for
+    /// UNLOCK_INDUSTRY. No setting counts the SOLO_ tasks.
+    /// </summary>
     public void DetectIfTask(int key, ObscuredDouble value)
     { 
+        int type = 0;
+        if (key == GameKey.UserSettingMapItem.Trophy_EarnMoney) {
+            type = (int)MissionTaskType.TOTAL_CASHFLOW;
+        } else if (key == GameKey.UserSettingMapItem.Town_Industry) {
+            type = (int)MissionTaskType.UNLOCK_INDUSTRY;
+        }
+        foreach (DataObject.UserProgressMission mission in userMissionMap.Values) {
+            if (type > 0 && (int)mission.getUserMissionType() == type) {
+                mission.setUserMissionGoal(mission.getUserMissionGoal() - value);
+            }
+        }
     }
     
     /// <summary>

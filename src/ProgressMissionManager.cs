@@ -109,8 +109,8 @@ public class ProgressMissionManager : MonoBehaviour, IReadyListener, IUserSettin
 	}
 
 	/// <summary>
-	/// Destroys all current rows before rechecking. It does not create rows, so showingMap stays
-	/// empty after this.
+	/// Destroys all current rows, takes in the new missions, then builds a row for each of the
+	/// player's missions not yet collected (type 0), stacked down from the hidden row template.
 	/// </summary>
 	public void Setup() {
 		foreach(ProgressMissionObject o in showingMap.Values) {
@@ -120,6 +120,20 @@ public class ProgressMissionManager : MonoBehaviour, IReadyListener, IUserSettin
 
 		CheckNew ();
 		int showCount = 0;
+		foreach(UserProgressMission upm in ProgressMissionDatabase.getInstance().GetUserMissionMap().Values) {
+			if((int)upm.getUserMissionType() == 0) {
+				continue;
+			}
+			GameObject go = Instantiate(missionObj);
+			go.SetActive(true);
+			go.transform.SetParent(missionObj.transform.parent);
+			go.transform.localPosition = missionObj.transform.localPosition - new Vector3(0f, missionObj.GetComponent<RectTransform>().sizeDelta.y * showCount, 0f);
+			go.transform.localScale = Vector3.one;
+			go.GetComponent<ProgressMissionObject>().Setup(upm);
+			showingMap.Add(upm.getUserMissionID(), go.GetComponent<ProgressMissionObject>());
+			showCount++;
+		}
+		missionObj.SetActive(false);
 
 		CheckFinish();
 	}
@@ -131,8 +145,16 @@ public class ProgressMissionManager : MonoBehaviour, IReadyListener, IUserSettin
 		Dictionary<int, UserProgressMission> ProgressMissionMap = ProgressMissionDatabase.getInstance().GetMissionMap();
 		UserProfile user = StaticHelper.GetUserProfile();
 		
-		// The count is reset to 0 just above and never raised, so this branch does not run as
-		// written.
+		// A table mission the player does not hold yet is new: the player gets a copy at its full
+		// goal.
+		foreach(UserProgressMission mission in ProgressMissionMap.Values) {
+			if(ProgressMissionDatabase.getInstance().GetUserMissionMap().ContainsKey(mission.getUserMissionID()) == false) {
+				UserProgressMission upm = new UserProgressMission();
+				upm.copyFrom(mission);
+				ProgressMissionDatabase.getInstance().GetUserMissionMap().Add(upm.getUserMissionID(), upm);
+				newMissionCount++;
+			}
+		}
 		if(newMissionCount > 0) {
 			newMissionCountText.text = "" + newMissionCount;
 			newMissionIcon.SetActive(true);

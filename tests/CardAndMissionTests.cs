@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// A chance card's effect once drawn and applied.
+// A chance card's effect once drawn and applied; the progress-mission board's rows, their progress and a claim.
 public class CardAndMissionTests
 {
 	/// <summary>
@@ -49,6 +49,38 @@ public class CardAndMissionTests
 		Assert.Equal(profit * 1.1, (double)staff.getEmployeeAbilityProfitability(), 6);
 		PlayCard(1001, 2); // Sales Rush, +10% selling price on every floor
 		Assert.Equal(new Vector3(4, 300, 1.1f), tower.GetFloorBuff(0));
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void TheMissionBoardListsEveryMissionWithItsProgressAndAFinishedOneIsClaimedOffIt()
+	{
+		UserProfile profile = EventsScene.Start();
+		ProgressMissionManager board = EventsScene.Make<ProgressMissionManager>(b =>
+		{
+			b.missionObj = TestGame.Object("Row", typeof(RectTransform));
+			b.missionObj.transform.SetParent(b.missionBoard.transform);
+			ProgressMissionObject row = b.missionObj.AddComponent<ProgressMissionObject>();
+			row.GetButton = TowerScene.With<Button>(row.transform);
+			row.MissionGoalText = TowerScene.With<Text>(row.transform);
+		});
+		board.OnReady();
+		EngineLoop.Run(1.2f, 0.1f);
+		ProgressMissionObject[] rows = board.missionBoard.GetComponentsInChildren<ProgressMissionObject>(true).Where(r => r.gameObject != board.missionObj).ToArray();
+		Assert.Equal(ProgressMissionDatabase.getInstance().GetMissionMap().Count, rows.Length);
+		Assert.Equal(rows.Length.ToString(), board.newMissionCountText.text);
+
+		StaticHelper.addUserProfileValue_Coin(200);
+		Assert.Equal("50%", rows[4].MissionGoalText.text); // mission 5: 200 of 400 coins
+		Assert.True(rows[0].GetButton.gameObject.activeSelf);
+		double gems = profile.getUserDiamond();
+		rows[0].GetPrize();
+		EngineLoop.Run(0.5f, 0.1f);
+
+		Assert.Equal(gems + 5, (double)profile.getUserDiamond());
+		ProgressMissionObject[] left = board.missionBoard.GetComponentsInChildren<ProgressMissionObject>(true).Where(r => r.gameObject != board.missionObj).ToArray();
+		Assert.Equal(rows.Length - 1, left.Length);
+		Assert.True(left[1].GetButton.gameObject.activeSelf); // mission 3, also 100 coins, is the next to claim
 		EventsScene.NoErrors();
 	}
 }
