@@ -204,9 +204,9 @@ public class IconEmitter:MonoBehaviour
 			if(!countPunch){
 				// Integer split per icon, e.g. val 100 over 3 icons shows 33 each. A count of 0
 				// skips the loop, so the division is never reached.
-				_go.GetComponentInChildren<Text>().text = (int)((double)val/(int)numberOfObj)+"";
+				_go.GetComponentInChildren<Text>(true).text = (int)((double)val/(int)numberOfObj)+"";
 			}else{
-				_go.GetComponentInChildren<SelfCountingLabel_Text>().AssignValueFromZero((ObscuredDouble)((double)val/(int)numberOfObj),true,true);
+				_go.GetComponentInChildren<SelfCountingLabel_Text>(true).AssignValueFromZero((ObscuredDouble)((double)val/(int)numberOfObj),true,true);
 			}
 			_go.GetComponent<SpriteChooser>().ChangeSprite(targetNumber);
 

@@ -41,6 +41,28 @@ public class TowerTests
 	}
 
 	[Fact]
+	public void CollectingOnceFortyCoinIconsHaveLandedStillEmptiesThePool()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerScene.Emitter();
+		SingleFloorScript floor = TowerScene.Make<SingleFloorScript>();
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		for (int i = 0; i < 40; i++)
+		{
+			room.setUserShopRoomMoneyPool(1);
+			floor.GetMoneyFromPool(floor.gameObject);
+		}
+		EngineLoop.Run(3f, 0.1f); // every icon lands and is put away for reuse
+		room.setUserShopRoomMoneyPool(120);
+		double coins = profile.getUserCoins();
+
+		floor.GetMoneyFromPool(floor.gameObject);
+
+		Assert.Equal(coins + 120, (double)profile.getUserCoins());
+		Assert.Equal(0d, (double)room.getUserShopRoomMoneyPool());
+	}
+
+	[Fact]
 	public void CollectingAFloorsIncomeMovesItsMoneyPoolIntoTheCoins()
 	{
 		UserProfile profile = EconomyTests.Profile();
