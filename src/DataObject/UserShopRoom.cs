@@ -26,7 +26,9 @@ namespace DataObject
 		private ObscuredInt userShopRoomUpgradeCurve = 0;
 		private ObscuredInt userShopRoomUpgradeTime = 0;
 		private ObscuredInt userShopRoomMaxCap = 0;
-		private ObscuredInt userRoomMaxQueueCap = 0;
+		// A room starts with the conveyor belt's base of 2 slots, which ConveyorManager.PlusButtonPress
+		// raises to 3, 4 and 5.
+		private ObscuredInt userRoomMaxQueueCap = 2;
 		private ObscuredInt userShopRoomStock = 0;
 		private ObscuredInt userShopRoomStockMax = 0;
 		private ObscuredInt userShopRoomVisitor = 0;

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: Debug (to the console), Application, Screen, Input (no touches),
-// PlayerPrefs (kept in a file under the data folder), Resources (TextAssets read from the shipped
-// Resources folder, blank art, no prefabs) and the asset types.
+// Stand-in for the Unity engine: Debug (to the console), Application, Screen, Input (no touches, a
+// mouse button a test holds), PlayerPrefs (kept in a file under the data folder), Resources
+// (TextAssets read from the shipped Resources folder, blank art, no prefabs) and the asset types.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -97,14 +97,16 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	/// <summary>No screen and no player: no touches, no buttons or keys held.</summary>
+	/// <summary>No screen and no player: no touches, no keys held; the mouse stays in the screen's corner and its first
+	/// button is held only while a test holds it (MouseHeld), as a player's drag does.</summary>
 	public static class Input
 	{
+		public static bool MouseHeld { get; set; }
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static bool multiTouchEnabled { get; set; }
-		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButton(int button) { return button == 0 && MouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static float GetAxis(string name) { return 0f; }
