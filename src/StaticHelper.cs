@@ -450,7 +450,8 @@ public class StaticHelper: MonoBehaviour
         } else {
             DataObject.UserShopRoom ushop = userProfile.getUserShopRoomMap () [FloorNum];
 
-            if(ushop.getUserShopRoomStock() > 0){
+            // The room's stock is its first seller's, the stock AddStockValue sells from.
+            if(ushop.getUserShopRoomEmployeeMap () [1].getEmployeeStock() > 0){
                 ushop.setUserShopRoomVisitor (ushop.getUserShopRoomVisitor () + value);
             }
         }

@@ -4,7 +4,7 @@ using DataObject;
 using UnityEngine;
 using Xunit;
 
-// A room's stock: a seller stocking products on a new room's belt.
+// A room's stock: a seller stocking products on a new room's belt, the customers a stocked room counts as its visitors.
 public class RoomStockAndOfficeTests : System.IDisposable
 {
 	readonly UserProfile profile;
@@ -79,5 +79,59 @@ public class RoomStockAndOfficeTests : System.IDisposable
 		Assert.Equal(1, (int)seller.getEmployeeStockItemId());
 		Assert.True(seller.getEmployeeStock() > 0);
 		Assert.Single(seller.getEmployeeWorkingQueue());
+	}
+
+	/// <summary>
+	/// A floor's people (its FloorController's CharacterManager) with its seller shown, as FloorController.Setup makes them: the
+	/// floor's walks, the walker prefabs and the customers' looks are prefabs that are not shipped, made here as they hold them.
+	/// </summary>
+	CharacterManager Customers(int floor)
+	{
+		for (int look = 1; look <= 6; look++)
+		{
+			CustImageLib frames = StaffRig.Ship<CustImageLib>("Melsatix/CustImage/Cust_" + look);
+			frames.FrontWalkOrder = frames.RearWalkOrder = new[] { 0, 1, 2, 3, 4, 5 };
+		}
+		CharacterManager customers = StaffRig.Page<CharacterManager>(c =>
+		{
+			// The floor's walks: from the door (point 1) to two places (points 2 and 3) for the seller and the customers.
+			c.pathManager.WayPoint = Enumerable.Range(0, 3).Select(i => new GameObject("point").transform).ToList();
+			c.pathManager.WayPoint[1].position = new Vector3(-1, 0, 0);
+			c.pathManager.WayPoint[2].position = new Vector3(1, 0, 0);
+			c.pathManager.ManagerPath1 = new[] { 1, 2 };
+			c.pathManager.ManagerPath2 = new[] { 1, 3 };
+			c.pathManager.CustomerPath1 = new[] { 1, 2 };
+			c.pathManager.CustomerPath2 = new[] { 1, 3 };
+			c.pathManager.CustomerExitPath = new[] { 1 };
+			c.pathManager.Setup();
+			MovingCharScript walker = StaffRig.Prefab<MovingCharScript>();
+			walker.SitBody.AddComponent<SpriteRenderer>();
+			walker.fireLoop.gameObject.AddComponent<SpriteRenderer>();
+			foreach (ParticleSystem skill in walker.skillPE) skill.gameObject.AddComponent<SpriteRenderer>();
+			c.Char_pf = walker.gameObject;
+			MovingCustScript customer = StaffRig.Prefab<MovingCustScript>();
+			foreach (ParticleSystem skill in customer.skillPE) skill.gameObject.AddComponent<SpriteRenderer>();
+			c.Cust_pf = customer.gameObject;
+		});
+		customers.MakeEmployee(profile.getUserShopRoomMap()[floor].getUserShopRoomEmployeeMap()[1], floor);
+		return customers;
+	}
+
+	[Fact]
+	public void AStockedRoomCountsTheCustomersArrivingByTheElevatorAndAnEmptyOneDoesNot()
+	{
+		UserEmployee seller = Seller(2);
+		UserShopRoom room = profile.getUserShopRoomMap()[2];
+		int visitors = room.getUserShopRoomVisitor();
+		CharacterManager customers = Customers(2);
+
+		customers.AddCust();
+		EngineLoop.Run(1.5f, 0.1f);
+		Assert.Equal(visitors, (int)room.getUserShopRoomVisitor());
+
+		seller.setEmployeeStock(10);
+		customers.AddCust();
+		EngineLoop.Run(1.5f, 0.1f);
+		Assert.Equal(visitors + 1, (int)room.getUserShopRoomVisitor());
 	}
 }
