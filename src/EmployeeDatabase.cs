@@ -119,8 +119,23 @@ public class EmployeeDatabase
         return availableCard;
     }
 
+    /// <summary>
+    /// Office positions 1 to 9, each named by text 145000 + id and showing its effect value in its
+    /// buff text 146000 + id (e.g. "Visitors +5%"). Position 1 is always open; the others open one
+    /// at a time, each for its unlock cost in coins (OfficePosController.OpenPos).
+    /// </summary>
     private void initPositionList()
     {
+        int[] effectValues = { 5, 5, 5, 10, 10, 10, 10, 15, 20 };
+        int[] unlockCosts = { 0, 1000, 5000, 20000, 50000, 100000, 250000, 500000, 1000000 };
+        for (int id = 1; id <= effectValues.Length; id++)
+        {
+            UserPosition position = new UserPosition();
+            position.setPositionId(id);
+            position.setPositionEffectValue(effectValues[id - 1]);
+            position.setPositionUnlockCost(unlockCosts[id - 1]);
+            positionMap.Add(position.getPositionId(), position);
+        }
     }
 
     /// <summary>

@@ -4,7 +4,8 @@ using DataObject;
 using UnityEngine;
 using Xunit;
 
-// A room's stock: a seller stocking products on a new room's belt, the customers a stocked room counts as its visitors.
+// A room's stock: a seller stocking products on a new room's belt, the customers a stocked room counts as its visitors;
+// the office positions page: opening a position and putting a staff member on it.
 public class RoomStockAndOfficeTests : System.IDisposable
 {
 	readonly UserProfile profile;
@@ -20,6 +21,7 @@ public class RoomStockAndOfficeTests : System.IDisposable
 
 	public void Dispose()
 	{
+		if (TheMenuScript.GetInstance() != null) TheMenuScript.GetInstance().UiCenter("None"); // the menu's page closes
 		StaffRig.Close();
 		EngineLoop.Run(3f, 1f); // what the pages left queued (delayed calls, tweens) runs out here, not in a later test
 	}
@@ -133,5 +135,58 @@ public class RoomStockAndOfficeTests : System.IDisposable
 		customers.AddCust();
 		EngineLoop.Run(1.5f, 0.1f);
 		Assert.Equal(visitors + 1, (int)room.getUserShopRoomVisitor());
+	}
+
+	/// <summary>
+	/// The office positions page as its prefab (Melsatix/OfficePosition) holds it: the list of positions beside its
+	/// Container, the list's row (a position and its holder) and the panel a row shows to open the next position.
+	/// </summary>
+	static void ShipOfficePositionsPage()
+	{
+		if (ResourceManager.GetInstance() == null) // the loading scene's manager, gone with its scene, still loads the page
+			Object.Destroy(TowerScene.Make<ResourceManager>().gameObject);
+		OfficePositionScript page = StaffRig.Ship<OfficePositionScript>("Melsatix/OfficePosition");
+		OfficePosController list = page.officePosController;
+		new GameObject("Container").transform.SetParent(list.transform.parent, false);
+		Object.Destroy(list.ListObject_pf.controller.gameObject); // a row's list is the page's
+		list.ListObject_pf.controller = list;
+		StaffRig.Add<ImageTextLinker2D>(list.ListObject_pf.OpenNewPos_pf);
+		EngineLoop.Frame(0.1f);
+	}
+
+	/// <summary>The rows the open positions page lists, in order.</summary>
+	static OfficePosObject[] PositionRows()
+	{
+		EngineLoop.Frame(0.1f); // the rows a reload dropped go
+		OfficePosController list = Object.FindObjectsOfType<OfficePositionScript>().Single(p => p.gameObject.activeInHierarchy).officePosController;
+		return list.myScroller.gameObject.GetComponentsInChildren<OfficePosObject>(false);
+	}
+
+	static string Shown(ImageTextLinker2D row, int text) { return row.TextItems[text].GetComponent<UnityEngine.UI.Text>().text; }
+
+	[Fact]
+	public void TheOfficePositionsPageListsThePositionsOpensTheNextForItsCostAndShowsTheStaffPutOnOne()
+	{
+		ShipOfficePositionsPage();
+		double coins = profile.getUserCoins();
+
+		TestGame.Scene<TheMenuScript>().UiCenter("OfficePos");
+		OfficePosObject[] rows = PositionRows();
+		Assert.Equal(2, rows.Length);
+		Assert.Equal("Intern", Shown(rows[0].ITL, 1));
+		Assert.Matches(@"^Shop income \+[1-9]\d*%$", Shown(rows[0].ITL, 3));
+		ImageTextLinker2D toOpen = rows[1].gameObject.GetComponentsInChildren<ImageTextLinker2D>(false).Single(l => l != rows[1].ITL);
+		Assert.Equal("Clerk", Shown(toOpen, 0));
+
+		rows[1].controller.OpenPos();
+		rows = PositionRows();
+		rows[2].PutChar(4);
+		rows = PositionRows();
+
+		Assert.Equal(coins - EmployeeDatabase.getInstance().GetPositionMap()[2].getPositionUnlockCost(), (double)profile.getUserCoins());
+		Assert.Equal(3, (int)profile.getUserEmployeeCap());
+		Assert.Equal(2, (int)profile.getUserEmployeeMap()[4].getEmployeePositionID());
+		Assert.Equal(new[] { "Intern", "Clerk" }, new[] { Shown(rows[0].ITL, 1), Shown(rows[2].ITL, 1) });
+		Assert.Equal(GameText.getInstance().GetEmployeeName(4), Shown(rows[2].ITL, 2));
 	}
 }
