@@ -23,6 +23,7 @@ public static class Program
 		typeof(LogisticsWalkingScript), typeof(TruckInventory), typeof(TheMenuScript), typeof(NotificationCaller), typeof(LowMenuScript),
 		typeof(SpinBoardButton), typeof(GuideMissionManager), typeof(ProgressMissionManager), typeof(AchievementCheckManager),
 		typeof(ManagerTutor), typeof(ResourcLabel), typeof(EmptyLandManager), typeof(newsBarII), typeof(BottomNotice),
+		typeof(QuestionManager), typeof(RandomDropBoxScript),
 	};
 
 	public static int Main(string[] args)

@@ -146,6 +146,8 @@ public class GameStartUpManager : MonoBehaviour
         SoundFXManager.GetInstance().InitMusic();
         ChanceBoxScripts.GetInstance().ResetCounter();
         StandingQuestionManager.GetInstance().ResetStandingCounter();
+        QuestionManager.GetInstance().TriggerStartCountDown();
+        RandomDropBoxScript.GetInstance().Setup();
 
         UserProfile profile = StaticHelper.GetUserProfile();
         // Offers start at office level 7; from level 10 the special character package gets a 29 in
