@@ -166,6 +166,7 @@ public class TheMenuScript : MonoBehaviour
 	/// This method will be called when each class done their setup.
 	/// </summary>
 	public void OnReady(){
+		setupReward ();
 		PopUpBoxScript.BuildSocialMedia ();
 	}
 

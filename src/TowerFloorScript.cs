@@ -78,6 +78,7 @@ public class TowerFloorScript : MonoBehaviour, IReadyListener {
         Setup();
         StartSellingLoop();
         loopBuffTime();
+        InvokeRepeating("loopIn1Second", 0f, 1f);
 
         if (!isTutor) {
             // The elevator is skipped during the tutorial. Once started, it reschedules itself

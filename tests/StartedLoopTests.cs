@@ -93,4 +93,35 @@ public class StartedLoopTests : IDisposable
 
 		Assert.Equal(1, boxes.Count(box => box.gameObject.activeSelf));
 	}
+
+	[Fact]
+	public void TheMenuBuildsItsRewardBoxesWhenTheStartWakesItSoItsTimeBoxOpens()
+	{
+		RewardBoxObject boxPrefab = StaffRig.Prefab<RewardBoxObject>();
+		TheMenuScript menu = TowerScene.Make<TheMenuScript>(m => m.Reward_pf = boxPrefab.gameObject);
+		StaffRig.Ship<GiftBoxOpenScript>("Melsatix/GiftBoxOpener");
+		int openers = UnityEngine.Object.FindObjectsOfType<GiftBoxOpenScript>().Length;
+
+		StartTheGame(menu);
+		menu.OpenTimeBox();
+
+		Assert.Equal(4, menu.RewardGroup.gameObject.GetComponentsInChildren<RewardBoxObject>(true).Length);
+		Assert.Equal(openers + 1, UnityEngine.Object.FindObjectsOfType<GiftBoxOpenScript>().Length);
+	}
+
+	[Fact]
+	public void TheTowersOneSecondLoopTurnsTheEntrancesFreeHireBadgeOnOnceTheDeadlineHasPassed()
+	{
+		TowerFloorScript tower = TowerScene.Tower();
+		profile.setUserHRStatus(0);
+		profile.setUserHRFinishTime(StaticHelper.getTimeInJavaLong(DateTime.Now.AddSeconds(-1)));
+
+		StartTheGame(tower);
+		EntranceScript.GetInstance().HR_headhuntReady.SetActive(false); // the entrance counts down
+		EngineLoop.Run(1f, 0.5f);
+		foreach (string loop in new[] { "loopSelling5s", "loopBuffTime", "loopIn1Second", "MoveToEle" }) tower.CancelInvoke(loop);
+
+		Assert.Equal(1, (int)profile.getUserHRStatus());
+		Assert.True(EntranceScript.GetInstance().HR_headhuntReady.activeSelf);
+	}
 }
