@@ -44,6 +44,24 @@ public class EmptyLandManager : MonoBehaviour, IReadyListener
 	{
 		SetupArea();
 		SetTouchButton();
+		InvokeRepeating("earnMoney1s", 1f, 1f);
+	}
+
+	/// <summary>
+	/// Each second, each opened house (build status 0) earns a second of its profit, which
+	/// BuildMapHouseScript shows per hour, up to its capacity; its mark shows the money to collect.
+	/// </summary>
+	void earnMoney1s()
+	{
+		foreach (KeyValuePair<ObscuredInt, DataObject.UserShopRoom> house in StaticHelper.GetUserProfile().getUserBuildingMap())
+		{
+			if ((int)house.Value.getUserBuildStatus() == 0)
+			{
+				double pool = house.Value.getUserShopRoomMoneyPool() + AssemblyCSharp.FormulaUtils.GetMapHouseTotalProfit(house.Value) / 3600;
+				house.Value.setUserShopRoomMoneyPool(System.Math.Min(pool, (int)house.Value.getUserShopRoomMaxCap()));
+				buildMarks[house.Key].refreshMoney();
+			}
+		}
 	}
 
 	/// <summary>

@@ -110,6 +110,37 @@ public class StartedLoopTests : IDisposable
 	}
 
 	[Fact]
+	public void AnOpenedMapHouseFillsItsMoneyPoolUpToItsCapacityAndItsMarkShowsTheCoins()
+	{
+		profile.getUserSettingMap()[7201].setItemValue(1); // the first land is bought
+		BuildMarkScript mark = StaffRig.Page<BuildMarkScript>();
+		EmptyLandManager lands = TowerScene.Make<EmptyLandManager>(m =>
+		{
+			m.lands = new[] { new GameObject("land") };
+			mark.transform.SetParent(m.lands[0].transform, false);
+			m.landCovers = new[] { new GameObject("cover") };
+			m.landButtons = new[] { TowerScene.With<UnityEngine.UI.Button>() };
+		});
+		UserShopRoom house = new UserShopRoom();
+		house.copyFrom(ShopRoomDatabase.getInstance().GetHotel(1)); // $20 an hour, up to 80
+		house.setUserBuildStatus(0); // built and opened
+		house.setUserShopRoomLevel(1);
+		house.setUserShopRoomMoneyPool(75.999); // just under 95 % full: the mark shows the second largest pile of coins
+		profile.getUserBuildingMap().Add(1, house);
+
+		StartTheGame(lands);
+		Assert.False(mark.CoinPack[5].gameObject.activeSelf);
+		EngineLoop.Run(2f, 0.5f);
+		Assert.Equal(75.999 + 2 * 20.0 / 3600, (double)house.getUserShopRoomMoneyPool(), 6);
+		Assert.True(mark.CoinPack[5].gameObject.activeSelf); // the full pile
+		house.setUserShopRoomMoneyPool(79.999); // nearly full
+		EngineLoop.Run(2f, 0.5f);
+		lands.CancelInvoke("earnMoney1s");
+
+		Assert.Equal(80d, (double)house.getUserShopRoomMoneyPool());
+	}
+
+	[Fact]
 	public void TheTowersOneSecondLoopTurnsTheEntrancesFreeHireBadgeOnOnceTheDeadlineHasPassed()
 	{
 		TowerFloorScript tower = TowerScene.Tower();
