@@ -245,7 +245,7 @@ public class BigUIScript : MonoBehaviour {
 		SmallUIScript.GetInstance().InButton();
 		SmallUIScript.GetInstance().OutBlack();
 		SmallUIScript.GetInstance().In3DObject();
-		TownViewScript.GetInstance().ExitTown();
+		TownViewScript.GetInstance().Closing();
 
 	}
 

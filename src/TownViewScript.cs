@@ -48,6 +48,10 @@ public class TownViewScript : MonoBehaviour
 	public void ExitTown()
 	{
 		BigUIScript.GetInstance ().UiCenter ("TownView");
+	}
+
+	public void Closing()
+	{
 		LeanTween.moveLocalY(ShowObj , 5000 , 1f);
 		// Deactivating at once hides the page before the move to 5000 can be seen.
 		ShowObj.SetActive (false);

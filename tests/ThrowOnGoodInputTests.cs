@@ -1,0 +1,46 @@
+using System.Linq;
+using DataObject;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Jobs that threw on good input: leaving the town view, a surprise question on a floor of any room kind, picking staff
+// who are away and sending a manager on a trip, a trip's finds among the gift box's gear, a gift box with no rare staff left.
+public class ThrowOnGoodInputTests : System.IDisposable
+{
+	public void Dispose()
+	{
+		StaffRig.Close(typeof(SwapStaffPageManager), typeof(GiftBoxOpenScript));
+		EngineLoop.Run(3f, 1f); // what the pages left queued (delayed calls, tweens) runs out here, not in a later test
+	}
+
+	[Fact]
+	public void LeavingTheTownViewClosesItOnceByItsButtonOrTheUiCenter()
+	{
+		EventsScene.Start();
+		TowerFloorScript tower = TowerScene.Tower();
+		SmallUIScript hud = StaffRig.Single<SmallUIScript>();
+		TestGame.Scene<TopHintBar>();
+		StaffRig.Page<BackViewScript>();
+		StaffRig.Page<EntranceScript>();
+		TownViewScript town = StaffRig.Page<TownViewScript>();
+		foreach (GameObject cover in new[] { tower.BlackCover, AutoMapMover.GetInstance().BlackCover }) // the black overlay's sprite
+			if (cover.GetComponent<SpriteRenderer>() == null) cover.AddComponent<SpriteRenderer>();
+		Vector3 buttons = hud.SideButtonGroup.anchoredPosition3D;
+		BigUIScript ui = BigUIScript.GetInstance();
+
+		ui.UiCenter("TownView"); // the map's town button
+		town.ExitTown(); // the town view's exit button
+		EngineLoop.Run(0.5f, 0.1f);
+
+		Assert.False(town.ShowObj.activeSelf);
+		Assert.True(tower.gameObject.activeSelf);
+		Assert.Equal(buttons, hud.SideButtonGroup.anchoredPosition3D);
+		Assert.Equal(-80f, AutoMapMover.GetInstance().BlackCover.transform.localPosition.x);
+		ui.UiCenter("TownView"); // nothing is open: the town view opens again, and the same call closes it
+		Assert.True(town.ShowObj.activeSelf);
+		ui.UiCenter("TownView");
+		Assert.False(town.ShowObj.activeSelf);
+		Assert.True(tower.gameObject.activeSelf);
+	}
+}
