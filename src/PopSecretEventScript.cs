@@ -147,15 +147,15 @@ public class PopSecretEventScript : MonoBehaviour
 		DataObject.UserEmployee employee=null;
 		// The countdown starts at 60 seconds.
 		timeLimit = 60;
-		// A floorNum of -1 means no floor. The employee is then taken from the database and the
-		// question comes from event type 1, and room stays null.
+		// A floorNum of -1 means no floor. The employee is then taken from the database and room
+		// stays null. Either way the question comes from category 1, the only one holding questions.
 		if (floorNum != -1) {
 			
 			room=profile.getUserShopRoomMap()[floorNum];
 			// Each room's employee map is read at key 1.
 			employee=room.getUserShopRoomEmployeeMap()[1];
 
-			currentQuestion=QuestionDatabase.getInstance().GetRandomQuestion((int)room.getUserShopRoomEventType());
+			currentQuestion=QuestionDatabase.getInstance().GetRandomQuestion(1);
 		
 		} else {
 		

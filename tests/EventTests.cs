@@ -47,14 +47,14 @@ public class EventTests
 		});
 	}
 
-	static PopEventResultScript Result()
+	internal static PopEventResultScript Result()
 	{
 		EngineLoop.Run(3.5f, 0.1f); // the loading bar runs, then the result shows
 		return Object.FindObjectOfType<PopEventResultScript>();
 	}
 
 	/// <summary>A floor with a manager of these abilities (the business chance reads them), the tower and its zoom view.</summary>
-	static TowerFloorScript StaffedTower(UserProfile profile, int floor, int ability)
+	internal static TowerFloorScript StaffedTower(UserProfile profile, int floor, int ability)
 	{
 		UserEmployee manager = profile.getUserEmployeeMap()[2];
 		manager.setEmployeeAbilitySpeed(ability);
@@ -133,7 +133,7 @@ public class EventTests
 	/// The surprise question asked on a floor (QuestionManager's call), open until its answers are typed; the question is
 	/// the one drawn with the same seed.
 	/// </summary>
-	static PopSecretEventScript AskQuestion(int floor, out GameQuestion asked)
+	internal static PopSecretEventScript AskQuestion(int floor, out GameQuestion asked)
 	{
 		ShipResult();
 		EventsScene.Prefab<PopSecretEventScript>("Melsatix/PopSecretEvent", q =>
@@ -158,7 +158,7 @@ public class EventTests
 	}
 
 	/// <summary>The choice (1 to 3) showing the question's right answer.</summary>
-	static int RightChoice(PopSecretEventScript question, GameQuestion asked)
+	internal static int RightChoice(PopSecretEventScript question, GameQuestion asked)
 	{
 		string answer = GameText.getInstance().langMap[asked.getQuestionTextId() * 10 + asked.getAnswerId()];
 		int choice = System.Array.FindIndex(new[] { 4, 6, 8 }, i => Label(question.ITL, i) == answer) + 1;

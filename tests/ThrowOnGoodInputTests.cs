@@ -43,4 +43,20 @@ public class ThrowOnGoodInputTests : System.IDisposable
 		Assert.False(town.ShowObj.activeSelf);
 		Assert.True(tower.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void ASurpriseQuestionOnAFloorOfAnyRoomKindAsksAQuestionThatHasItsAnswers()
+	{
+		UserProfile profile = EventsScene.Start();
+		foreach (int floor in new[] { 2, 9 }) // room kinds 16 and 4: no question pool of their own
+		{
+			EventTests.StaffedTower(profile, floor, 50);
+			PopSecretEventScript question = EventTests.AskQuestion(floor, out GameQuestion asked);
+
+			question.PickChoice(EventTests.RightChoice(question, asked));
+			EventTests.Result().DoNothing();
+			EngineLoop.Run(2f, 0.1f); // the result closes
+		}
+		EventsScene.NoErrors();
+	}
 }
