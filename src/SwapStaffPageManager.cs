@@ -165,7 +165,8 @@ public class SwapStaffPageManager : MonoBehaviour
         foreach (KeyValuePair<ObscuredInt, UserEmployee> userEmployee in StaticHelper.GetUserProfile().getUserEmployeeMap())
         {
             UserEmployee userEmployee2 = StaticHelper.GetUserProfile().getUserEmployeeMap()[userEmployee.Key];
-            if (userEmployee2.getEmployeeLevel() > 0)
+            // Staff away on a trip (-100), a mission (-200, -201) or in a map house (-1000 - house) are not offered.
+            if (userEmployee2.getEmployeeLevel() > 0 && userEmployee2.getEmployeeWorkingFloor() > -100)
             {
                 SwapEmployeeObject swapEmployeeObject = UnityEngine.Object.Instantiate(employeeClone);
                 swapEmployeeObject.gameObject.SetActive(true);

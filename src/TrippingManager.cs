@@ -42,6 +42,15 @@ public class TrippingManager : MonoBehaviour
 	{
 		UserProfile Nut = StaticHelper.GetUserProfile ();
 
+		// A manager or driver leaves his room or truck first, as the room and truck pages take staff off their old post.
+		int oOldWorkPlace = _toAssignUE.getEmployeeWorkingFloor ();
+		if (oOldWorkPlace > 0) {
+			Nut.getUserShopRoomMap () [oOldWorkPlace].getUserShopRoomEmployeeMap ().Remove (1);
+			TowerFloorScript.GetInstance ().KickManagerAway (oOldWorkPlace);
+		} else if (oOldWorkPlace < 0) {
+			Nut.getUserTruckMap () [-oOldWorkPlace].getUserShopRoomEmployeeMap ().Remove (1);
+		}
+
 		// Working state 7 and floor -100 are the values this page assigns to an employee sent on a
 		// trip.
 		Nut.getUserTripMap () [1].setUserTripEmployeeIndex (_toAssignUE.getEmployeeID ());

@@ -12,7 +12,13 @@ public class StaffTests : System.IDisposable
 
 	public StaffTests()
 	{
-		profile = TestGame.NewProfile();
+		profile = Scene();
+	}
+
+	/// <summary>A fresh test profile in the scene the staff pages reach: the tower, its HUD and the pop-up message.</summary>
+	internal static UserProfile Scene()
+	{
+		UserProfile profile = TestGame.NewProfile();
 		TowerScene.Tower();
 		StaffRig.Single<SoundFXManager>();
 		StaffRig.Single<SpriteChooserHelper>();
@@ -21,6 +27,7 @@ public class StaffTests : System.IDisposable
 		StaffRig.Single<NextBuildingScript>();
 		StaffRig.Single<SmallUIScript>();
 		StaffRig.Ship<TextInputter>("Ellis/NotificationText");
+		return profile;
 	}
 
 	public void Dispose()
@@ -135,7 +142,7 @@ public class StaffTests : System.IDisposable
 	}
 
 	/// <summary>The swap page's cell of the employee is tapped, then the pop-up's confirm button.</summary>
-	static void PickOnSwapPage(UserEmployee ue)
+	internal static void PickOnSwapPage(UserEmployee ue)
 	{
 		SwapStaffPageManager page = SwapStaffPageManager.GetInstance();
 		Object.FindObjectsOfType<SwapEmployeeObject>().First(cell => cell.GetCacheEmployee() == ue).OnClick();
@@ -225,7 +232,7 @@ public class StaffTests : System.IDisposable
 	}
 
 	/// <summary>The trip page as EntranceScript.ClickAirjet opens it, trip slot 1 shown.</summary>
-	static TrippingPageObject TripPage()
+	internal static TrippingPageObject TripPage()
 	{
 		StaffRig.Ship<SwapStaffPageManager>("Melranor/SwapStaffPage_Pf");
 		TrippingManager manager = StaffRig.Page<TrippingManager>();

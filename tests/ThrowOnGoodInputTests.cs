@@ -59,4 +59,40 @@ public class ThrowOnGoodInputTests : System.IDisposable
 		}
 		EventsScene.NoErrors();
 	}
+
+	[Fact]
+	public void StaffWhoAreAwayAreNotOfferedAndAManagerSentOnATripLeavesHisRoom()
+	{
+		UserProfile profile = StaffTests.Scene();
+		StaffRig.Ship<SwapStaffPageManager>("Melranor/SwapStaffPage_Pf");
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		UserEmployee manager = profile.getUserEmployeeMap()[5];
+		room.getUserShopRoomEmployeeMap().Add(1, manager);
+		manager.setEmployeeWorkingFloor(1);
+		UserEmployee[] away = { profile.getUserEmployeeMap()[12], profile.getUserEmployeeMap()[13], profile.getUserEmployeeMap()[14] };
+		away[0].setEmployeeWorkingFloor(-100); // on a trip
+		away[1].setEmployeeWorkingFloor(-1003); // in map house 3
+		away[2].setEmployeeWorkingFloor(-200); // picked for a mission
+		TruckInventory truck = StaffRig.Single<TruckInventory>();
+		truck.Open(1);
+		truck.OnClickDriver();
+		SwapStaffPageManager.GetInstance().SwitchStaffPage(true); // the staff already at work
+
+		SwapEmployeeObject[] offered = Object.FindObjectsOfType<SwapEmployeeObject>();
+		Assert.Contains(offered, cell => cell.GetCacheEmployee() == manager);
+		Assert.DoesNotContain(offered, cell => away.Contains(cell.GetCacheEmployee()));
+		SwapStaffPageManager.GetInstance().MoveOut();
+		EngineLoop.Run(1f, 0.1f);
+
+		TrippingPageObject trip = StaffTests.TripPage();
+		trip.AssignEmployee();
+		SwapStaffPageManager.GetInstance().SwitchStaffPage(true);
+		StaffTests.PickOnSwapPage(manager);
+		trip.ChooseBudget(1);
+		trip.GoTrip();
+
+		Assert.False(room.getUserShopRoomEmployeeMap().ContainsKey(1));
+		Assert.Equal(-100, (int)manager.getEmployeeWorkingFloor());
+		Assert.Equal(4, (int)manager.getEmployeeWorkingState());
+	}
 }
