@@ -525,8 +525,10 @@ public class TrippingPageObject : MonoBehaviour
 			GameItem _gi = new GameItem();
 			_gi.copyFrom(cacheUT.getUserTripItemMap()[b]);
 
-			// Appends at Count+1, which assumes the player's item keys are contiguous from 1.
-			_up.getUserEmployeeItemMap().Add(_up.getUserEmployeeItemMap().Count + 1 , _gi);
+			// Keyed and tabbed by the running counter in setting 7100, as the gift box's gear is.
+			_gi.setItemTabId((int)(double)_up.getUserSettingMap()[7100].getItemValue());
+			_up.getUserEmployeeItemMap().Add((int)(double)_up.getUserSettingMap()[7100].getItemValue() , _gi);
+			StaticHelper.addUserSettingMapValue(7100 , 1);
 			cacheUT.getUserTripItemMap().Remove(b);
 			GameObject.Destroy(gotItemMap[b].gameObject);
 			gotItemMap.Remove(b);

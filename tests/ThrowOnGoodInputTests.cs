@@ -95,4 +95,28 @@ public class ThrowOnGoodInputTests : System.IDisposable
 		Assert.Equal(-100, (int)manager.getEmployeeWorkingFloor());
 		Assert.Equal(4, (int)manager.getEmployeeWorkingState());
 	}
+
+	[Fact]
+	public void ATripsFindsAreKeyedAndTabbedByTheItemCounter()
+	{
+		UserProfile profile = StaffTests.Scene();
+		UserTripping trip = profile.getUserTripMap()[1];
+		trip.setUserTripEmployeeIndex(12);
+		trip.setUserTripStartTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-3)));
+		trip.setUserTripBackEndTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-1)));
+		trip.getUserTripItemMap().Add(1, ItemDatabase.getInstance().GetItemMap()[1001]);
+		profile.getUserEmployeeMap()[12].setEmployeeWorkingState(6); // back with the finds
+		profile.getUserEmployeeMap()[12].setEmployeeWorkingFloor(-100);
+		profile.getUserEmployeeItemMap().Remove(5); // one of the 35 items sold: Count + 1 is a key in use
+		profile.setUserEmployeeItemMaxInventory(35);
+		StaffRig.Single<LeftSideButtonManager>();
+		TrippingPageObject page = StaffTests.TripPage();
+		int next = (int)(double)profile.getUserSettingMap()[7100].getItemValue();
+
+		page.Collect();
+
+		Assert.Equal(1001, (int)profile.getUserEmployeeItemMap()[next].getItemId());
+		Assert.Equal(next, (int)profile.getUserEmployeeItemMap()[next].getItemTabId());
+		Assert.Equal(next + 1, (double)profile.getUserSettingMap()[7100].getItemValue());
+	}
 }
