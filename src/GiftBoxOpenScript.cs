@@ -690,13 +690,13 @@ public class GiftBoxOpenScript : MonoBehaviour {
 					}
 				}else{
 					int rand = UnityEngine.Random.Range(1, 101);
-					// Each staff tier falls back to a lower one when the higher pools are empty.
-					// Rarity 2 covers values under 60, rarity 3 covers 60 to 89, and rarity 4
-					// covers the rest.
-					if(rand < 60 || tempStaff_R.Count + tempStaff_L.Count <= 0){
+					// Each staff tier falls back to a lower one when the higher pools are empty, and
+					// to a higher one when its own pool is empty. Rarity 2 covers values under 60,
+					// rarity 3 covers 60 to 89, and rarity 4 covers the rest.
+					if((rand < 60 && tempStaff_B.Count > 0) || tempStaff_R.Count + tempStaff_L.Count <= 0){
 						int rand2 = UnityEngine.Random.Range(0, tempStaff_B.Count);
 						RollList.Add(new Vector2(tempStaff_B[rand2], 1));
-					}else if(rand < 90 || tempStaff_L.Count <= 0){
+					}else if((rand < 90 && tempStaff_R.Count > 0) || tempStaff_L.Count <= 0){
 						int rand2 = UnityEngine.Random.Range(0, tempStaff_R.Count);
 						RollList.Add(new Vector2(tempStaff_R[rand2], 1));
 					}else if(rand < 101){

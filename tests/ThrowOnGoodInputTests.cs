@@ -119,4 +119,20 @@ public class ThrowOnGoodInputTests : System.IDisposable
 		Assert.Equal(next, (int)profile.getUserEmployeeItemMap()[next].getItemTabId());
 		Assert.Equal(next + 1, (double)profile.getUserSettingMap()[7100].getItemValue());
 	}
+
+	[Fact]
+	public void ASpareGiftBoxWithNoRareStaffLeftDrawsAnotherTier()
+	{
+		UserProfile profile = StaffTests.Scene(); // every staff member of rarity 2 is found; three of rarity 3 are not
+		profile.getUserSettingMap()[4601].setItemValue(1);
+		int found = profile.getUserEmployeeMap().Values.Count(e => e.getEmployeeIsFound());
+		GiftBoxOpenScript box = StaffRig.Page<GiftBoxOpenScript>();
+		box.Setup();
+
+		UnityEngine.Random.seed = 1; // a draw whose staff card rolls the rarity-2 tier
+		box.Unlock();
+
+		Assert.Equal(0, (double)profile.getUserSettingMap()[4601].getItemValue());
+		Assert.True(profile.getUserEmployeeMap().Values.Count(e => e.getEmployeeIsFound()) > found);
+	}
 }
