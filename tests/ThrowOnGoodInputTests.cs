@@ -55,9 +55,8 @@ public class ThrowOnGoodInputTests : System.IDisposable
 			EventTests.StaffedTower(profile, floor, 50);
 			PopSecretEventScript question = EventTests.AskQuestion(floor, out GameQuestion asked);
 
-			EventTests.RightChoice(question, asked); // the question of category 1 shows its right answer among the three
-			EngineLoop.Run(66f, 0.1f); // left unanswered, it counts wrong and pays nothing (no icon flies to the shared emitter)
-			Object.FindObjectOfType<PopEventResultScript>().Exit();
+			question.PickChoice(EventTests.RightChoice(question, asked)); // the question of category 1 shows its right answer among the three
+			EventTests.Result().DoNothing();
 			EngineLoop.Run(2f, 0.1f); // the result closes
 		}
 		EventsScene.NoErrors();
