@@ -106,8 +106,8 @@ static class TowerScene
 	}
 
 	/// <summary>
-	/// The zoomed floor view, with its product-assign panel (which shows no room until a floor is zoomed) and its floor-buff
-	/// box (texts 5, 6 and 8, time fill 2, panel 4): the scene's when wired so.
+	/// The zoomed floor view, with its product-assign panel (which shows no room until a floor is zoomed), its promotion panel
+	/// (which leaving the view closes) and its floor-buff box (texts 5, 6 and 8, time fill 2, panel 4): the scene's when wired so.
 	/// </summary>
 	public static ZoomUIScript ZoomView()
 	{
@@ -118,6 +118,7 @@ static class TowerScene
 			zoom.ITL = Linker(9, 3, 5, 0, zoom.transform);
 			zoom.FloorText = Linker(0, 0, 0, 0, zoom.transform);
 			zoom.CharAssignUI = With<CharAssignUIScript>(zoom.transform).gameObject;
+			zoom.staffPromoteScript = With<StaffPromoteScript>(zoom.transform);
 		});
 	}
 
