@@ -1,11 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
+using Xunit.Abstractions;
 
-// The game's tables and profile live in static singletons, so the tests share one process-wide start and run one at a time.
+// The game's tables and profile live in static singletons, so the tests share one process-wide start and run one at a time,
+// the test classes in the order of their names (ByName), so that each run repeats the scene the last one built.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("ByName", "Tests")]
+
+public class ByName : ITestCollectionOrderer
+{
+	public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+	{
+		return testCollections.OrderBy(collection => collection.DisplayName, StringComparer.Ordinal);
+	}
+}
 
 /// <summary>
 /// Starts the game once per test process as the scene does: GameStartUpManager wakes with its test flags,
