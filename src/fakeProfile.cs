@@ -59,6 +59,10 @@ public class fakeProfile : MonoBehaviour {
 		up.setUserLeaderboardHighestRank (101);
 		//Set start with max inventory
 		up.setUserMaxInventory (40);
+		// A new player holds the test profile's first office position, staff-item room and upgrade items.
+		up.setUserEmployeeCap(2);
+		up.setUserEmployeeItemMaxInventory (30);
+		AddUpgradeItems (up);
 
         // Employees must be filled in before UpdateUserProfile registers the profile.
         EmployeeDatabase.getInstance().InitProfileList(up);
@@ -193,23 +197,7 @@ public class fakeProfile : MonoBehaviour {
 			_up.getUserAchievementMap().Add(id, newUA);
 		}
 
-		// Office and avatar upgrade items are copied and then locked, so the catalogue entries
-		// themselves are never changed.
-		foreach (UserUpgradeItem uui in UpgradeItemDatabase.getInstance().GetOfficeItemMap().Values)
-		{
-			UserUpgradeItem newUUI = new UserUpgradeItem();
-			newUUI.copyFrom(uui);
-			newUUI.setUpgradeItemUnlocked(false);
-			_up.getUserOfficeItemMap().Add(newUUI.getUpgradeItemID(), newUUI);
-		}
-
-		foreach (UserUpgradeItem uui in UpgradeItemDatabase.getInstance().GetAvatarItemMap().Values)
-		{
-			UserUpgradeItem newUUI = new UserUpgradeItem();
-			newUUI.copyFrom(uui);
-			newUUI.setUpgradeItemUnlocked(false);
-			_up.getUserAvatarItemMap().Add(newUUI.getUpgradeItemID(), newUUI);
-		}
+		AddUpgradeItems (_up);
 
 		_up.setUserDiamond (50000);
 		_up.setUserCoins (50000000);
@@ -294,6 +282,29 @@ public class fakeProfile : MonoBehaviour {
 		}
 
 		Debug.Log ("Fake UserProfile is Using");
+	}
+
+	/// <summary>
+	/// Gives the profile its own copy of the catalogue's office and avatar upgrade items.
+	/// </summary>
+	static void AddUpgradeItems(UserProfile _up) {
+		// Office and avatar upgrade items are copied and then locked, so the catalogue entries
+		// themselves are never changed.
+		foreach (UserUpgradeItem uui in UpgradeItemDatabase.getInstance().GetOfficeItemMap().Values)
+		{
+			UserUpgradeItem newUUI = new UserUpgradeItem();
+			newUUI.copyFrom(uui);
+			newUUI.setUpgradeItemUnlocked(false);
+			_up.getUserOfficeItemMap().Add(newUUI.getUpgradeItemID(), newUUI);
+		}
+
+		foreach (UserUpgradeItem uui in UpgradeItemDatabase.getInstance().GetAvatarItemMap().Values)
+		{
+			UserUpgradeItem newUUI = new UserUpgradeItem();
+			newUUI.copyFrom(uui);
+			newUUI.setUpgradeItemUnlocked(false);
+			_up.getUserAvatarItemMap().Add(newUUI.getUpgradeItemID(), newUUI);
+		}
 	}
 
     /// <summary>
