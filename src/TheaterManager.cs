@@ -211,9 +211,10 @@ public class TheaterManager : MonoBehaviour
 			UserProfile Mule = StaticHelper.GetUserProfile ();
 			GameItem GetMule = new GameItem ();
 			GetMule.copyFrom (ItemDatabase.getInstance ().GetRandomItem_Ads());
-			// Key is Count + 1, which assumes keys run 1..Count with no gaps; a gap would make Add
-			// throw on a duplicate key.
-			Mule.getUserEmployeeItemMap ().Add (Mule.getUserEmployeeItemMap ().Count + 1, GetMule);
+			// Keyed and tabbed by the running counter in setting 7100, as the gift box's gear is.
+			GetMule.setItemTabId ((int)(double)Mule.getUserSettingMap () [7100].getItemValue ());
+			Mule.getUserEmployeeItemMap ().Add ((int)(double)Mule.getUserSettingMap () [7100].getItemValue (), GetMule);
+			StaticHelper.addUserSettingMapValue (7100, 1);
 		    titleOfRandom.gameObject.SetActive (false);
 		    Accessory_Img.gameObject.SetActive (true);
 		    // Accessory ids start at 1001, so the sprite index is id minus 1001.
