@@ -177,6 +177,18 @@ public class MapHouseInfoScript : MonoBehaviour
 
     public void PutChar(DataObject.UserEmployee _ue)
     {
+        // A manager or driver leaves his room or truck first, as a trip takes him off his old post.
+        int oOldWorkPlace = _ue.getEmployeeWorkingFloor();
+        if (oOldWorkPlace > 0)
+        {
+            StaticHelper.GetUserProfile().getUserShopRoomMap()[oOldWorkPlace].getUserShopRoomEmployeeMap().Remove(1);
+            TowerFloorScript.GetInstance().KickManagerAway(oOldWorkPlace);
+        }
+        else if (oOldWorkPlace < 0)
+        {
+            StaticHelper.GetUserProfile().getUserTruckMap()[-oOldWorkPlace].getUserShopRoomEmployeeMap().Remove(1);
+        }
+
         if (casheRoom.getUserShopRoomEmployeeMap().ContainsKey(1))
         {
             DataObject.UserEmployee _oldUE = casheRoom.getUserShopRoomEmployeeMap()[1];
