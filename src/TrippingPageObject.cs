@@ -623,6 +623,7 @@ public class TrippingPageObject : MonoBehaviour
 		if(ChooseCoin > StaticHelper.GetUserProfile().getUserCoins())
 		{
 			StaticHelper.ShowPopUpMessage(GameText.getInstance().langMap[80004]);
+			return;
 		}
 		StaticHelper.addUserProfileValue_Coin(0 - (int)ChooseCoin);
 		cacheUT.setUserTripStartTime(StaticHelper.getTimeNowInJavaLong());
