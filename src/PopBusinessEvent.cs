@@ -141,9 +141,11 @@ public class PopBusinessEvent : MonoBehaviour {
 
     public void Closings()
     {
-        // Flies the panel up and off screen, then destroys the popup.
+        // Flies the panel up and off screen, then frees the event slot, restarts the countdown and destroys the popup.
         LeanTween.moveY(Movable, 2000, 0.4f).setEase(LeanTweenType.easeInCubic).setOnComplete(delegate()
         {
+            QuestionManager.GetInstance().SetOffEvent();
+            QuestionManager.GetInstance().TriggerStartCountDown();
             Destroy(gameObject);
         });
     }
