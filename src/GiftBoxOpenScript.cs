@@ -154,7 +154,7 @@ public class GiftBoxOpenScript : MonoBehaviour {
 				openFree ();
 			}else{
 				StaticHelper.addUserProfileValue_FriendPt (0 - cost);
-				Unlock ();
+				Unlock (false);
 			}
 		} else {
 			PopUpBoxScript.CallConfirmBox_Dia (GameText.getInstance().langMap [100033],  () => {
@@ -164,7 +164,7 @@ public class GiftBoxOpenScript : MonoBehaviour {
 					if (dataIndex == 0) {
 						openFree ();
 					}else{
-						Unlock ();
+						Unlock (false);
 					}
 
 				}
