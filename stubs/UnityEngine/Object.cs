@@ -302,12 +302,13 @@ namespace UnityEngine
 		static readonly HashSet<string> reported = new HashSet<string>();
 
 		/// <summary>
-		/// Logs an exception that a message threw, as Unity does. The same failure again (e.g. every frame) is logged once.
+		/// Logs an exception that a message threw, as Unity does. The same behaviour failing the same way again (e.g. every frame)
+		/// is logged once.
 		/// A null reference names the behaviour's scene references to the game's own objects that no scene wired here.
 		/// </summary>
 		static void Report(Exception e, MonoBehaviour mb, string message)
 		{
-			if (!reported.Add(mb.GetType().Name + message + e.GetType().Name + e.StackTrace)) return;
+			if (!reported.Add(System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(mb) + mb.GetType().Name + message + e.GetType().Name + e.StackTrace)) return;
 			var unwired = e is NullReferenceException ? string.Join(", ", SceneFields.Unwired(mb)) : "";
 			Debug.LogException(e, mb);
 			if (unwired.Length > 0) Debug.LogWarning(mb.GetType().Name + "." + message + ": scene references not wired here: " + unwired);
