@@ -67,7 +67,7 @@ public class EventTests
 	}
 
 	/// <summary>The business deal offered on a floor (QuestionManager's call), open until its buttons show.</summary>
-	static PopBusinessEvent OpenDeal(int floor)
+	internal static PopBusinessEvent OpenDeal(int floor)
 	{
 		ShipResult();
 		EventsScene.Prefab<PopBusinessEvent>("Melsatix/PopBusinessEvent", b =>

@@ -141,12 +141,13 @@ public class RoomStockAndOfficeTests : System.IDisposable
 	/// The office positions page as its prefab (Melsatix/OfficePosition) holds it: the list of positions beside its
 	/// Container, the list's row (a position and its holder) and the panel a row shows to open the next position.
 	/// </summary>
-	static void ShipOfficePositionsPage()
+	internal static void ShipOfficePositionsPage()
 	{
 		if (ResourceManager.GetInstance() == null) // the loading scene's manager, gone with its scene, still loads the page
 			Object.Destroy(TowerScene.Make<ResourceManager>().gameObject);
 		OfficePositionScript page = StaffRig.Ship<OfficePositionScript>("Melsatix/OfficePosition");
 		OfficePosController list = page.officePosController;
+		if (list.ListObject_pf.controller == list) return; // shipped and wired already
 		new GameObject("Container").transform.SetParent(list.transform.parent, false);
 		Object.Destroy(list.ListObject_pf.controller.gameObject); // a row's list is the page's
 		list.ListObject_pf.controller = list;
@@ -155,7 +156,7 @@ public class RoomStockAndOfficeTests : System.IDisposable
 	}
 
 	/// <summary>The rows the open positions page lists, in order.</summary>
-	static OfficePosObject[] PositionRows()
+	internal static OfficePosObject[] PositionRows()
 	{
 		EngineLoop.Frame(0.1f); // the rows a reload dropped go
 		OfficePosController list = Object.FindObjectsOfType<OfficePositionScript>().Single(p => p.gameObject.activeInHierarchy).officePosController;
