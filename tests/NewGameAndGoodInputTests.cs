@@ -17,20 +17,6 @@ public class NewGameAndGoodInputTests : System.IDisposable
 		EngineLoop.Run(3f, 1f); // what the pages left queued runs out here, not in a later test
 	}
 
-	/// <summary>A trip back with one find (item 1001), its page open.</summary>
-	static TrippingPageObject TripBackWithAFind(UserProfile profile)
-	{
-		UserTripping trip = profile.getUserTripMap()[1];
-		trip.setUserTripEmployeeIndex(12);
-		trip.setUserTripStartTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-3)));
-		trip.setUserTripBackEndTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-1)));
-		trip.getUserTripItemMap().Add(1, ItemDatabase.getInstance().GetItemMap()[1001]);
-		profile.getUserEmployeeMap()[12].setEmployeeWorkingState(6); // back with the finds
-		profile.getUserEmployeeMap()[12].setEmployeeWorkingFloor(-100);
-		StaffRig.Single<LeftSideButtonManager>();
-		return StaffTests.TripPage();
-	}
-
 	[Fact]
 	public void ANewGamesProfileOpensTheOfficePositionsKeepsATripsFindsAndListsTheUpgradeItems()
 	{
@@ -43,7 +29,7 @@ public class NewGameAndGoodInputTests : System.IDisposable
 		Assert.Equal(2, RoomStockAndOfficeTests.PositionRows().Length); // position 1 held, position 2 to open
 		TestGame.Scene<TheMenuScript>().UiCenter("None");
 
-		TripBackWithAFind(profile).Collect();
+		StaffTests.TripBackWithAFind(profile).Collect();
 		Assert.Single(profile.getUserEmployeeItemMap().Values, item => (int)item.getItemId() == 1001);
 
 		TowerScene.UpgradePageCell(profile.getUserOfficeItemMap()[1]);

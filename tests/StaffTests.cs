@@ -240,6 +240,20 @@ public class StaffTests : System.IDisposable
 		return manager.PageObject;
 	}
 
+	/// <summary>A trip back with one find (item 1001), its page open.</summary>
+	internal static TrippingPageObject TripBackWithAFind(UserProfile profile)
+	{
+		UserTripping trip = profile.getUserTripMap()[1];
+		trip.setUserTripEmployeeIndex(12);
+		trip.setUserTripStartTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-3)));
+		trip.setUserTripBackEndTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-1)));
+		trip.getUserTripItemMap().Add(1, ItemDatabase.getInstance().GetItemMap()[1001]);
+		profile.getUserEmployeeMap()[12].setEmployeeWorkingState(6); // back with the finds
+		profile.getUserEmployeeMap()[12].setEmployeeWorkingFloor(-100);
+		StaffRig.Single<LeftSideButtonManager>();
+		return TripPage();
+	}
+
 	/// <summary>Employee 12 has been on trip slot 1 with a budget of 2000 coins since the given time.</summary>
 	UserTripping OnTrip(System.TimeSpan ago, int state)
 	{

@@ -102,17 +102,9 @@ public class ThrowOnGoodInputTests : System.IDisposable
 	public void ATripsFindsAreKeyedAndTabbedByTheItemCounter()
 	{
 		UserProfile profile = StaffTests.Rig();
-		UserTripping trip = profile.getUserTripMap()[1];
-		trip.setUserTripEmployeeIndex(12);
-		trip.setUserTripStartTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-3)));
-		trip.setUserTripBackEndTime(StaticHelper.getTimeInJavaLong(System.DateTime.Now.AddHours(-1)));
-		trip.getUserTripItemMap().Add(1, ItemDatabase.getInstance().GetItemMap()[1001]);
-		profile.getUserEmployeeMap()[12].setEmployeeWorkingState(6); // back with the finds
-		profile.getUserEmployeeMap()[12].setEmployeeWorkingFloor(-100);
 		profile.getUserEmployeeItemMap().Remove(5); // one of the 35 items sold: Count + 1 is a key in use
 		profile.setUserEmployeeItemMaxInventory(35);
-		StaffRig.Single<LeftSideButtonManager>();
-		TrippingPageObject page = StaffTests.TripPage();
+		TrippingPageObject page = StaffTests.TripBackWithAFind(profile);
 		int next = (int)(double)profile.getUserSettingMap()[7100].getItemValue();
 
 		page.Collect();
