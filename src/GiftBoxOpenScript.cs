@@ -145,20 +145,23 @@ public class GiftBoxOpenScript : MonoBehaviour {
 	}
 	/// <summary>
 	/// Pays with friend points when they are enough. Otherwise the player is asked to pay the same
-	/// number in gems. In the gem path, getCard runs here and then again inside Unlock.
+	/// number in gems. A box priced 0 is paid through Unlock(); a paid box checks the storage before
+	/// the payment. In the gem path, getCard runs here and then again inside Unlock.
 	/// </summary>
 	void openWithFdPoint(int cost){
 		UserProfile up = StaticHelper.GetUserProfile();
 		if (cost <= up.getUserFriendPts()) {
 			if (dataIndex == 0) {
 				openFree ();
-			}else{
+			}else if (cost == 0) {
+				Unlock ();
+			}else if (checkTotal ()) {
 				StaticHelper.addUserProfileValue_FriendPt (0 - cost);
 				Unlock (false);
 			}
 		} else {
 			PopUpBoxScript.CallConfirmBox_Dia (GameText.getInstance().langMap [100033],  () => {
-				if(cost <= up.getUserDiamond()){
+				if(cost <= up.getUserDiamond() && (dataIndex == 0 || checkTotal ())){
 					getCard();
 					StaticHelper.addUserProfileValue_Gem(0 - cost);
 					if (dataIndex == 0) {

@@ -7,13 +7,13 @@ using Object = UnityEngine.Object;
 
 // A new game's profile on the pages that read it; the theater's accessory among the gift box's gear, a map house taking
 // a driver off his truck, a trip the coins no longer cover, the floor events after a deal, a draw box paid with friend
-// points.
+// points, priced nothing or facing a full storage.
 public class NewGameAndGoodInputTests : System.IDisposable
 {
 	public void Dispose()
 	{
 		if (TheMenuScript.GetInstance() != null) TheMenuScript.GetInstance().UiCenter("None");
-		StaffRig.Close(typeof(SwapStaffPageManager), typeof(GiftBoxOpenScript), typeof(MapHouseInfoScript));
+		StaffRig.Close(typeof(SwapStaffPageManager), typeof(GiftBoxOpenScript), typeof(MapHouseInfoScript), typeof(StorageFullNoti));
 		EngineLoop.Run(3f, 1f); // what the pages left queued runs out here, not in a later test
 	}
 
@@ -125,23 +125,60 @@ public class NewGameAndGoodInputTests : System.IDisposable
 		events.TriggerStartCountDown();
 	}
 
+	/// <summary>Draw box i of the menu's rewards on its box screen, as the reward's button opens it (RewardBoxObject.OnClick).</summary>
+	static GiftBoxOpenScript DrawBox(int index)
+	{
+		GiftBoxOpenScript opener = StaffRig.Ship<GiftBoxOpenScript>("Melsatix/GiftBoxOpener");
+		if (opener.Unlock_btn.GetComponent<ImageTextLinker2D>() == null) StaffRig.Add<ImageTextLinker2D>(opener.Unlock_btn); // a paid box's button
+		RewardBoxObject reward = StaffRig.Page<RewardBoxObject>();
+		reward.Setup(index);
+		reward.OnClick();
+		return Object.FindObjectsOfType<GiftBoxOpenScript>().Single(b => b.gameObject.activeInHierarchy);
+	}
+
 	[Fact]
 	public void ADrawBoxPaidWithFriendPointsOpensWithoutTakingGems()
 	{
 		UserProfile profile = StaffTests.Rig();
-		GiftBoxOpenScript opener = StaffRig.Ship<GiftBoxOpenScript>("Melsatix/GiftBoxOpener");
-		if (opener.Unlock_btn.GetComponent<ImageTextLinker2D>() == null) StaffRig.Add<ImageTextLinker2D>(opener.Unlock_btn); // a paid box's button
 		profile.setUserFriendPts(80);
 		profile.setUserDiamond(7);
 		profile.getUserSettingMap()[4601].setItemValue(0); // no spare box
-		RewardBoxObject reward = StaffRig.Page<RewardBoxObject>();
-		reward.Setup(3);
-		reward.OnClick();
-		GiftBoxOpenScript box = Object.FindObjectsOfType<GiftBoxOpenScript>().Single(b => b.gameObject.activeInHierarchy);
+		GiftBoxOpenScript box = DrawBox(3);
 
 		box.OnClick();
 
 		Assert.Equal(7d, (double)profile.getUserDiamond());
-		Assert.False(box.card_3d.gameObject.activeSelf); // the box opens
+		Assert.True(box.big_bg.gameObject.activeSelf); // the box opens
+	}
+
+	[Fact]
+	public void ADrawBoxPricedNothingTakesASpareBox()
+	{
+		UserProfile profile = StaffTests.Rig();
+		profile.setUserFriendPts(15);
+		profile.getUserSettingMap()[4601].setItemValue(2);
+		GiftBoxOpenScript box = DrawBox(1);
+
+		box.OnClick();
+
+		Assert.Equal(1d, (double)profile.getUserSettingMap()[4601].getItemValue());
+		Assert.True(box.big_bg.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void APaidDrawBoxWithAFullStorageTakesNothingAndDoesNotOpen()
+	{
+		UserProfile profile = StaffTests.Rig();
+		StaffRig.Single<SuperMarketScript>();
+		StaffRig.Ship<StorageFullNoti>("Melranor/StorageFullNoti");
+		profile.setUserFriendPts(70);
+		profile.getUserSettingMap()[7000].setItemValue(0); // a storage of 0 is full
+		GiftBoxOpenScript box = DrawBox(2);
+
+		box.OnClick();
+
+		Assert.Equal(70d, (double)profile.getUserFriendPts());
+		Assert.False(box.big_bg.gameObject.activeSelf);
+		Assert.NotNull(Object.FindObjectOfType<StorageFullNoti>()); // the storage-full notice
 	}
 }
