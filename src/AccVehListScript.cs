@@ -35,11 +35,11 @@ public class AccVehListScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// No employee here, so casheEmplyee keeps any earlier value. Equip and UnEquip then act on
-    /// that earlier employee.
+    /// No employee here, so casheEmplyee is cleared. Equip and UnEquip then change nothing.
     /// </summary>
     public void Setup(int _pageId) {
         pageId = _pageId;
+        casheEmplyee = null;
         accVehController.Setup(_pageId);
         Opening();
         if(_pageId == 1)
@@ -67,6 +67,8 @@ public class AccVehListScript : MonoBehaviour {
     }
 
     public void UnEquip() {
+        if(casheEmplyee == null)
+            return;
         UserProfile up = StaticHelper.GetUserProfile();
         // Reads the profile's own employee entry by ID so the change goes into the stored profile.
         UserEmployee ue = up.getUserEmployeeMap()[casheEmplyee.getEmployeeID()];
@@ -81,6 +83,8 @@ public class AccVehListScript : MonoBehaviour {
     /// is not taken off any other employee.
     /// </summary>
     public void Equip(int item_id) {
+        if(casheEmplyee == null)
+            return;
         UserProfile up = StaticHelper.GetUserProfile();
         UserEmployee ue = up.getUserEmployeeMap()[casheEmplyee.getEmployeeID()];
 
