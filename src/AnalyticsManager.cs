@@ -19,7 +19,7 @@ public class AnalyticsManager : MonoBehaviour {
 		
 		/*** User data ***/
 		EventData_.Add("Upgrade_Room",StaticHelper.getUserSettingMapItem(1515).getItemValue());
-		EventData_.Add("Drag_Product",StaticHelper.getUserSettingMapItem(1502).getItemValue());
+		EventData_.Add("Hire_Talent",StaticHelper.getUserSettingMapItem(1502).getItemValue());
 		EventData_.Add("Average_FPS",StaticHelper.getUserSettingMapItem(1516).getItemValue());
 		EventData_.Add("Collect_Money_Pool",StaticHelper.getUserSettingMapItem(1517).getItemValue());
 		EventData_.Add("Drag_Product",StaticHelper.getUserSettingMapItem(1518).getItemValue());
