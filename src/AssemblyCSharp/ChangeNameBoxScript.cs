@@ -27,7 +27,7 @@ namespace AssemblyCSharp
 		public void ConfirmChangeName()
 		{
 			// 名前が不正なら
-			if(fieldName.text.Length < 0 || 12 < fieldName.text.Length)
+			if(fieldName.text.Length < 1 || 12 < fieldName.text.Length)
 			{
 				SoundFXManager.GetInstance().PlayCancelButton();
 				StaticHelper.ShowPopUpMessage(GameText.getInstance().langMap[100282]);
