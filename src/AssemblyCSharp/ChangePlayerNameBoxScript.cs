@@ -32,7 +32,7 @@ namespace AssemblyCSharp
 		public void ConfirmChangeName()
 		{
 			// 名前が不正なら
-			if(fieldName.text.Length < 0 || 20 < fieldName.text.Length)
+			if(fieldName.text.Length <= 0 || 20 < fieldName.text.Length)
 			{
 				SoundFXManager.GetInstance().PlayCancelButton();
 				StaticHelper.ShowPopUpMessage(GameText.getInstance().langMap[100287]);
