@@ -307,7 +307,10 @@ namespace AssemblyCSharp
 		{
 			linkedChain.Clear ();
 			waitingQueue.Clear ();
+			onSaleBox = null;
 			for (int i = 0; i < boxes.Length; i++) {
+				LeanTween.cancel (boxes [i].box.gameObject);
+				boxes [i].box.rectTransform.localScale = Vector3.one;
 				boxes [i].ResetForReuse ();
 			}
 			for (int i = 0; i < totalNumberOfBox; i++) {
