@@ -331,6 +331,7 @@ public class EventOpenBoxScript : MonoBehaviour  {
 		} else {
 			target = card3; 
 		}
+		target.anchoredPosition3D = new Vector3 (boxNumber == 0 ? -555f : (boxNumber == 1 ? 0f : 555f), (float)Card_Start_Y, 1f);
 
 
 		LeanTween.scale (target, Vector3.one, 0.5f);
@@ -343,19 +344,19 @@ public class EventOpenBoxScript : MonoBehaviour  {
 			LeanTween.move (target, new Vector3(0f, (float)PickCard_Y_2 ,0f), 0.5f);
 			LeanTween.scale (target, defaultScale, 0.5f);
 
-			if (boxNumber != 0) {
+			if (boxNumber != 0 && card1 != target) {
 				coreBox [0].sprite = openBoxSprite;
 				coreBox [0].color = new Color (1, 1, 1, 0.5f);
 				LeanTween.move (card1, new Vector3(-555f, (float)Non_Pick_Y ,0f), 0.5f);
 				LeanTween.scale (card1, defaultScale_small, 0.5f);
 			}
-			if (boxNumber != 1) {
+			if (boxNumber != 1 && card2 != target) {
 				coreBox [1].sprite = openBoxSprite;
 				coreBox [1].color = new Color (1, 1, 1, 0.5f);
 				LeanTween.move (card2, new Vector3(0f, (float)Non_Pick_Y ,0f), 0.5f);
 				LeanTween.scale (card2, defaultScale_small, 0.5f);
 			}
-			if (boxNumber != 2) {
+			if (boxNumber != 2 && card3 != target) {
 				coreBox [2].sprite = openBoxSprite;
 				coreBox [2].color = new Color (1, 1, 1, 0.5f);
 				LeanTween.move (card3, new Vector3(555f, (float)Non_Pick_Y ,0f), 0.5f);
@@ -784,10 +785,10 @@ public class EventOpenBoxScript : MonoBehaviour  {
 	}
 
 	/// <summary>
-	/// Doubling costs 1 gem. The button stays active afterwards, and no flag blocks another tap in
-	/// the shown code.
+	/// Doubling costs 1 gem. Once the good news has been applied, further taps do nothing.
 	/// </summary>
 	public void DoubleGoodNews () {
+		if (goodCaseNumber == 0) { return; }
 		DataObject.UserProfile userData = StaticHelper.GetUserProfile ();
 		ObscuredDouble gems = userData.getUserDiamond ();
 
@@ -848,6 +849,11 @@ public class EventOpenBoxScript : MonoBehaviour  {
 				SpecialEventEffectManager.TriggerAllStockCompleteImmediate (goodNews_RandomFloorNum);
 			}
 		}
+		if (goodCaseNumber == 0) { return; }
+		goodCaseNumber = 0;
+		LeanTween.scale (movable3.GetComponent<RectTransform> (), Vector3.zero, 0.3f).setOnComplete (() => {
+			movable3.SetActive(false);
+		});
 	}
 }
 }
