@@ -43,14 +43,15 @@ namespace AssemblyCSharp
         /// <summary>
         /// Returns the storage unlock row for a level. The guard accepts 1 to 100 inclusive, since
         /// 0x65 is 101. Anything below 1, including 0 and negative levels, gets the shared empty
-        /// row instead of a map lookup. Inside the range the indexer is used, and a level with no
-        /// key throws KeyNotFoundException.
+        /// row instead of a map lookup. Inside the range a level with no key also gets the shared
+        /// empty row.
         /// </summary>
         public GameFloor GetUnlockStorageByLevel(int level)
         {
             if ((level >= 1) && (level < 0x65))
             {
-                return this.unlockMap[level];
+                GameFloor floor;
+                return this.unlockMap.TryGetValue(level, out floor) ? floor : this.emptyUnlock;
             }
             return this.emptyUnlock;
         }
@@ -63,7 +64,8 @@ namespace AssemblyCSharp
         {
             if ((level >= 1) && (level < 0x65))
             {
-                return this.treasureRoomMap[level];
+                GameFloor floor;
+                return this.treasureRoomMap.TryGetValue(level, out floor) ? floor : this.emptyUnlock;
             }
             return this.emptyUnlock;
         }
