@@ -47,12 +47,16 @@ namespace AssemblyCSharp
 			}
 		}
 		public void SetupForHire(){
+			hireStaffMode=0;
+			maxNumber=hireList.Count;
 			topicTitle.text=GameText.getInstance().langMap[1000] +" ("+currentPtr+"/"+hireList.Count+")";
 			hireOrUpgradeText.text=GameText.getInstance().langMap[1002];
 			coinCost.text="1234";
 			FillInfo();
 		}
 		public void SetupForUpgradeStaff(){
+			hireStaffMode=1;
+			maxNumber=StaticHelper.GetUserProfile().getUserEmployeeMap().Count;
 			topicTitle.text=GameText.getInstance().langMap[1001] +" ("+currentPtr+"/"+StaticHelper.GetUserProfile().getUserEmployeeMap().Count+")";
 			hireOrUpgradeText.text=GameText.getInstance().langMap[1003];
 			coinCost.text="1234";
@@ -73,16 +77,16 @@ namespace AssemblyCSharp
 			double currentCEO=targetEmployee.getEmployeeAbilityFame()*(1.0d+targetEmployee.getEmployeeAbilityFameGrowth()/100);
 			double currentSale=targetEmployee.getEmployeeAbilityProfitability()*(1.0d+targetEmployee.getEmployeeAbilityProfitabilityGrowth()/100);
 			LeanTween.moveLocalY(ability_math.gameObject, ability_math.transform.localPosition.y+15, 0.3f).setEase(LeanTweenType.punch).setOnComplete(()=>{
-				textholder.PutText(0,FormatUtils.FormatNoDecimal(currentMaths)+ MelsatixUtils.colorWord(" (+"+FormatUtils.FormatNoDecimal(targetEmployee.getEmployeeAbilityCharisma()*(1.0d+targetEmployee.getEmployeeAbilityCharismaGrowth()))+")","B1FF00"));
+				textholder.PutText(0,FormatUtils.FormatNoDecimal(currentMaths)+ MelsatixUtils.colorWord(" (+"+FormatUtils.FormatNoDecimal(targetEmployee.getEmployeeAbilityCharisma()*targetEmployee.getEmployeeAbilityCharismaGrowth()/100)+")","B1FF00"));
 			}).setDelay(0.0f);
 			LeanTween.moveLocalY(ability_planning.gameObject, ability_planning.transform.localPosition.y+15, 0.3f).setEase(LeanTweenType.punch).setOnComplete(()=>{
-				textholder.PutText(1,FormatUtils.FormatNoDecimal(currentDesign)+MelsatixUtils.colorWord(" (+"+FormatUtils.FormatNoDecimal(targetEmployee.getEmployeeAbilitySpeed()*(1.0d+targetEmployee.getEmployeeAbilitySpeedGrowth()))+")","B1FF00"));
+				textholder.PutText(1,FormatUtils.FormatNoDecimal(currentDesign)+MelsatixUtils.colorWord(" (+"+FormatUtils.FormatNoDecimal(targetEmployee.getEmployeeAbilitySpeed()*targetEmployee.getEmployeeAbilitySpeedGrowth()/100)+")","B1FF00"));
 			}).setDelay(0.2f);
 			LeanTween.moveLocalY(ability_design.gameObject, ability_design.transform.localPosition.y+15, 0.2f).setEase(LeanTweenType.punch).setOnComplete(()=>{				
-				textholder.PutText(2,FormatUtils.FormatNoDecimal(currentCEO)+MelsatixUtils.colorWord(" (+"+FormatUtils.FormatNoDecimal(targetEmployee.getEmployeeAbilityFame()*(1.0d+targetEmployee.getEmployeeAbilityFameGrowth()))+")","B1FF00"));
+				textholder.PutText(2,FormatUtils.FormatNoDecimal(currentCEO)+MelsatixUtils.colorWord(" (+"+FormatUtils.FormatNoDecimal(targetEmployee.getEmployeeAbilityFame()*targetEmployee.getEmployeeAbilityFameGrowth()/100)+")","B1FF00"));
 			}).setDelay(0.4f);
 			LeanTween.moveLocalY(ability_creativity.gameObject, ability_creativity.transform.localPosition.y+15, 0.3f).setEase(LeanTweenType.punch).setOnComplete(()=>{				
-				textholder.PutText(3,FormatUtils.FormatNoDecimal(currentSale)+MelsatixUtils.colorWord(" (+"+FormatUtils.FormatNoDecimal(targetEmployee.getEmployeeAbilityProfitability()*(1.0d+targetEmployee.getEmployeeAbilityProfitabilityGrowth()))+")","B1FF00"));
+				textholder.PutText(3,FormatUtils.FormatNoDecimal(currentSale)+MelsatixUtils.colorWord(" (+"+FormatUtils.FormatNoDecimal(targetEmployee.getEmployeeAbilityProfitability()*targetEmployee.getEmployeeAbilityProfitabilityGrowth()/100)+")","B1FF00"));
 			}).setDelay(0.6f);
 			textholder.PutText(4,FormatUtils.FormatNoDecimal(currentLevel));
 			textholder.PutText(5,FormatUtils.FormatNoDecimal(currentLevel));
@@ -96,7 +100,7 @@ namespace AssemblyCSharp
 		public void Previous(){
 			currentPtr--;
 			if (currentPtr<=-1) {
-				currentPtr=maxNumber;
+				currentPtr=maxNumber-1;
 			}
 		}
 		public void Next(){
