@@ -265,11 +265,15 @@ public class AutoMapMover : MonoBehaviour, IReadyListener {
         float _out_N = XLimit_N - XLimit_N_B;
         float _outY = YLimit - YLimit_B;
         float _outY_N = YLimit_N - YLimit_N_B;
-        // At whole-building sizes (8..27) rate exceeds 1, so the limits can cross. The check on
-        // YMaximum keeps the range non-inverted.
+        // At whole-building sizes (8..27) rate exceeds 1, so the limits can cross. The checks on
+        // XMaximum and YMaximum keep the ranges non-inverted.
         float rate = (the_camera.orthographicSize - 5f) / 1.5f;
         camera_st.XMaximum = XLimit - _out * rate;
         camera_st.XMinmum = XLimit_N - _out_N * rate;
+        if (camera_st.XMaximum < camera_st.XMinmum)
+        {
+            camera_st.XMaximum = camera_st.XMinmum;
+        }
 
         camera_st.YMaximum = YLimit - _outY * rate;
         camera_st.YMinmum = YLimit_N - _outY_N * rate;
