@@ -163,9 +163,22 @@ public class BlackJackManager : MonoBehaviour {
 	}
 
 	public void Double(){
-		// This only doubles the displayed and paid-out stake; no further friend points are taken.
+		if ((double)StaticHelper.GetUserProfile ().getUserFriendPts () < betAmount) {
+			StaticHelper.ShowPopUpMessage(GameText.getInstance().langMap[100239]); //朋友點數不足！
+			SoundFXManager.GetInstance().PlayCancelButton();
+			return;
+		}
+
+		CancelInvoke ("Count1S");
+		Count_Label.text = string.Empty;
+		DoubleButton.SetActive (false);
+		Action_Part.SetActive (false);
+
+		// Doubling takes the same stake again from friend points before the stake is doubled.
+		StaticHelper.addUserProfileValue_FriendPt (-1 * betAmount);
 		betAmount = betAmount * 2;
 		Bet_Label.text = "$" + betAmount;
+		FdPt_Label.GetComponent<AssemblyCSharp.SelfTextCountingLabel>().AssignValue(StaticHelper.GetUserProfile().getUserFriendPts());
 
 		HitNewCard (true, () =>{
 			PlayerEndAction();
