@@ -49,6 +49,7 @@ public class BuildRoomObject : EnhancedScrollerCellView {
 
         dataIndex = _dataIndex;
         userShopRoom = _userShopRoom;
+        repeatLock = false;
 
         dataInput( _userShopRoom);
 
@@ -182,7 +183,7 @@ public class BuildRoomObject : EnhancedScrollerCellView {
         }
 
         // Only one build per cell: after a build the cell ignores further taps until it is
-        // recreated.
+        // set up again.
         if (repeatLock) {
             return;
         }
