@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ChanceFateCardTypeDataBase : MonoBehaviour {
 
@@ -70,15 +71,15 @@ public class ChanceFateCardTypeDataBase : MonoBehaviour {
                 // while "2.5" becomes effect 2.5.
                 if(result[2].Contains("c") == true)
                 {
-                    _gameCombo.setGameComboConstant(double.Parse(result[2].Replace("c",string.Empty)));
+                    _gameCombo.setGameComboConstant(double.Parse(result[2].Replace("c",string.Empty), CultureInfo.InvariantCulture));
                 }
                 else
                 {
-                    _gameCombo.setGameComboEffect(double.Parse(result[2]));
+                    _gameCombo.setGameComboEffect(double.Parse(result[2], CultureInfo.InvariantCulture));
                 }
               
             }
-            _gameCombo.setGameComboChance(double.Parse(result[3]));
+            _gameCombo.setGameComboChance(double.Parse(result[3], CultureInfo.InvariantCulture));
             // Groups by thousands digit of the id: 1xxx selling, 2xxx doing, 3xxx queuing, 4xxx
             // nothing; ids below 1000 or from 5000 up also land in the selling map.
             switch ((int)_gameCombo.getGameComboId() / 1000)
