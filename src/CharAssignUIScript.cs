@@ -17,6 +17,7 @@ public class CharAssignUIScript : MonoBehaviour {
 	public RectTransform flyItem;
 	public RectTransform outFlash;
 	public Material The_Mat;
+	Material[] prodMats;
 
 	public Image[] ProdImage;
 	public RectTransform flyCoin;
@@ -117,9 +118,9 @@ public class CharAssignUIScript : MonoBehaviour {
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)	{
 				// Each image gets its own material copy so changing saturation on one product
 				// doesn't grey out the others.
-				if (ProdImage[i - 1].material != The_Mat) {
-					ProdImage[i - 1].material = UnityEngine.Object.Instantiate(The_Mat);	
-				}
+				if (prodMats == null) prodMats = new Material[ProdImage.Length];
+				if (prodMats[i - 1] == null) prodMats[i - 1] = UnityEngine.Object.Instantiate(The_Mat);
+				ProdImage[i - 1].material = prodMats[i - 1];
 			}
 
 			//====================================
