@@ -481,6 +481,7 @@ public class CharacterManager : MonoBehaviour {
 				_cust.SetTimeFactor(speedFactor);
 				_cust.SetTipsFactor(tipsFactor);
 				_cust.SetLikeFactor(likeFactor);
+				_cust.SetFdPtFactor(FdPtFactor);
 				if (!randPos) {
 					StaticHelper.AddShopVisitor(floor, 1);
 					
@@ -527,6 +528,7 @@ public class CharacterManager : MonoBehaviour {
 			_cust.SetTimeFactor(speedFactor);
 			_cust.SetLikeFactor(likeFactor);
 			_cust.SetTipsFactor(tipsFactor);
+			_cust.SetFdPtFactor(FdPtFactor);
 
 			if (!randPos) {
 				StaticHelper.AddShopVisitor(floor, 1);
@@ -679,7 +681,7 @@ public class CharacterManager : MonoBehaviour {
 					sucCatch = false;
 				}
 				else {
-					isCust = true;
+					sucCatch = pathManager.checkHaveDes(rand, isCust);
 				}
 			}
 			
@@ -750,20 +752,23 @@ public class CharacterManager : MonoBehaviour {
 	}
 	
 	public void FinishShopping() {
+		if (IsInvoking("mak00")) {
+			CancelInvoke("mak00");
+		}
 		if (custChar != null) {
 			Destroy(custChar.gameObject);
 		}
-		if (IsInvoking("MakeCustomers1")) {
-			CancelInvoke("MakeCustomers1");
-			if (custChar1 != null) {
-				Destroy(custChar1.gameObject);
-			}
+		if (IsInvoking("mak11")) {
+			CancelInvoke("mak11");
 		}
-		if (IsInvoking("MakeCustomers2")) {
-			CancelInvoke("MakeCustomers2");
-			if (custChar2 != null) {
-				Destroy(custChar2.gameObject);
-			}
+		if (custChar1 != null) {
+			Destroy(custChar1.gameObject);
+		}
+		if (IsInvoking("mak22")) {
+			CancelInvoke("mak22");
+		}
+		if (custChar2 != null) {
+			Destroy(custChar2.gameObject);
 		}
 	}
 
