@@ -155,9 +155,12 @@ public class ConfirmBoxScript : MonoBehaviour {
     /// </summary>
     public void Confirm()
     {
-        if (callback != null)
+        DispatchCallback cb = callback;
+        callback = null;
+        cancelCallback = null;
+        if (cb != null)
         {
-            callback();
+            cb();
         }
         FadeOutAndExit();
     }
@@ -169,9 +172,12 @@ public class ConfirmBoxScript : MonoBehaviour {
         {
             return;
         }
-        if (cancelCallback != null)
+        DispatchCallback cb = cancelCallback;
+        cancelCallback = null;
+        callback = null;
+        if (cb != null)
         {
-            cancelCallback();
+            cb();
         }
         FadeOutAndExit();
     }
