@@ -185,8 +185,9 @@ namespace DataObject
                 userTripSuccessRate = copyObj.getUserTripSuccessRate();
                 userTripStartTime = copyObj.getUserTripStartTime();
                 userTripBackEndTime = copyObj.getUserTripBackEndTime();
-                // Items are added without clearing the map first, so a copy into a non-empty
-                // object keeps its old entries. A key already present makes Add throw.
+                // The map is cleared first so a copy into a non-empty object holds only the
+                // copied entries.
+                userTripItemMap.Clear();
                 IEnumerator<KeyValuePair<ObscuredInt, GameItem>> enumerator0 = copyObj.getUserTripItemMap().GetEnumerator();
                 while (enumerator0.MoveNext())
                 {
