@@ -211,8 +211,10 @@ public class DecisionTimeScript : MonoBehaviour {
 	}
 
 	public void ConfirmUser(){
-		// With nothing picked, the index is -99 and the settings lookup and item array are read
-		// with that value.
+		// With nothing picked, the index is -99 and nothing is handed over.
+		if (pickedFood == -99) {
+			return;
+		}
 		if (!checkHaveItem (pickedFood)) {
 			return;
 		}
