@@ -114,6 +114,9 @@ LeanTween.scale (outFlash,new Vector3( defaultRingSize.x + 1f, defaultRingSize.y
 
 		PopUpBoxScript.CallConfirmBox_Dia(GameText.getInstance ().langMap [100008],
 			() => {
+			if ((int)userShopRoom.getUserBuildStatus () != -1) {
+					return;
+				}
 			// The balance is checked only on confirm, so it reflects any gems gained while the
 			// dialog was open.
 			if (cost > StaticHelper.GetUserProfile().getUserDiamond()) {
