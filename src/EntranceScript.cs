@@ -156,8 +156,9 @@ public class EntranceScript : MonoBehaviour, IReadyListener
 	public IEnumerator InitRandomCustSlowly()
 	{
 		int i = 0;
-		// This adds 20 random customers 0.5 s apart and takes each one off CustomerNum.
-		while (i < 20) 
+		// This adds up to 20 random customers 0.5 s apart, taking each one off CustomerNum, and
+		// stops once CustomerNum reaches 0.
+		while (i < 20 && CustomerNum > 0) 
 		{
 			floorController.characterManager.AddCust_Rand ();
 			CustomerNum--;
@@ -176,8 +177,8 @@ public class EntranceScript : MonoBehaviour, IReadyListener
 	{
 		CustomerNum--;
 		floorController.characterManager.AddCust_Entrance ();
-		// Add_Cust reschedules itself every 3 to 6 s until CustomerNum reaches exactly 0.
-		if (CustomerNum != 0)
+		// Add_Cust reschedules itself every 3 to 6 s until CustomerNum reaches 0 or below.
+		if (CustomerNum > 0)
 			Invoke ("Add_Cust", UnityEngine.Random.Range (3f, 6f));
 	}
 
@@ -494,8 +495,8 @@ public class EntranceScript : MonoBehaviour, IReadyListener
 	{
 		CustomerNum++;
 		UnityEngine.Debug.Log ("CustomerNum : " + CustomerNum);
-		// Add_Cust is scheduled again whenever CustomerNum is not 0 after the increase.
-		if (CustomerNum != 0)
+		// Add_Cust is scheduled again when CustomerNum is above 0 after the increase and no call is pending.
+		if (CustomerNum > 0 && !IsInvoking ("Add_Cust"))
 			Invoke ("Add_Cust", UnityEngine.Random.Range (3f, 6f));
 	}
 
