@@ -95,7 +95,7 @@ public class FBbookManager : MonoBehaviour , IReadyListener {
         gameObject.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(3000, 0, 0);
 
      
-        // These handlers are registered once per Awake and never removed. The IsAuntificated and
+        // These handlers are registered once per Awake and removed in OnDestroy. The IsAuntificated and
         // Is_Twitter_Auntificated flags are static, so they outlive this object and are shared
         // across instances.
         SPFacebook.OnInitCompleteAction                 += OnInit;
@@ -107,6 +107,19 @@ public class FBbookManager : MonoBehaviour , IReadyListener {
         SA_Singleton<AndroidTwitterManager>.instance.OnAuthCompleteAction       += OnAuthCompleteAction;
         SA_Singleton<AndroidTwitterManager>.instance.OnPostingCompleteAction    += OnPostingCompleteAction;
 
+    }
+
+    void OnDestroy () {
+        SPFacebook.OnInitCompleteAction                 -= OnInit;
+        SPFacebook.OnAuthCompleteAction                 -= OnAuth;
+        SPFacebook.OnAppRequestCompleteAction           -= OnSendRequest;
+        SPFacebook.OnPostingCompleteAction              -= OnPost;
+        SPFacebook.OnFriendsDataRequestCompleteAction   -= OnFriendsDataLoaded;
+        SPFacebook.OnAppRequestsLoaded                  -= OnAppRequestsLoaded;
+
+        SA_Singleton<AndroidTwitterManager>.instance.OnTwitterInitedAction      -= OnTwitterInitedAction;
+        SA_Singleton<AndroidTwitterManager>.instance.OnAuthCompleteAction       -= OnAuthCompleteAction;
+        SA_Singleton<AndroidTwitterManager>.instance.OnPostingCompleteAction    -= OnPostingCompleteAction;
     }
 
     /// <summary>
@@ -429,7 +442,7 @@ public class FBbookManager : MonoBehaviour , IReadyListener {
      
             foreach (FB_AppRequest request in SA_Singleton<SPFacebook>.instance.AppRequests) {
 
-                if(request.Object.Id  == VOTE_REQUEST_ID){
+                if(request.Object != null && request.Object.Id  == VOTE_REQUEST_ID){
                     voteRequests.Add(request);
                 }
 
