@@ -58,8 +58,7 @@ public class FBbookManagerII : MonoBehaviour, IReadyListener
         // Parks the panel far off to the right until PreHere or Opening moves it into view.
         this.gameObject.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(3000, 0, 0);
 
-        // Events are added here and never removed, so each new instance adds another set of
-        // handlers.
+        // Events are added here and removed in OnDestroy.
         SPFacebook.OnInitCompleteAction += OnInit;
         SPFacebook.OnAuthCompleteAction += OnAuth;
         SPFacebook.OnAppRequestCompleteAction += OnSendRequest;
@@ -70,6 +69,18 @@ public class FBbookManagerII : MonoBehaviour, IReadyListener
         SA_Singleton<AndroidTwitterManager>.instance.OnPostingCompleteAction += OnPostingCompleteAction;
 
         flyPresent.gameObject.SetActive(false);
+    }
+
+    private void OnDestroy()
+    {
+        SPFacebook.OnInitCompleteAction -= OnInit;
+        SPFacebook.OnAuthCompleteAction -= OnAuth;
+        SPFacebook.OnAppRequestCompleteAction -= OnSendRequest;
+        SPFacebook.OnPostingCompleteAction -= OnPost;
+
+        SA_Singleton<AndroidTwitterManager>.instance.OnTwitterInitedAction -= OnTwitterInitedAction;
+        SA_Singleton<AndroidTwitterManager>.instance.OnAuthCompleteAction -= OnAuthCompleteAction;
+        SA_Singleton<AndroidTwitterManager>.instance.OnPostingCompleteAction -= OnPostingCompleteAction;
     }
 
     private void Start()
@@ -621,9 +632,8 @@ public class FBbookManagerII : MonoBehaviour, IReadyListener
         DataObject.UserProfile UP = StaticHelper.GetUserProfile();
         int maxAmount = (int)UP.getUserSettingMap()[(CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)1261].getItemValue();
 
-        // Setting 4601 goes up only when more than 10 were deleted. A batch of exactly 10 leaves
-        // it as it is and keeps CanTakeGift true.
-        if (count > 10)
+        // Setting 4601 goes up when 10 or more were deleted, and CanTakeGift is then cleared.
+        if (count >= 10)
         {
             UP.getUserSettingMap()[(CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)4601].setItemValue(UP.getUserSettingMap()[(CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)4601].getItemValue() + 1);
             CanTakeGift = false;
