@@ -317,11 +317,19 @@ public class HirePageScript : MonoBehaviour {
 			EntranceScript.GetInstance ().HR_headhuntReady.SetActive (false);
 		}
 
-		// Refresh fee shown on the label: 100 up to office level 3, then level*50, e.g. level 8
-		// gives 400. This label formula stops there, while PayForRefresh charges by its own tiers.
-		ObscuredDouble fee = 100;
+		// Refresh fee shown on the label: 50 up to office level 3, then level*50, e.g. level 8
+		// gives 400. The tiers above level 10 follow the same ones PayForRefresh charges.
+		ObscuredDouble fee = 50;
 
-		if (userProfile.getUserOfficeLv () > 3)
+		if (userProfile.getUserOfficeLv () > 15)
+		{
+			fee = (userProfile.getUserOfficeLv ())*100;
+		}
+		else if (userProfile.getUserOfficeLv () > 10)
+		{
+			fee = (userProfile.getUserOfficeLv ())*80;
+		}
+		else if (userProfile.getUserOfficeLv () > 3)
 		{
 			fee =  ( (int)userProfile.getUserOfficeLv() )*50;
 		}
