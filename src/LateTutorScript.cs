@@ -1294,6 +1294,7 @@ public class LateTutorScript : MonoBehaviour
 			StepId = 140;
 			break;
 		case 140:
+			isFollowCar = false;
 			ChangeSpeaker();
 			Movable_Donald.gameObject.SetActive(true);
 			bgButton.interactable = true;
