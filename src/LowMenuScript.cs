@@ -129,13 +129,14 @@ public class LowMenuScript : MonoBehaviour, IReadyListener {
 	}
 	public void SetProjecting() {
 		Clear ();
-		Production [0].SetActive (true);
-		Production [1].SetActive (true);
-		PageNum.SetActive (true);
 
 		// resetTask calls SetNoPorject, which switches the stage to NoProject, but the lines below
 		// then set it back to Projecting.
 		resetTask();
+		Clear ();
+		Production [0].SetActive (true);
+		Production [1].SetActive (true);
+		PageNum.SetActive (true);
 		// Cancelling first keeps timeCounter from running twice, since each call schedules itself
 		// again.
 		if (IsInvoking ("timeCounter")) {
