@@ -129,15 +129,16 @@ public class MeshingFloor : MonoBehaviour {
 			t_list.Add(1 + num);
 			t_list.Add(2 + num);
 			t_list.Add(0 + num);
-			t_list.Add(1 + num);
 			t_list.Add(3 + num);
+			t_list.Add(1 + num);
 			num += 4;
 		}
 
 		MeshFilter meshFilter = targetRender.GetComponent <MeshFilter>();
-		// Assigning vertices before triangles avoids the old index list pointing past a shorter
+		// Clearing the mesh first avoids the old index list pointing past a shorter
 		// vertex array.
 		if (meshFilter != null && meshFilter.mesh != null) {
+			targetRender.GetComponent <MeshFilter>().mesh.Clear();
 			targetRender.GetComponent <MeshFilter>().mesh.vertices = p_vec.ToArray();
 			targetRender.GetComponent <MeshFilter>().mesh.uv = u_vec.ToArray();
 			targetRender.GetComponent <MeshFilter>().mesh.triangles = t_list.ToArray();
