@@ -884,7 +884,7 @@ public class MovingCustScript : MonoBehaviour {
 			// profile map is keyed by floor number.
 			latestMealId = EnemyTowerScript.GetInstance ().GetShop () [floorNum - 1].getUserShopRoomEmployeeMap () [1].getEmployeeStockItemId ();
 		} else {
-			latestMealId = StaticHelper.GetUserProfile ().getUserShopRoomMap () [floorNum].getUserShopRoomEmployeeMap () [1].getEmployeeStockItemId ();
+			latestMealId = getServingEmployee (StaticHelper.GetUserProfile ().getUserShopRoomMap () [floorNum]).getEmployeeStockItemId ();
 		}
 		// The stocked item id must have an entry among the unlocked item sprites.
 		return _d [(int)latestMealId];
@@ -895,9 +895,27 @@ public class MovingCustScript : MonoBehaviour {
 		if (isEnemyTowerMode) {
 			latestMealId = EnemyTowerScript.GetInstance ().GetShop () [floorNum - 1].getUserShopRoomEmployeeMap () [1].getEmployeeStockItemId ();
 		} else {
-			latestMealId = StaticHelper.GetUserProfile ().getUserShopRoomMap () [floorNum].getUserShopRoomEmployeeMap () [1].getEmployeeStockItemId ();
+			latestMealId = getServingEmployee (StaticHelper.GetUserProfile ().getUserShopRoomMap () [floorNum]).getEmployeeStockItemId ();
 		}
 		return (int)latestMealId;
+	}
+
+	private UserEmployee getServingEmployee(UserShopRoom _room){
+		var _map = _room.getUserShopRoomEmployeeMap ();
+		if (_map.ContainsKey (1)) {
+			return _map [1];
+		}
+		for (int a = 2; a <= 3; a++) {
+			if (_map.ContainsKey (a) && _map [a].getEmployeeWorkingState () == 2 && _map [a].getEmployeeStock () > 0) {
+				return _map [a];
+			}
+		}
+		for (int a = 2; a <= 3; a++) {
+			if (_map.ContainsKey (a)) {
+				return _map [a];
+			}
+		}
+		return null;
 	}
 
 	private void PayTheTips(){
@@ -911,7 +929,7 @@ public class MovingCustScript : MonoBehaviour {
 
 		ObscuredInt rand = UnityEngine.Random.Range (1, 101);
 
-		UserEmployee manager = _shop.getUserShopRoomEmployeeMap()[1];
+		UserEmployee manager = getServingEmployee (_shop);
 
 		ObscuredDouble _tipCoin = FormulaUtils.CalTipsSalesPrice (_shop, latestMealId, manager) * (1 + (double)tips_EmployeeSkill_effect / 100d);
 
