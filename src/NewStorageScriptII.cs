@@ -161,6 +161,10 @@ public class NewStorageScriptII : MonoBehaviour
     /// </summary>
     public void ConfirmSell()
     {
+        if (sellItem == null)
+        {
+            return;
+        }
         if ((int)sellItem.getItemRarity() == 1)
         {
             StaticHelper.addUserProfileValue_FriendPt((double)sellPrices[1]);
@@ -180,6 +184,7 @@ public class NewStorageScriptII : MonoBehaviour
 
         UserProfile _userProfile = StaticHelper.GetUserProfile();
         _userProfile.getUserEmployeeItemMap().Remove(sellingKey);
+        sellItem = null;
 
         Setup_liteII();
         LeanTween.scale(Movable_sell, Vector3.zero, 0.4f).setEase(LeanTweenType.easeInCubic).setOnComplete(() =>
