@@ -92,6 +92,8 @@ public class OfficePosController : MonoBehaviour, IEnhancedScrollerDelegate
 	public void OpenPos()
 	{
 		DataObject.UserProfile up = StaticHelper.GetUserProfile();
+		if((int)up.getUserEmployeeCap() > EmployeeDatabase.getInstance().GetPositionMap().Count)
+			return;
 		if(up.getUserCoins() >= theCost)
 		{
 			// Coins are deducted before the cap is raised; Setup then rebuilds the list so the
