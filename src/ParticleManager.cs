@@ -59,8 +59,8 @@ public class ParticleManager : MonoBehaviour
     public void PlayClickRing(float X, float Y)
     {
         onClickRing.SetActive(true);
-        // No start alpha is set, so a second click fades from wherever the last fade stopped.
-        LeanTween.alpha(onClickRing, 0f, 0.8f);
+        // The fade starts from full alpha, so every click shows the ring again.
+        LeanTween.alpha(onClickRing, 0f, 0.8f).setFrom(1f);
         LeanTween.scale(onClickRing, new Vector3(defaultRingSize.x + 1, defaultRingSize.y + 1, defaultRingSize.z + 1), 0.5f).setFrom(defaultRingSize).setOnComplete(() =>
         {
             onClickRing.SetActive(false);
