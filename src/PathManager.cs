@@ -633,6 +633,18 @@ public class PathManager : MonoBehaviour {
 		return EndPath;
 	}
 
+	private Vector3 GetControlPointPos(int index) {
+		int n = 0;
+		for (int i = 0; i < WayPoint.Count; i++) {
+			if (WayPoint [i].gameObject.name.Contains ("point")) {
+				if (n == index)
+					return WayPoint [i].position;
+				n++;
+			}
+		}
+		return ControlPoint [index];
+	}
+
 	private int floorNum = 1;
 	private Dictionary<int, ShopRoomDropMoney> dropMoneyMap = new Dictionary<int, ShopRoomDropMoney>();
 	private Dictionary<int, Vector3> dropMoney_Pos_Map = new Dictionary<int, Vector3>();
@@ -655,17 +667,17 @@ public class PathManager : MonoBehaviour {
 
 			if (paymeny_Cust.Length > 0) {
 				for (int i = 0; i < paymeny_Cust.Length; i++) {
-					// The end point comes from the raw WayPoint list, using the already shifted
-					// path value as its index.
-					if (paymeny_Cust [i] && !dropMoney_Pos_Map.ContainsValue (WayPoint [GetPath_DesName (i) [GetPath_DesName (i).Length - 1]].position)) {
-						SetDropMoney (WayPoint [GetPath_DesName (i) [GetPath_DesName (i).Length - 1]].position, useIndex, 1, 1d);
+					// The end point is the control point waypoint that the already shifted path
+					// value refers to.
+					if (paymeny_Cust [i] && !dropMoney_Pos_Map.ContainsValue (GetControlPointPos (GetPath_DesName (i) [GetPath_DesName (i).Length - 1]))) {
+						SetDropMoney (GetControlPointPos (GetPath_DesName (i) [GetPath_DesName (i).Length - 1]), useIndex, 1, 1d);
 						break;
 					}
 				}
 			} else if (Seat_Cust.Length > 0) {
 				for (int i = 0; i < Seat_Cust.Length; i++) {
-					if (!dropMoney_Pos_Map.ContainsValue (WayPoint [GetPath_DesName (i) [GetPath_DesName (i).Length - 1]].position)) {
-						SetDropMoney (WayPoint [GetPath_DesName (i) [GetPath_DesName (i).Length - 1]].position, useIndex, 1, 1d);
+					if (!dropMoney_Pos_Map.ContainsValue (GetControlPointPos (GetPath_DesName (i) [GetPath_DesName (i).Length - 1]))) {
+						SetDropMoney (GetControlPointPos (GetPath_DesName (i) [GetPath_DesName (i).Length - 1]), useIndex, 1, 1d);
 						break;
 					}
 				}
@@ -694,9 +706,9 @@ public class PathManager : MonoBehaviour {
 						break;
 					}
 				}
-				if(!dropMoney_Pos_Map.ContainsValue (WayPoint [GetPath_DesName (DesName) [GetPath_DesName (DesName).Length - 1]].position)) {
+				if(!dropMoney_Pos_Map.ContainsValue (GetControlPointPos (GetPath_DesName (DesName) [GetPath_DesName (DesName).Length - 1]))) {
 
-					SetDropMoney (WayPoint [GetPath_DesName (DesName) [GetPath_DesName (DesName).Length - 1]].position, useIndex, (int)employee.getEmployeeRarity(), tips);
+					SetDropMoney (GetControlPointPos (GetPath_DesName (DesName) [GetPath_DesName (DesName).Length - 1]), useIndex, (int)employee.getEmployeeRarity(), tips);
 				}
 			
 			}
