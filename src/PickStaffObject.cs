@@ -29,7 +29,7 @@ public class PickStaffObject : EnhancedScrollerCellView
 		Object_Pf.SetActive(true);
 		
 		// Cell objects are made on demand and kept for reuse; leftover slots beyond _list.Count
-		// keep their old content.
+		// are hidden.
 		for(int i = 0; i < _list.Count; i++)
 		{
 			if(ObjectList.Count <= i)
@@ -44,7 +44,11 @@ public class PickStaffObject : EnhancedScrollerCellView
 			// when the object is tapped.
 			ObjectList[i].name = _list[i].getEmployeeID().ToString();
 			sso.Setup(_list[i], null);
+			ObjectList[i].SetActive(true);
 		}
+		
+		for(int i = _list.Count; i < ObjectList.Count; i++)
+			ObjectList[i].SetActive(false);
 		
 		Object_Pf.SetActive(false);
 	}
