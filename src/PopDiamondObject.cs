@@ -52,6 +52,7 @@ public class PopDiamondObject: EnhancedScrollerCellView {
       } else {
         discountLabel.SetActive (true);
         discountPart.SetActive (true);
+        TI.TextItems [7].SetActive (true);
         TI.PutText (2, string.Empty);
         // The crossed-out price is the base price scaled up by the bonus. For example, 4.99 * 1.48
         // gives 7.39.
@@ -64,6 +65,8 @@ public class PopDiamondObject: EnhancedScrollerCellView {
     }
     else
     {
+      discountLabel.SetActive (false);
+      discountPart.SetActive (false);
       TI.PutText(2, string.Empty);
       TI.PutText(4, string.Empty);
       TI.PutText(5, string.Empty);
