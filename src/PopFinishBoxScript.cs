@@ -381,8 +381,8 @@ public class PopFinishBoxScript : MonoBehaviour
         }
 
         _ti.PutText(6, "LV." + (5 + expList.Count - 1));
-        _ti.PutText(7, ((int)finalExp).ToString() + "/" + expList[_nowNo]);
-        _cr.GetObject(1).GetComponent<UnityEngine.UI.Image>().fillAmount = finalExp / expList[_nowNo];
+        _ti.PutText(7, ((int)finalExp).ToString() + "/" + expList[expList.Count - 1]);
+        _cr.GetObject(1).GetComponent<UnityEngine.UI.Image>().fillAmount = finalExp / expList[expList.Count - 1];
 
         isAnimating = false;
     }
