@@ -34,11 +34,6 @@ public class PopRankChange : MonoBehaviour {
 
   void Start()
   {
-    DataObject.UserProfile profile = StaticHelper.GetUserProfile ();
-    profile.setUserLeaderboardHighestRank (33);
-    profile.setUserTowerName ("TestTower");
-    profile.setUserDisplayName ("PlayerOne");
-    profile.getUserEmployeeMap () [4].setEmployeePositionID (1);
     Opening ();
   }
 
@@ -226,7 +221,7 @@ public class PopRankChange : MonoBehaviour {
       profile.getUserLeaderboardHighestRank());
 
     // Uses the first employee whose position ID is 1. If none is found, faceSprite stays 0 and the
-    // index faceSprite-1 becomes -1.
+    // face is left as it is.
     int faceSprite = 0;
     foreach (DataObject.UserEmployee employeeObject in
       profile.getUserEmployeeMap().Values) {
@@ -236,7 +231,8 @@ public class PopRankChange : MonoBehaviour {
         break;
       }
     }
-    linker.ImageItem[0].GetComponent<Image>().sprite = SpriteChooserHelper.GetInstance().characterStandSC.item[faceSprite-1];
+    if (faceSprite > 0)
+      linker.ImageItem[0].GetComponent<Image>().sprite = SpriteChooserHelper.GetInstance().characterStandSC.item[faceSprite-1];
 
     int peerIndustryIndex = RichRankDatabase.getInstance().
       GetRichIndustry(profile.getUserLeaderboardHighestRank());
@@ -292,6 +288,8 @@ public class PopRankChange : MonoBehaviour {
 
       // If these cancels are removed, the delayed swap tweens still run and move the boxes after
       // the skip.
+      LeanTween.cancel(moveable.gameObject);
+      moveable.anchoredPosition = new Vector2(0f, -91.5f);
       LeanTween.cancel(NPCBox.gameObject);
       LeanTween.cancel(PlayerBox.gameObject);
       PlayerBox.anchoredPosition = new Vector2(0f, 416f);
