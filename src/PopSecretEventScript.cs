@@ -172,7 +172,7 @@ public class PopSecretEventScript : MonoBehaviour
 		currentAnswerOrder = UnityEngine.Random.Range(0, 6);
 
 		ITL.PutText(0, floorNum.ToString() + "/F");
-		ITL.PutText(1, GameText.getInstance().GetRoomName((int)room.getUserShopRoomID()));
+		ITL.PutText(1, room != null ? GameText.getInstance().GetRoomName((int)room.getUserShopRoomID()) : string.Empty);
 		// A question's texts sit in langMap in a block of ten from textId*10. Offset 0 is the
 		// question, and offsets 1 to 3 are the answers.
 		int langStartIndex=(int)currentQuestion.getQuestionTextId()*10;
