@@ -200,7 +200,7 @@ public class PopSellResultBoxScript : MonoBehaviour
                 ITL.ChangeSpriteWithSize(3,6);
                 break;
             case RankGradeEnum.B:
-                ITL.ChangeSpriteWithSize(2,2);
+                ITL.ChangeSpriteWithSize(2,3);
                 ITL.ImageActive(3,false);
                 break;
             case RankGradeEnum.B_P:
@@ -212,7 +212,7 @@ public class PopSellResultBoxScript : MonoBehaviour
                 ITL.ChangeSpriteWithSize(3,8);
                 break;
             case RankGradeEnum.A:
-                ITL.ChangeSpriteWithSize(2,2);
+                ITL.ChangeSpriteWithSize(2,4);
                 ITL.ImageActive(3,false);
                 break;
             case RankGradeEnum.A_P:
@@ -224,7 +224,7 @@ public class PopSellResultBoxScript : MonoBehaviour
                 ITL.ChangeSpriteWithSize(3,10);
                 break;
             case RankGradeEnum.S:
-                ITL.ChangeSpriteWithSize(2,2);
+                ITL.ChangeSpriteWithSize(2,5);
                 ITL.ImageActive(3,false);
                 break;
             case RankGradeEnum.S_P:
