@@ -382,12 +382,11 @@ public class PopUpBoxScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The guard tests BuildMapHouse, not MapHouseInfo. While BuildMapHouse is open nothing is
-	/// created. Otherwise a new MapHouseInfo is made on every call, and the old one is left
-	/// unreferenced.
+	/// The guard tests BuildMapHouse as well as MapHouseInfo. While BuildMapHouse is open nothing is
+	/// created. Otherwise a new MapHouseInfo is made only when none exists.
 	/// </summary>
 	public static void CallMapHouseInfo (int _dataIndex, DataObject.UserShopRoom _usr){
-		if (BuildMapHouse == null)
+		if (BuildMapHouse == null && MapHouseInfo == null)
 		{
 			MapHouseInfo=(GameObject)Instantiate(Resources.Load("Melsatix/MapHouseInfo" ));
 			MapHouseInfo.transform.parent = BigUIScript.GetInstance().GetCanvas_Main();
