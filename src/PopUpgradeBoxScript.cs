@@ -547,7 +547,7 @@ public class PopUpgradeBoxScript : MonoBehaviour
 					// level the preview showed.
 					RoomUpgradeInfo.GetInstance().PlayLevelUp(hasUnlockNewProduct,dic_id,_usr,ShopItemUtils.LoadItemSprites((int)userShopRoom.getUserShopRoomID() , (int)userShopRoom.getUserShopRoomLevel()-1));
 				} else {
-					RoomUpgradeInfo.GetInstance().PlayLevelUp(hasUnlockNewProduct,dic_id,_usr,SpriteChooserHelper.GetInstance().getSC(SpriteChooserID.roomSignSC).GetSprite((int)userShopRoom.getUserShopRoomID()));
+					RoomUpgradeInfo.GetInstance().PlayLevelUp(hasUnlockNewProduct,dic_id,_usr,SpriteChooserHelper.GetInstance().getSC(SpriteChooserID.roomSignSC).GetSprite((int)userShopRoom.getUserShopRoomID()-1));
 
 				}
 				InventoryItemDatabase.getInstance().FinishUpgradeFloor();
