@@ -24,7 +24,9 @@ public class ProgressMissionObject : MonoBehaviour {
 
 	public void Setup(UserProgressMission _upm) {
 		cacheProgressMission = _upm;
-		MissionDescText.text = GameText.getInstance().langMap[cacheProgressMission.getUserMissionType()].Replace("<NUM>", cacheProgressMission.getUserMissionGoal().ToString());
+		UserProgressMission target = new UserProgressMission();
+		target.copyFrom(ProgressMissionDatabase.getInstance().GetMissionMap()[cacheProgressMission.getUserMissionID()]);
+		MissionDescText.text = GameText.getInstance().langMap[cacheProgressMission.getUserMissionType()].Replace("<NUM>", target.getUserMissionGoal().ToString());
 		rewardXpText.text = "x" + cacheProgressMission.getUserMissionPrizeExp();
 		rewardCoinOrDiamondText.text = "x" + cacheProgressMission.getUserMissionPrizeAmount();
 		prizeImage.sprite = SpriteChooserHelper.GetInstance().getSC(SpriteChooserID.CurrencySC).GetSprite((int)cacheProgressMission.getUserMissionPrizeType());
