@@ -77,10 +77,7 @@ public class RoomUpgradeBoxScript : MonoBehaviour {
             var Uin = shopItem[i];
             if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
             {
-                if (Uin.ImageItem[1].GetComponent<Image>().material != The_Mat)
-                {
-                    Uin.ImageItem[1].GetComponent<Image>().material = Instantiate(The_Mat);
-                }
+                Uin.ImageItem[1].GetComponent<Image>().material = Instantiate(The_Mat);
             }
         }
     }
@@ -113,7 +110,7 @@ public class RoomUpgradeBoxScript : MonoBehaviour {
         // shown.
         if ((int)_usr.getUserShopRoomLevel()>=8){
 			ITL.RectActive (0, false);
-            ITL.PutText(2, income.ToString().colorWord(Color.white));
+            ITL.PutText(2, _usr.getUserShopRoomVisitor().ToString().colorWord(Color.white));
             ITL.PutText(3, income.ToString().colorWord(Color.white));
             ITL.PutText (1, GameText.getInstance ().langMap [81008]);
 		}else{
@@ -225,7 +222,7 @@ public class RoomUpgradeBoxScript : MonoBehaviour {
 		TowerFloorScript.GetInstance ().GetFloorObject ((int)floorNum).FlashOutFlash ();
         ZoomUIScript.GetInstance().CheckCanUpgradeRoom();
 
-        RoomUpgradeInfo.GetInstance ().PlayLevelUp (false,(int)floorNum,casheShop, SpriteChooserHelper.GetInstance().getSC(SpriteChooserID.roomSignSC).GetSprite((int)casheShop.getUserShopRoomID()));
+        RoomUpgradeInfo.GetInstance ().PlayLevelUp (false,(int)floorNum,casheShop, SpriteChooserHelper.GetInstance().getSC(SpriteChooserID.roomSignSC).GetSprite((int)casheShop.getUserShopRoomID() - 1));
 		if (TowerFloorScript.GetInstance ().GetTutorNum () == 3) {
 			LateTutorScript.GetInstance ().OnClick ();
 		}
