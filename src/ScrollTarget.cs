@@ -130,6 +130,7 @@ public class ScrollTarget : MonoBehaviour {
 
 	private void pickScrollList()
 	{
+		CancelInvoke("continueScrolling");
 		isRolling = true;
 		isScrolling = true;
 
