@@ -41,9 +41,12 @@ public class SelfMakeSpriteAnim : MonoBehaviour {
 	public void OnReleaseTP () {
 		Debug.Log("OnRelease");
         holding = false;
+        CancelInvoke("StartAnim");
         // Called directly so a release mid-animation takes the reset branch at once instead of
         // waiting for the next Invoke.
-        StartAnim();
+        if(!finish){
+            StartAnim();
+        }
 	}
 
     public void StartAnim(){
