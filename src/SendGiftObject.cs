@@ -17,6 +17,7 @@ public class SendGiftObject : EnhancedScrollerCellView {
 	bool isSelected = true;
 
 	public void Setup(int _dataIndex,FB_UserInfo _userInfo){
+		if (userInfo != null) userInfo.OnProfileImageLoaded -= OnProfileImageLoaded;
 		dataIndex = _dataIndex;
 		userInfo = _userInfo;
 		dataInput (_userInfo);
@@ -45,6 +46,10 @@ public class SendGiftObject : EnhancedScrollerCellView {
 		_info.OnProfileImageLoaded -= OnProfileImageLoaded;
 		Texture2D texture = _info.GetProfileImage(FB_ProfileImageSize.normal);
 		Icon.GetComponent<Image> ().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+	}
+
+	void OnDestroy() {
+		if (userInfo != null) userInfo.OnProfileImageLoaded -= OnProfileImageLoaded;
 	}
 
 	public void OnRelease() {
