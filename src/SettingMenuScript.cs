@@ -397,27 +397,31 @@ public class SettingMenuScript : MonoBehaviour
 			if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
 				OnConnectGoogleForLeaderboard ();
 			} else {
-				// Subscribed only when not yet connected and never removed here except in
-				// OnDestroy, so repeated presses before a connection completes add the handler
-				// more than once and submit scores once per subscription.
+				// Subscribed only when not yet connected; any earlier subscription is removed
+				// first, so repeated presses before a connection completes keep a single handler.
+				GooglePlayConnection.ActionPlayerConnected -= OnConnectGoogleForLeaderboard;
 				GooglePlayConnection.ActionPlayerConnected += OnConnectGoogleForLeaderboard;
 				GooglePlayConnection.instance.connect ();
 			}
 		//check is authenticated
 		} else if (GameCenterManager.IsPlayerAuthenticated == true) {
-			// The iOS path also adds its handler on every press; OnDestroy removes one
-			// subscription per handler.
+			// The iOS path removes any earlier subscription before adding its handler, so
+			// OnDestroy removes the only subscription per handler.
+			GameCenterManager.OnScoreSubmitted -= OpenBoard_IOS;
 			GameCenterManager.OnScoreSubmitted += OpenBoard_IOS;
 			SubmitScore_iOS ();
 		} else {
+			GameCenterManager.OnAuthFinished -= SumbitScore_IOS;
 			GameCenterManager.OnAuthFinished += SumbitScore_IOS;
 			GameCenterManager.Init (); 
 		}	
 	}
 
 	private void OnConnectGoogleForLeaderboard () {
-		// Each call adds another score-submitted handler; the leaderboard UI opens from the submit
+		// Each call replaces the score-submitted handler; the leaderboard UI opens from the submit
 		// callback rather than immediately, so it shows the freshly reported values.
+		GooglePlayConnection.ActionPlayerConnected -= OnConnectGoogleForLeaderboard;
+		GooglePlayManager.ActionScoreSubmited -= GooglePlaySubmittedScore;
 		GooglePlayManager.ActionScoreSubmited += GooglePlaySubmittedScore;
 		SubmitScore ();
 	}
@@ -456,6 +460,8 @@ public class SettingMenuScript : MonoBehaviour
 	}
 
 	private void SumbitScore_IOS (ISN_Result result) {
+		GameCenterManager.OnAuthFinished -= SumbitScore_IOS;
+		GameCenterManager.OnScoreSubmitted -= OpenBoard_IOS;
 		GameCenterManager.OnScoreSubmitted += OpenBoard_IOS;
 		SubmitScore_iOS();
 	}
