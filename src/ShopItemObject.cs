@@ -68,6 +68,7 @@ public class ShopItemObject : MonoBehaviour {
 
 	void ItemUnlocked () {
 		UnlockedItem.SetActive (true);
+		LockedItem.SetActive (false);
 		isLocked = false;
 	}
 
