@@ -85,6 +85,7 @@ public class ShopRoom_ItemPart : MonoBehaviour {
 
 			item.Setup (cacheItem, _usr, sp);
 			itemMap.Add (i, item);
+			itemSpriteMap.Add (i, sp);
 		}
 
 		ScrollListRect.sizeDelta = new Vector2 ( Mathf.Max (750, 140 * (itemCounter - 1) ) , ScrollListRect.sizeDelta.y);
