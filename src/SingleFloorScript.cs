@@ -106,8 +106,8 @@ public class SingleFloorScript : MonoBehaviour
         for (int index = 0; index < this.skillPE.Length; ++index)
         {
             this.skillPE[index].GetComponent<Renderer>().sortingOrder = maxSOBase + 50;
-            // The skill particles are reparented under the building, so they are destroyed with it
-            // when the floor changes or goes out of view.
+            // The skill particles are reparented under the building while it is shown, and moved
+            // back to this floor before the building is destroyed.
             this.skillPE[index].transform.SetParent(FloorBuilding.transform);
         }
         this.PreSetDropBox();
@@ -270,6 +270,7 @@ public class SingleFloorScript : MonoBehaviour
     /// </summary>
     public void CannotSee()
     {
+        this.keepSkillPE();
         UnityEngine.Object.Destroy(FloorBuilding);
         this.floorController = (FloorController)null;
         this.displaying = false;
@@ -364,9 +365,16 @@ public class SingleFloorScript : MonoBehaviour
     {
         if (!((UnityEngine.Object)this.floorController != (UnityEngine.Object)null) && !((UnityEngine.Object)this.constructionController != (UnityEngine.Object)null) && (!((UnityEngine.Object)this.emptyFloorScript != (UnityEngine.Object)null) && !((UnityEngine.Object)this.roofFloorScript != (UnityEngine.Object)null)))
             return;
+        this.keepSkillPE();
         UnityEngine.Object.Destroy(FloorBuilding);
         this.floorController = (FloorController)null;
         this.displaying = false;
+    }
+
+    private void keepSkillPE()
+    {
+        for (int index = 0; index < this.skillPE.Length; ++index)
+            this.skillPE[index].transform.SetParent(this.transform);
     }
 
     public void SetSingleFloor(bool _b)
@@ -689,7 +697,8 @@ public class SingleFloorScript : MonoBehaviour
                         if (!flag)
                         {
                             TowerFloorScript.GetInstance().SetSingleFloorMode(true, this.floorNum, this.floorController);
-                            this.floorController.ZoomInViewAdjustment(true);
+                            if ((UnityEngine.Object)this.floorController != (UnityEngine.Object)null)
+                                this.floorController.ZoomInViewAdjustment(true);
                         }
                     }
                 }
@@ -808,6 +817,8 @@ public class SingleFloorScript : MonoBehaviour
         DateTime dateTime = UnbiasedTime.Instance.Now();
         for (int _eid = 1; _eid < 3; ++_eid)
         {
+            if (!userShopRoom.getUserShopRoomEmployeeMap().ContainsKey((ObscuredInt)_eid))
+                continue;
             UserEmployee userEmployee = userShopRoom.getUserShopRoomEmployeeMap()[(ObscuredInt)_eid];
             DateTime date = StaticHelper.getTimeFromJavaLong(userEmployee.getEmployeeEndWorkingTime());
             if (userShopRoom.getUserShopRoomEmployeeMap().ContainsKey((ObscuredInt)_eid) && dateTime > date && (double)userEmployee.getEmployeeStock() == 0.0)
