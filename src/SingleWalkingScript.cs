@@ -101,9 +101,9 @@ public class SingleWalkingScript : MonoBehaviour {
 		sa_back [4] = (Sprite)oa [2];
 		sa_back [5] = (Sprite)oa [5];
 
-        // This tests the front array's length, so a front set with seven frames and a rear set
-        // with only six would throw here.
-        if (sa.Length > 6)
+        // This runs only when a seventh rear frame exists, and it then copies loaded sprite 3
+        // into slot 6.
+        if (sa_back.Length > 6)
         {
             sa_back[6] = (Sprite)oa[3];
         }
@@ -214,7 +214,7 @@ public class SingleWalkingScript : MonoBehaviour {
 			}
 		} else {
 			if (isMoving) {
-				ITL.ChangeSpriteWithSize (0, sprite_dic_back [0] [walkCount]);
+				ITL.ChangeSpriteWithSize (0, sprite_dic_back [0] [walkCount % sprite_dic_back [0].Length]);
 			} else {
 				ITL.ChangeSpriteWithSize (0, sprite_dic_back [0] [0]);
 			}
