@@ -29,6 +29,7 @@ public class SpecialFirmCenterScript : MonoBehaviour {
 	/// </summary>
 	private ObscuredInt rewardId;
 	private ObscuredInt rewardAmount;
+	private bool rewardTaken;
 
 	private Vector3 Ori_Pos_CL;
 	private Vector3 Ori_Pos_CR;
@@ -104,6 +105,7 @@ public class SpecialFirmCenterScript : MonoBehaviour {
 		ClosePageButton.transform.localScale = Vector3.zero;
 
 		typer.ClearText();
+		rewardTaken = false;
 
 		foreach (ParticleSystem ps in theParticle) {
 			ps.Stop();
@@ -152,6 +154,10 @@ public class SpecialFirmCenterScript : MonoBehaviour {
 	}
 	
 	private void GetReward(){
+		if (rewardTaken) {
+			return;
+		}
+		rewardTaken = true;
 		if(rewardId == 1 || rewardId == 2 ){
 			// Five icons fly, but the currency is credited only once, by the first icon that
 			// lands.
