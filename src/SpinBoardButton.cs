@@ -75,9 +75,8 @@ public class SpinBoardButton : MonoBehaviour,IReadyListener {
 	}
 	void Update () {
 		if(Counter > 0){
-            // Counts down 80 times faster than real time, so 80 seconds of countdown pass per real
-            // second.
-            Counter -= Time.deltaTime*80.0f;
+            // Counts down in real time, one second of countdown per real second.
+            Counter -= Time.deltaTime;
             if(Counter <= 0){
                 Counter = 0;
                 // Marks the spin as available so the next OnReady skips the countdown.

@@ -93,13 +93,15 @@ public class MiniGameTests
 	public void TheSpinButtonsCountdownMarksTheSpinReadyInTheProfile()
 	{
 		UserProfile profile = EventsScene.Start();
-		profile.getUserSettingMap()[1280].setItemValue(DateTime.Now.AddMinutes(10).ToOADate());
+		profile.getUserSettingMap()[1280].setItemValue(DateTime.Now.AddSeconds(6).ToOADate());
 		SpinBoardButton button = TestGame.Scene<SpinBoardButton>();
 		EngineLoop.Frame(0.1f);
 
 		button.OnReady();
 		Assert.False(button.CanSpinNoti.activeSelf);
-		EngineLoop.Run(8f, 0.1f);
+		EngineLoop.Run(4f, 0.1f);
+		Assert.False(button.CanSpinNoti.activeSelf);
+		EngineLoop.Run(4f, 0.1f);
 
 		Assert.True(button.CanSpinNoti.activeSelf);
 		Assert.Equal(1, (int)profile.getUserSettingMap()[1280].getItemId());
