@@ -495,8 +495,9 @@ public class SpinBoardScript : MonoBehaviour
             up.getUserSettingMap()[805].setItemValue(seed);
         }
             
-        // Reseeding the global generator also fixes the later prize draws in MakeARoll to the same
-        // sequence for each opening.
+        // The global generator is reseeded for the layout only, then given a fresh seed drawn
+        // beforehand so the later prize draws in MakeARoll differ between openings.
+        int nextSeed = UnityEngine.Random.Range(int.MinValue, int.MaxValue);
         UnityEngine.Random.seed = seed;
 
         List<int> typeList = new List<int>();
@@ -543,6 +544,7 @@ public class SpinBoardScript : MonoBehaviour
                 }
             }    
         }
+        UnityEngine.Random.seed = nextSeed;
     }
 
     void OpenIpo() {
