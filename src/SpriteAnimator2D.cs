@@ -47,6 +47,9 @@ public class SpriteAnimator2D : MonoBehaviour {
 
     public void Play(){
 		
+		if(IsInvoking("changeSprite"))
+        CancelInvoke("changeSprite");
+
 		currentId = 0;
 
         if (isTimePerFrame) {
