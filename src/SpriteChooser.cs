@@ -61,11 +61,12 @@ public class SpriteChooser : MonoBehaviour {
 	public void ChangeSpriteWithSize_2D(int ID){
 		Sprite sr = item [ID];
 		Image img = gameObject.GetComponent<Image> ();
+		Sprite old = img.sprite != null ? img.sprite : sr;
 		img.sprite = sr;
 		RectTransform rTF = gameObject.GetComponent<RectTransform> ();
-		// The image already holds sr here, so both ratios are 1 and sizeDelta keeps its current
-		// value.
-		Vector2 ratio = new Vector2 (sr.rect.width / img.sprite.rect.width, sr.rect.height / img.sprite.rect.height);
+		// The ratio compares sr with the sprite held before the change; with no previous sprite both
+		// ratios are 1 and sizeDelta keeps its current value.
+		Vector2 ratio = new Vector2 (sr.rect.width / old.rect.width, sr.rect.height / old.rect.height);
 		rTF.sizeDelta = new Vector2 (rTF.sizeDelta.x * ratio.x, rTF.sizeDelta.y * ratio.y);
 	}
 	public void ChangeSpriteWithSize_2D(Sprite _s){
@@ -73,22 +74,24 @@ public class SpriteChooser : MonoBehaviour {
 			theImage = gameObject.GetComponent<Image> ();
 		}
 		Image img = theImage;
+		Sprite old = img.sprite != null ? img.sprite : _s;
 		img.sprite = _s;
 		RectTransform rTF = gameObject.GetComponent<RectTransform> ();
-		Vector2 ratio = new Vector2 (_s.rect.width / img.sprite.rect.width, _s.rect.height / img.sprite.rect.height);
+		Vector2 ratio = new Vector2 (_s.rect.width / old.rect.width, _s.rect.height / old.rect.height);
 		rTF.sizeDelta = new Vector2 (rTF.sizeDelta.x * ratio.x, rTF.sizeDelta.y * ratio.y);
 	}
 	public void ChangeSpriteWithSize_3D(int ID){
 		Sprite sr = item [ID];
 		SpriteRenderer img = gameObject.GetComponent<SpriteRenderer> ();
+		Sprite old = img.sprite != null ? img.sprite : sr;
 		img.sprite = sr;
 
 		Vector3 ccSize = transform.localScale + Vector3.zero;
 
 
-		// img.sprite was just set to sr, so each factor is width/width = 1 and only z changes,
-		// being forced to 1.
-		Vector3 selectSize = new Vector3(ccSize.x * img.sprite.rect.width/sr.rect.width, ccSize.y * img.sprite.rect.height/sr.rect.height,1f);
+		// The scale is multiplied by the old sprite's size over the new one's; with no previous
+		// sprite both factors are 1 and only z is forced to 1.
+		Vector3 selectSize = new Vector3(ccSize.x * old.rect.width/sr.rect.width, ccSize.y * old.rect.height/sr.rect.height,1f);
 		transform.localScale = selectSize + Vector3.zero;
 	}
 	/// <summary>
@@ -109,12 +112,13 @@ public class SpriteChooser : MonoBehaviour {
 	public void ChangeSpriteWithSize_3D(Sprite _s){
 
 		SpriteRenderer img = gameObject.GetComponent<SpriteRenderer> ();
+		Sprite old = img.sprite != null ? img.sprite : _s;
 		img.sprite = _s;
 
 		Vector3 ccSize = transform.localScale + Vector3.zero;
 
 
-		Vector3 selectSize = new Vector3(ccSize.x * img.sprite.rect.width/_s.rect.width, ccSize.y * img.sprite.rect.height/_s.rect.height,1f);
+		Vector3 selectSize = new Vector3(ccSize.x * old.rect.width/_s.rect.width, ccSize.y * old.rect.height/_s.rect.height,1f);
 		transform.localScale = selectSize+ Vector3.zero;
 	}
 	public void Clear(){
