@@ -201,6 +201,7 @@ public class StorageBoxScript : MonoBehaviour {
         }
         else
         {
+            for (int i = clickIndex; i < Mot_list.Count; i++) { Mot_list[i].SetActive(false); }
             empty_mot.SetActive(true);
         }
 
