@@ -272,10 +272,10 @@ public class SuperMarketInventory : MonoBehaviour, IReadyListener
 			PlayRefill(up);
 		} else {
 			PopUpBoxScript.CallAnyToCoind(costOfRefill);
+			return;
 		}
 
-		// The particles, the departure scene and Exit run even when coins were short and the box
-		// asking for coins was shown.
+		// The particles, the departure scene and Exit run only after the refill was paid for.
 		refillParticle.Play ();
 
 		Action ax = delegate() {
@@ -375,7 +375,7 @@ public class SuperMarketInventory : MonoBehaviour, IReadyListener
 
 			} else if ((int)workingFloorId < 0) {
 
-				StaticHelper.GetUserProfile ().getUserTruckMap () [workingFloorId].getUserShopRoomEmployeeMap ().Remove ((ObscuredInt)1);
+				StaticHelper.GetUserProfile ().getUserTruckMap () [(ObscuredInt)(-(int)workingFloorId)].getUserShopRoomEmployeeMap ().Remove ((ObscuredInt)1);
 
 			}
 
