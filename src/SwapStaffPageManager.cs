@@ -502,7 +502,15 @@ public class SwapStaffPageManager : MonoBehaviour
             {
                 if (employeeWorkingFloor > 0)
                 {
-                    StaticHelper.GetUserProfile().getUserShopRoomMap()[employeeWorkingFloor].getUserShopRoomEmployeeMap().Remove(cacheManagerID);
+                    var oldRoomEmployeeMap = StaticHelper.GetUserProfile().getUserShopRoomMap()[employeeWorkingFloor].getUserShopRoomEmployeeMap();
+                    foreach (var oldSlot in oldRoomEmployeeMap)
+                    {
+                        if (oldSlot.Value.getEmployeeID() == ToSwitchEmployee.getEmployeeID())
+                        {
+                            oldRoomEmployeeMap.Remove(oldSlot.Key);
+                            break;
+                        }
+                    }
                     TowerFloorScript.GetInstance().KickManagerAway((int)employeeWorkingFloor);
                 }
                 else if (employeeWorkingFloor < 0)
