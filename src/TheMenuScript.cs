@@ -302,7 +302,7 @@ public class TheMenuScript : MonoBehaviour
 		//UserLv
 		LowerInfo_ITL.PutText(0,_up.getUserLv().ToString());
 		// The +1 in the divisor keeps a zero next-level value from causing a division by zero.
-		LowerInfo_ITL.PutText(1,(_up.getUserExp() / (FormulaUtils.GetUserNextLevelExp((int)_up.getUserLv()) * 100 + 1)).ToString() + "%");
+		LowerInfo_ITL.PutText(1,(_up.getUserExp() * 100 / (FormulaUtils.GetUserNextLevelExp((int)_up.getUserLv()) + 1)).ToString() + "%");
 		// Fill is experience over next-level value plus one, so it stays just under 1 when the two
 		// are equal.
 		LowerInfo_ITL.Fillamount(0, _up.getUserExp() / (FormulaUtils.GetUserNextLevelExp ((int)_up.getUserLv ()) + 1));
