@@ -29,6 +29,7 @@ public class TopHintBar : MonoBehaviour {
 
 	public void FadeInAndShow(string content){
 		// Objects are enabled before the fade so the typed text is visible as alpha rises.
+		LeanTween.cancel (bar.gameObject);
 		background.gameObject.SetActive (true);
 		hints.gameObject.SetActive (true);
 		LeanTween.alphaCanvas (bar, 1f, 0.3f);
