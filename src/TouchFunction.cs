@@ -127,9 +127,9 @@ public class TouchFunction : MonoBehaviour
 									}
 									if (hitTemp.transform.GetComponent<Renderer>().sortingOrder > _hit)
 									{
-										// No break after Insert, so a hit above several entries
-										// can be inserted more than once.
+										// Insert before the first entry with a lower order.
 										temp.Insert(k, hitTemp.transform);
+										break;
 									}
 									else
 									{
