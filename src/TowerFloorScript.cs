@@ -45,8 +45,8 @@ public class TowerFloorScript : MonoBehaviour, IReadyListener {
     Dictionary<int, Vector3> floor_buff = new Dictionary<int, Vector3>();
 
     /// <summary>
-    /// Only x is used, as a countdown. It starts at 0, so after the first tick it is negative and
-    /// every tick resets all floors' like value to 0.
+    /// Only x is used, as a countdown. It starts at 0 and is set when a like buff is added. While it
+    /// is negative, every tick resets all floors' like value to 0.
     /// </summary>
     private Vector2 LikeBuff = new Vector2(0f, 0f);
 
@@ -809,9 +809,10 @@ public class TowerFloorScript : MonoBehaviour, IReadyListener {
                 }
             }
 
-            // Runs for every selling employee. Floor numbers are 1-based, so a working floor of 0
-            // gives index -1.
-            floor[(int)emp.getEmployeeWorkingFloor() - 1].CheckProduct();
+            // Runs for every selling employee on a floor. Floor numbers are 1-based, so a working
+            // floor of 0 has no floor object and is skipped.
+            if ((int)emp.getEmployeeWorkingFloor() > 0)
+                floor[(int)emp.getEmployeeWorkingFloor() - 1].CheckProduct();
         }
 
         if (GetIsSingleFloor()) {
@@ -906,6 +907,7 @@ public class TowerFloorScript : MonoBehaviour, IReadyListener {
             floor[floornum].SetCustEnter(_value);
         } else if (buffID == 6) {
             floor[floornum].SetCustLike(_value);
+            LikeBuff.x = Mathf.Max(LikeBuff.x, time);
         } else if (buffID == 7) {
             floor[floornum].SetCustFdPt(_value);
         }
