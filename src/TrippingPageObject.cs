@@ -484,9 +484,13 @@ public class TrippingPageObject : MonoBehaviour
 
 		DateTime _dtNow = UnbiasedTime.Instance.Now();
 		DateTime _dtEnd = StaticHelper.getTimeFromJavaLong(cacheUT.getUserTripBackEndTime());
-		nowSecond = (_dtEnd - _dtNow).TotalSeconds;
+		if(cacheUE.getEmployeeWorkingState() == 5)
+		{
+			nowSecond = (_dtEnd - _dtNow).TotalSeconds;
+		}
 
-		// Uses the time left on the return as the basis for the gem cost. The cost is deducted
+		// Uses the time left on the return, or the time spent out while still out, as the basis
+		// for the gem cost. The cost is deducted
 		// only when the player has enough gems; otherwise the diamond shop prompt opens.
 		if(_up.getUserDiamond() < AssemblyCSharp.FormulaUtils.CalImmiBackGem((double)nowSecond) )
 		{
