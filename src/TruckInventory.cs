@@ -228,6 +228,10 @@ public class TruckInventory : MonoBehaviour, IReadyListener {
 			}
 
 
+		} else {
+			hasDriver = false;
+			isBlocked = true;
+			CancelInvoke("Count1s");
 		}
 	}
 
