@@ -36,6 +36,7 @@ public class UnlockDecorationObject : MonoBehaviour
         this.UsingObj.SetActive(false);
         this.NameText.text = GameText.getInstance().GetDecoName(_gi.getItemId());
         int num = 0;
+        isUsingAmount = 0;
         if (StaticHelper.GetUserProfile().getUserDecorationMap().ContainsKey(_gi.getItemId()))
         {
             num = (int)StaticHelper.GetUserProfile().getUserDecorationMap()[_gi.getItemId()].getItemPurchased();
