@@ -374,9 +374,9 @@ public class UnlockMapAreaScript : MonoBehaviour {
             int _howmanyDia = (int)((_ItemCost - _userCost) * 20d);
             if (user.getUserDiamond() >= _howmanyDia)
             {
-                // The material added is cast to int, so a fractional shortfall is cut down, while
-                // the gems charged are worked out from the full difference.
-                StaticHelper.addUserSettingMapValue ((1000) + ((int)_usi.getShopItemID() - 1), (int)(_ItemCost - _userCost));
+                // The material added is the full difference, the same amount the gems charged are
+                // worked out from.
+                StaticHelper.addUserSettingMapValue ((1000) + ((int)_usi.getShopItemID() - 1), (_ItemCost - _userCost));
                 StaticHelper.addUserProfileValue_Gem(-_howmanyDia);
             }
             else
