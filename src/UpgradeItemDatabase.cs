@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using DataObject;
 
 
@@ -90,15 +91,14 @@ public class UpgradeItemDatabase
 								DataObject.UserUpgradeItem item = new DataObject.UserUpgradeItem ();
 								item.setUpgradeItemID (int.Parse (contentArray [0]));
 								item.setUpgradeItemName (contentArray [1]);
-								// double.Parse follows the current culture, so a decimal such as
-								// "1.5" can fail or misread where the decimal separator is a
-								// comma.
-								item.setUpgradeItemXP (double.Parse (contentArray [2]));
+								// double.Parse uses the invariant culture, so a decimal such as
+								// "1.5" reads the same on every device locale.
+								item.setUpgradeItemXP (double.Parse (contentArray [2], CultureInfo.InvariantCulture));
 								item.setUpgradeItemAbilityType (int.Parse (contentArray [3]));
-								item.setUpgradeItemAbilityPlus (double.Parse (contentArray [4]));
-								item.setUpgradeItemCost (double.Parse (contentArray [5]));
-								item.setUpgradeItemUnlockLevel (double.Parse (contentArray [6]));
-								item.setUpgradeItemUnlockOfficeLevel (double.Parse (contentArray [7]));
+								item.setUpgradeItemAbilityPlus (double.Parse (contentArray [4], CultureInfo.InvariantCulture));
+								item.setUpgradeItemCost (double.Parse (contentArray [5], CultureInfo.InvariantCulture));
+								item.setUpgradeItemUnlockLevel (double.Parse (contentArray [6], CultureInfo.InvariantCulture));
+								item.setUpgradeItemUnlockOfficeLevel (double.Parse (contentArray [7], CultureInfo.InvariantCulture));
 								projectMap.Add (int.Parse (contentArray [0]), item);
 						}
 				}
