@@ -181,7 +181,7 @@ public class VoteCampaignScript : MonoBehaviour {
 			if ((int)pickedStaff [1].getEmployeeRarity () > 1) {
 				ITL_election.ChangeSpriteWithSize (0, characterStandSC.GetSprite ((int)pickedStaff [1].getEmployeeID () - 1));
 			} else {
-				ITL_election.ChangeSpriteWithSize (0, characterStandSC.GetSprite ((int)pickedStaff [1].getEmployeeCommonFaceId () - 1));
+				ITL_election.ChangeSpriteWithSize (0, minionStandSC.GetSprite ((int)pickedStaff [1].getEmployeeCommonFaceId () - 1));
 			}
 
 		} else {
@@ -202,7 +202,7 @@ public class VoteCampaignScript : MonoBehaviour {
 			if ((int)pickedStaff [2].getEmployeeRarity () > 1) {
 				ITL_election.ChangeSpriteWithSize (1, characterStandSC.GetSprite ((int)pickedStaff [2].getEmployeeID () - 1));
 			} else {
-				ITL_election.ChangeSpriteWithSize (1, characterStandSC.GetSprite ((int)pickedStaff [2].getEmployeeCommonFaceId () - 1));
+				ITL_election.ChangeSpriteWithSize (1, minionStandSC.GetSprite ((int)pickedStaff [2].getEmployeeCommonFaceId () - 1));
 			}
 
 		} else {
@@ -224,7 +224,7 @@ public class VoteCampaignScript : MonoBehaviour {
 			if ((int)pickedStaff [3].getEmployeeRarity () > 1) {
 				ITL_election.ChangeSpriteWithSize (2, characterStandSC.GetSprite ((int)pickedStaff [3].getEmployeeID () - 1));
 			} else {
-				ITL_election.ChangeSpriteWithSize (2, characterStandSC.GetSprite ((int)pickedStaff [3].getEmployeeCommonFaceId () - 1));
+				ITL_election.ChangeSpriteWithSize (2, minionStandSC.GetSprite ((int)pickedStaff [3].getEmployeeCommonFaceId () - 1));
 			}
 
 		} else {
@@ -448,8 +448,8 @@ public class VoteCampaignScript : MonoBehaviour {
 		DateTime timeNow = UnbiasedTime.Instance.Now ();
 
 
-		// The vote lasts 15 seconds from now.
-		DateTime votingEndDate = timeNow+new TimeSpan(0,0,15);
+		// The vote lasts 8 hours from now.
+		DateTime votingEndDate = timeNow+new TimeSpan(8,0,0);
 		userProfile.getUserSettingMap()[5002].setItemValue(votingEndDate.ToOADate());
 
 		// The next election unlocks at 00:00:30 on the following day, counted from the current
@@ -660,8 +660,7 @@ public class VoteCampaignScript : MonoBehaviour {
 		TimeSpan timeSpan = votingEndTime-timeNow;
 
 		ITL_voting.PutText (2, timeSpan, 0);
-		// The fill bar is scaled against 8 hours, so with the 15-second vote it stays close to
-		// empty.
+		// The fill bar is scaled against the 8-hour vote, so it empties as time runs out.
 		ITL_voting.Fillamount (0, (float)timeSpan.TotalSeconds/(8f*60f*60f));
 
 
