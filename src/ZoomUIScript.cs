@@ -1158,8 +1158,6 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
                 ITL.ImageActive(6, true);
                 ITL.ChangeSpriteWithSize(6, SpriteChooserHelper.GetInstance().getSC(SpriteChooserID.SkillIconSC).GetSprite((int)_manager.getEmployeeSkillMap()[4].getGameComboType() - 1));
                 ITL.PutText(11, MelsatixUtils.NumberToRoman_Skill((int)_manager.getEmployeeSkillMap()[4].getGameComboSubType()));
-
-                ITL.PutText(8, MelsatixUtils.NumberToRoman_Skill((int)_manager.getEmployeeSkillMap()[1].getGameComboSubType()));
             }
             else
             {
@@ -1355,7 +1353,7 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
         // A manager who is busy, with a queued job or a stocked item, cannot be swapped out.
         if (userShopRoom.getUserShopRoomEmployeeMap().ContainsKey(1))
         {
-            UserEmployee userEmployee = userShopRoom.getUserShopRoomEmployeeMap()[ID];
+            UserEmployee userEmployee = userShopRoom.getUserShopRoomEmployeeMap().ContainsKey(ID) ? userShopRoom.getUserShopRoomEmployeeMap()[ID] : null;
             if (userEmployee != null)
             {
                 if (userEmployee.getEmployeeWorkingQueue().Count > 0 ||
@@ -1657,7 +1655,7 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
             closeGrade(_itemSprite);
         }
 
-        if (_mitem > 0)
+        if (_rank > 0)
         {
             inputGrade(FormulaUtils.ManagerAbilityToShopGrade(_rank, 10, _ue), _rankSprite);
         }
@@ -1780,7 +1778,7 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
                 break;
 
             case RankGradeEnum.B:
-                _image[0].ChangeSpriteWithSize_2D(2);
+                _image[0].ChangeSpriteWithSize_2D(3);
                 _image[1].gameObject.SetActive(false);
                 break;
 
@@ -1795,7 +1793,7 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
                 break;
 
             case RankGradeEnum.A:
-                _image[0].ChangeSpriteWithSize_2D(2);
+                _image[0].ChangeSpriteWithSize_2D(4);
                 _image[1].gameObject.SetActive(false);
                 break;
 
@@ -1810,7 +1808,7 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
                 break;
 
             case RankGradeEnum.S:
-                _image[0].ChangeSpriteWithSize_2D(2);
+                _image[0].ChangeSpriteWithSize_2D(5);
                 _image[1].gameObject.SetActive(false);
                 break;
 
@@ -1841,7 +1839,7 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
                 LeanTween.alphaCanvas(skillBox, 1,0.4f).setFrom(0);
 
                 skillLevel.text = MelsatixUtils.NumberToRoman_Skill((int)gameCombo.getGameComboSubType());
-                ITL.ChangeSpriteWithSize(6, SpriteChooserHelper.GetInstance().getSC(SpriteChooserID.SkillIconSC).GetSprite((int)gameCombo.getGameComboType() - 1));
+                skillIcon.sprite = SpriteChooserHelper.GetInstance().getSC(SpriteChooserID.SkillIconSC).GetSprite((int)gameCombo.getGameComboType() - 1);
             }
         }
     }
