@@ -207,9 +207,10 @@ public class ZoomUI_LowerMenuObjectScript : MonoBehaviour {
 		if ((int)cacheUE.getEmployeeWorkingState() != (int)EmployeeWorkingState.PREPARING)
 		{
 			Setup (cacheUE, cacheButtonID);
+			return;
 		}
 
-		// Rescheduled every second. Only CancelInvoke in Setup stops the chain.
+		// Rescheduled every second while PREPARING. CancelInvoke in Setup also stops the chain.
 		Invoke ("UpdatePrepareQTY", 1f);
 	}
 
@@ -234,6 +235,7 @@ public class ZoomUI_LowerMenuObjectScript : MonoBehaviour {
 		if ((int)cacheUE.getEmployeeWorkingState() != (int)EmployeeWorkingState.SELLING)
 		{
 			Setup (cacheUE, cacheButtonID);
+			return;
 		}
 
 		LeanTween.scale (ItemIcon [0].gameObject, new Vector3(1.1f,1.1f,1.1f),0.4f).setOnComplete(()=>{
