@@ -133,6 +133,9 @@ public class ConstructionController : FloorController {
                 PopUpBoxScript.CallConfirmBox_Dia(GameText.getInstance().langMap[100008],
                     () =>
                     {
+                        if ((int)(double)StaticHelper.GetUserProfile().getUserSettingMap()[1602].getItemValue() != 0) {
+                            return;
+                        }
                         StaticHelper.addUserProfileValue_Gem(0 - _cost);
                         // The poll is cancelled before AddFloor so a pending tick cannot add the
                         // same floor a second time.
