@@ -80,7 +80,7 @@ public class EmptyFloorScript : FloorController {
 		outFlash.SetActive (_b);
 		if (_b){
             outFlash.transform.localScale = defaultRingSize;
-			LeanTween.alpha (outFlash,0f,0.8f);
+			LeanTween.alpha (outFlash,0f,0.8f).setFrom (1f);
 LeanTween.scale (outFlash,new Vector3( defaultRingSize.x + 1f, defaultRingSize.y + 1f, defaultRingSize.z + 1f),0.8f).setFrom (defaultRingSize).setOnComplete(()=>{
 					
 				});
