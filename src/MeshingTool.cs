@@ -91,12 +91,13 @@ public class MeshingTool : MonoBehaviour {
 			t_list.Add(1 + num);
 			t_list.Add(2 + num);
 			t_list.Add(0 + num);
-			t_list.Add(1 + num);
 			t_list.Add(3 + num);
+			t_list.Add(1 + num);
 			num += 4;
 		}
 
 		// Unlike MeshingFloor, this does not check for a missing MeshFilter.
+		targetRender.GetComponent <MeshFilter>().mesh.Clear();
 		targetRender.GetComponent <MeshFilter>().mesh.vertices = p_vec.ToArray();
 		targetRender.GetComponent <MeshFilter>().mesh.uv = u_vec.ToArray();
 		targetRender.GetComponent <MeshFilter>().mesh.triangles = t_list.ToArray();
