@@ -139,7 +139,7 @@ public class MissiongItemBoxScript : MonoBehaviour {
 				double preValue = (double)missingList[iteemID].getShopItemCost();
 				double scopeValue = UP.getUserSettingMap()[1000 + (int)missingList[iteemID].getShopItemID() - 1].getItemValue();
 				int consume = (int)((preValue - scopeValue) * 20);
-				StaticHelper.addUserSettingMapValue(1000 + (int)missingList[iteemID].getShopItemID() - 1 , (int)(preValue - scopeValue));
+				StaticHelper.addUserSettingMapValue(1000 + (int)missingList[iteemID].getShopItemID() - 1 , (preValue - scopeValue));
 				StaticHelper.addUserProfileValue_Gem(0 - consume);
 			}
         }

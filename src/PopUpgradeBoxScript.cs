@@ -476,7 +476,7 @@ public class PopUpgradeBoxScript : MonoBehaviour
 			if (_usp.getUserDiamond () >= num) {
 				// Only the missing amount is added, so after this the held amount equals the cost
 				// and checkSingleItem passes.
-				StaticHelper.addUserSettingMapValue(1000 + _usi.getShopItemID () - 1 , (int)(num1-num2));
+				StaticHelper.addUserSettingMapValue(1000 + _usi.getShopItemID () - 1 , (num1-num2));
 				StaticHelper.addUserProfileValue_Gem ( 0-num);
 			}else{
 				PopUpBoxScript.CallAnyToDiamond();
