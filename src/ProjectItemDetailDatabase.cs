@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Linq;
+using System.Globalization;
 
 /// <summary>
 /// Loads item details and per-star values from "ProjectItemList", grouped by industry. Every line
@@ -94,8 +95,8 @@ public class ProjectItemDetailDatabase
                 item.setProjectItemID(int.Parse(lineSplit[1]));
                 item.setProjectItemName(lineSplit[2]);
                 item.setProjectItemTeamCap(int.Parse(lineSplit[3]));
-                item.setProjectItemCostTime(double.Parse(lineSplit[4]));
-                item.setProjectItemProfit(double.Parse(lineSplit[5]));
+                item.setProjectItemCostTime(double.Parse(lineSplit[4], CultureInfo.InvariantCulture));
+                item.setProjectItemProfit(double.Parse(lineSplit[5], CultureInfo.InvariantCulture));
 
                 // A duplicate item ID within one industry throws ArgumentException.
                 itemDetailMap[type].Add(int.Parse(lineSplit[1]), item);
@@ -106,9 +107,9 @@ public class ProjectItemDetailDatabase
 
                 // Star levels are keyed 1 to 3. A line with fewer than nine columns throws
                 // IndexOutOfRangeException.
-                itemStarMap[type][int.Parse(lineSplit[1])].Add(1, double.Parse(lineSplit[6]));
-                itemStarMap[type][int.Parse(lineSplit[1])].Add(2, double.Parse(lineSplit[7]));
-                itemStarMap[type][int.Parse(lineSplit[1])].Add(3, double.Parse(lineSplit[8]));
+                itemStarMap[type][int.Parse(lineSplit[1])].Add(1, double.Parse(lineSplit[6], CultureInfo.InvariantCulture));
+                itemStarMap[type][int.Parse(lineSplit[1])].Add(2, double.Parse(lineSplit[7], CultureInfo.InvariantCulture));
+                itemStarMap[type][int.Parse(lineSplit[1])].Add(3, double.Parse(lineSplit[8], CultureInfo.InvariantCulture));
             }
         }
         callBack();
