@@ -626,9 +626,8 @@ public class FloorHRScript : MonoBehaviour, IReadyListener {
 			walkRearList[4] = (Sprite)someWalkRear[2];
 			//前後腳都放下
 			walkRearList[5] = (Sprite)someWalkRear[5];
-            // The rear list takes a seventh frame only when the front folder has more than six
-            // sprites, so both folders must hold the same count.
-            if (walkFrontList.Length > 6) {
+            // The rear list takes a seventh frame only when the rear folder has one.
+            if (walkRearList.Length > 6) {
                 walkRearList[6] = (Sprite)someWalkRear[3];
             }
 
@@ -857,7 +856,7 @@ public class FloorHRScript : MonoBehaviour, IReadyListener {
 		}
 		else {
 			if(isMoving[no]) {
-				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][walkCount[no]]);
+				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][walkCount[no] % sprite_dic_back[no].Length]);
 			}
 			else {
 				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][0]);
@@ -937,7 +936,7 @@ public class FloorHRScript : MonoBehaviour, IReadyListener {
 		}
 		else {
 			if(isMoving[no]) {
-				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][walkCount[no]]);
+				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][walkCount[no] % sprite_dic_back[no].Length]);
 			}
 			else {
 				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][0]);
@@ -1013,7 +1012,7 @@ public class FloorHRScript : MonoBehaviour, IReadyListener {
 		}
 		else {
 			if(isMoving[no]) {
-				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][walkCount[no]]);
+				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][walkCount[no] % sprite_dic_back[no].Length]);
 			}
 			else {
 				Char_ITL.ChangeSpriteWithSize(no, sprite_dic_back[no][0]);

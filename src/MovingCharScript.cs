@@ -253,7 +253,7 @@ public class MovingCharScript : MonoBehaviour {
 		bodyAction_back[3] = (Sprite)tmpS[1];
 		bodyAction_back[4] = (Sprite)tmpS[2];
 		bodyAction_back[5] = (Sprite)tmpS[5];
-		if (bodyAction.Length > 6) {
+		if (bodyAction_back.Length > 6) {
 			bodyAction_back [6] = (Sprite)tmpS [3];
 		}
 
@@ -510,8 +510,8 @@ public class MovingCharScript : MonoBehaviour {
 		}
 
 		if (direction == "NW" || direction == "NE") {
-			Body.sprite = bodyAction_back [walkCount];
-			Head.gameObject.transform.localPosition = headPos_back[walkCount];
+			Body.sprite = bodyAction_back [walkCount % bodyAction_back.Length];
+			Head.gameObject.transform.localPosition = headPos_back[walkCount % headPos_back.Length];
 		} else {
 			Body.sprite = bodyAction [walkCount];
 			Head.gameObject.transform.localPosition = headPos[walkCount];
@@ -519,9 +519,8 @@ public class MovingCharScript : MonoBehaviour {
 			
 
 		walkCount ++;
-		// The counter wraps by the front array's length but also indexes the rear arrays. Both
-		// sets need the same frame count. With six frames the cycle is 1,2,3,4,5,1, and it
-		// advances every 0.2 s.
+		// The counter wraps by the front array's length; the rear arrays wrap by their own. With
+		// six frames the cycle is 1,2,3,4,5,1, and it advances every 0.2 s.
 		walkCount = (walkCount >= bodyAction.Length)?1:walkCount;
 		Invoke ("walking", 0.2f);
 	}
