@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The events: the business deal, the surprise question and their result pop-up; the map's visitor, gifts and secret box;
-// the spare gift box.
+// the spare gift box, the drop box's curtain reward, the bonus box; the rank pop-up.
 public class EventTests
 {
 	static string Label(TextInputter linker, int i) { return linker.TextItems[i].GetComponent<Text>().text; }
@@ -426,6 +426,67 @@ public class EventTests
 		Assert.Equal(items + 3 - found.Length, profile.getUserEmployeeItemMap().Count);
 		box.Exit();
 		EngineLoop.Run(1f, 0.1f); // the box closes before its cards fly
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void TheCurtainRewardIsGrantedOnceThoughBothItsButtonsAreTapped()
+	{
+		UserProfile profile = EventsScene.Start();
+		StaffRig.Add<SpriteChooser>(StaffRig.Ship<SpecialFirmCenterScript>("Melsatix/SpecialFirmCenter").flyExp_pf); // its flying icons
+		double points = profile.getUserFriendPts();
+
+		UnityEngine.Random.seed = 1; // the gift drawn is 30 friend points
+		PopUpBoxScript.CallSpecialFirmCenter(); // the floor's drop box held the curtain reward
+		EngineLoop.Run(2f, 0.1f); // the pop-up slides in and its curtains open
+		SpecialFirmCenterScript curtain = Object.FindObjectOfType<SpecialFirmCenterScript>();
+		curtain.PressGem();
+		curtain.PressMoive(); // before the curtains close
+		EngineLoop.Run(3f, 0.1f);
+
+		Assert.Equal(points + 30, (double)profile.getUserFriendPts());
+		Assert.Null(Object.FindObjectOfType<SpecialFirmCenterScript>());
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void ABonusBoxHeldUntilItOpensPaysItsCoinsOnceWhenLetGo()
+	{
+		UserProfile profile = EventsScene.Start();
+		StaffRig.Ship<SelfMakeSpriteAnim>("Melranor/OpenBoxAnim").sc.item = new[] { new Sprite(), new Sprite() }; // two frames
+		double coins = profile.getUserCoins();
+
+		UnityEngine.Random.seed = 0; // the box holds coins
+		TestGame.Scene<BonusBox>().GetBounsBox();
+		SelfMakeSpriteAnim box = Object.FindObjectOfType<SelfMakeSpriteAnim>();
+		box.OnTouchTP();
+		EngineLoop.Run(0.5f, 0.1f); // held through its frames: the box opens and pays
+		Assert.Equal(coins + 10, (double)profile.getUserCoins());
+		box.OnReleaseTP();
+		EngineLoop.Run(0.5f, 0.1f); // the box hides
+
+		Assert.Equal(coins + 10, (double)profile.getUserCoins());
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void ShowingTheRankPopUpLeavesTheProfilesRankNamesAndStaffPositionsAsTheyWere()
+	{
+		UserProfile profile = EventsScene.Start();
+		profile.setUserLeaderboardHighestRank(50);
+		profile.setUserDisplayName("Ann");
+		profile.setUserTowerName("AnnTower");
+		profile.getUserEmployeeMap()[2].setEmployeePositionID(1); // the intern, whose face the pop-up shows
+		int position = (int)profile.getUserEmployeeMap()[4].getEmployeePositionID();
+
+		StaffRig.Page<PopRankChange>();
+		EngineLoop.Frame(0.1f); // it starts: its opening shows the profile
+		StaffRig.Close();
+
+		Assert.Equal(50, (int)profile.getUserLeaderboardHighestRank());
+		Assert.Equal("Ann", profile.getUserDisplayName());
+		Assert.Equal("AnnTower", profile.getUserTowerName());
+		Assert.Equal(position, (int)profile.getUserEmployeeMap()[4].getEmployeePositionID());
 		EventsScene.NoErrors();
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using DataObject;
 using UnityEngine;
 using UnityEngine.UI;
@@ -57,6 +58,39 @@ public class MiniGameTests
 
 		Assert.Equal(points - 100 + 100 * result, (double)profile.getUserFriendPts());
 		Assert.Equal(chips + (result == 2 ? 100 : 0), (double)StaticHelper.getUserSettingMapItem(1550).getItemValue());
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
+	public void DoublingTakesTheStakeAgainSoADoubledWinPaysOnlyWhatWasStaked()
+	{
+		UserProfile profile = EventsScene.Start();
+		BlackJackManager table = EventsScene.Make<BlackJackManager>(t =>
+		{
+			t.chipOnTabel = EventsScene.Objects(5);
+			t.chipOnTabel_Win = EventsScene.Objects(5);
+			t.resultText = EventsScene.Objects(3);
+			t.colorSC = EventsScene.Chooser("Suits");
+			t.Card_Clone = new GameObject("Card").AddComponent<BlackJackCard>();
+			t.characterSprites = new Sprite[1];
+			t.characterIDArray = new[] { 1 };
+			t.FdPt_Label.gameObject.AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
+			t.Npc_Speeh_Label.gameObject.AddComponent<SpeechTyper>();
+		});
+		// The table's own deck: the player gets 4 and 7, the dealer 2, the double a jack (21), the dealer then 9 and 6 (17).
+		typeof(BlackJackManager).GetField("rand", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(table, new System.Random(1));
+		double points = profile.getUserFriendPts(), chips = StaticHelper.getUserSettingMapItem(1550).getItemValue();
+		table.Open();
+
+		table.Bet(100);
+		EngineLoop.Run(3f, 0.1f);
+		Assert.True(table.Action_Part.activeSelf);
+		table.Double();
+		Assert.Equal(points - 200, (double)profile.getUserFriendPts());
+		EngineLoop.Run(8f, 0.1f);
+
+		Assert.Equal(points - 200 + 400, (double)profile.getUserFriendPts());
+		Assert.Equal(chips + 200, (double)StaticHelper.getUserSettingMapItem(1550).getItemValue());
 		EventsScene.NoErrors();
 	}
 

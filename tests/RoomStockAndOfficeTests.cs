@@ -190,4 +190,20 @@ public class RoomStockAndOfficeTests : System.IDisposable
 		Assert.Equal(new[] { "Intern", "Clerk" }, new[] { Shown(rows[0].ITL, 1), Shown(rows[2].ITL, 1) });
 		Assert.Equal(GameText.getInstance().GetEmployeeName(4), Shown(rows[2].ITL, 2));
 	}
+
+	[Fact]
+	public void WithEveryOfficePositionOpenPressingToOpenAnotherChargesNothing()
+	{
+		ShipOfficePositionsPage();
+		profile.setUserEmployeeCap(10); // positions 1 to 9 all open
+		profile.setUserCoins(5000000);
+
+		TestGame.Scene<TheMenuScript>().UiCenter("OfficePos");
+		OfficePosObject[] rows = PositionRows();
+		rows[1].controller.OpenPos();
+
+		Assert.Equal(5000000, (double)profile.getUserCoins());
+		Assert.Equal(10, (int)profile.getUserEmployeeCap());
+		Assert.Equal(9, PositionRows().Length);
+	}
 }

@@ -163,6 +163,41 @@ public class StaffTests : System.IDisposable
 	}
 
 	[Fact]
+	public void TheSupermarketTruckTakesADriverFromAnotherTruck()
+	{
+		UserEmployee ue = profile.getUserEmployeeMap()[12];
+		profile.getUserTruckMap()[2].getUserShopRoomEmployeeMap().Add(1, ue);
+		ue.setEmployeeWorkingFloor(-2);
+		SuperMarketInventory panel = StaffRig.Single<SuperMarketInventory>();
+		panel.Open(1);
+
+		panel.UpdateDriver(ue);
+
+		Assert.Same(ue, profile.getUserTruckMap()[1].getUserShopRoomEmployeeMap()[1]);
+		Assert.False(profile.getUserTruckMap()[2].getUserShopRoomEmployeeMap().ContainsKey(1));
+		Assert.Equal(-1, (int)ue.getEmployeeWorkingFloor());
+	}
+
+	[Fact]
+	public void ASupermarketRefillWithTooFewCoinsOffersCoinsAndLeavesThePanelOpen()
+	{
+		StaffRig.Ship<AnyToDiamondScript>("Melsatix/AnyToCoin");
+		StaffRig.Single<ManagerTutor_Big>();
+		profile.getUserTruckMap()[1].getUserShopRoomEmployeeMap().Add(1, profile.getUserEmployeeMap()[12]);
+		profile.setUserCoins(10);
+		SuperMarketInventory panel = StaffRig.Single<SuperMarketInventory>();
+		panel.Open(1);
+
+		panel.OnClickRefill();
+		EngineLoop.Run(1f, 0.1f);
+
+		Assert.NotNull(Object.FindObjectOfType<AnyToDiamondScript>());
+		Assert.True(panel.ShowObject.activeSelf); // no departure: nothing was paid
+		Assert.Equal(10, (double)profile.getUserCoins());
+		PopUpBoxScript.KillAnyToCoin();
+	}
+
+	[Fact]
 	public void RefillingATruckPaysCoinsStocksUpAndSendsThatTruckOut()
 	{
 		EntranceScript entrance = StaffRig.Page<EntranceScript>();
@@ -179,6 +214,22 @@ public class StaffTests : System.IDisposable
 		Assert.True(StaticHelper.getTimeFromJavaLong(profile.getUserTruckMap()[1].getUserBuildUpradeFinishTime()) > System.DateTime.Now.AddSeconds(170));
 		Assert.Equal(5, (double)profile.getUserProjectInventoryMap()[2].getItemValue());
 		Assert.True(LeanTween.isTweening(entrance.trucks[0]));
+	}
+
+	[Fact]
+	public void AnUnownedTruckOpenedAfterADrivenOneCannotBeRefilled()
+	{
+		profile.getUserTruckMap()[1].getUserShopRoomEmployeeMap().Add(1, profile.getUserEmployeeMap()[12]);
+		profile.getUserProjectInventoryMap().Add(2, fakeProfile.CreateInventory(2, 0));
+		TruckInventory panel = StaffRig.Single<TruckInventory>();
+		panel.Open(1); // idle, with a driver
+		panel.Open(2); // level 0: not owned
+		double coins = profile.getUserCoins();
+
+		panel.OnClickRefill();
+
+		Assert.Equal(coins, (double)profile.getUserCoins());
+		Assert.Equal(0, (double)profile.getUserTruckMap()[2].getUserBuildUpradeFinishTime());
 	}
 
 	/// <summary>The logistics page as PopUpBoxScript.CallLogistics opens it: a driver slot shows the driver walking and the speed counted.</summary>
@@ -308,6 +359,21 @@ public class StaffTests : System.IDisposable
 
 		Assert.Equal(6, (int)profile.getUserEmployeeMap()[12].getEmployeeWorkingState());
 		Assert.Equal(gems - 2, (double)profile.getUserDiamond()); // 900 s / 600 + 1, in whole gems
+	}
+
+	[Fact]
+	public void CallingATripBackAtOnceWhileStillOutCostsTheGemsShown()
+	{
+		OnTrip(System.TimeSpan.FromMinutes(30), 4); // still out: no way home set yet
+		TrippingPageObject page = TripPage();
+		double gems = profile.getUserDiamond();
+		int shown = int.Parse(page.ReturnImmi_Gem_Text.text);
+
+		page.ComBack_Immi();
+
+		Assert.Equal(4, shown); // 1800 s / 600 + 1, in whole gems
+		Assert.Equal(6, (int)profile.getUserEmployeeMap()[12].getEmployeeWorkingState());
+		Assert.Equal(gems - shown, (double)profile.getUserDiamond());
 	}
 
 	[Fact]

@@ -111,6 +111,36 @@ public class TowerTests
 	}
 
 	[Fact]
+	public void AnEmployeeHoldingStockOnNoFloorDoesNotStopTheLaterSellersSale()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerFloorScript tower = TowerScene.Tower();
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		// Employee 1 (counted before 4) still holds a product but works on no floor.
+		UserEmployee idle = profile.getUserEmployeeMap()[1];
+		idle.setEmployeeWorkingFloor(0);
+		idle.setEmployeeStockItemId(1);
+		idle.setEmployeeStock(5);
+		idle.setEmployeeStockGrowth(5);
+		// The room's manager sells the last unit of product 1.
+		UserEmployee seller = profile.getUserEmployeeMap()[4];
+		room.getUserShopRoomEmployeeMap()[1] = seller;
+		seller.setEmployeeWorkingFloor(1);
+		seller.setEmployeeStockItemId(1);
+		seller.setEmployeeStock(1);
+		seller.setEmployeeStockGrowth(1);
+		seller.setEmployeeWorkingState(2);
+		double sale = FormulaUtils.CalculateAllProfitAllSellItem(room, room.getUserShopRoomItemMap()[1], seller);
+
+		tower.StartSellingLoop();
+		EngineLoop.Frame(0.01f);
+		tower.CancelInvoke("loopSelling5s");
+
+		Assert.Equal(sale, (double)room.getUserShopRoomMoneyPool(), 6);
+		Assert.Equal(0, (int)seller.getEmployeeStockItemId());
+	}
+
+	[Fact]
 	public void TheIntrosSecondFloorIsBuiltAfterItsFiveSecondCountdown()
 	{
 		EconomyTests.Profile();
@@ -174,6 +204,30 @@ public class TowerTests
 	}
 
 	[Fact]
+	public void SkippingABuildWhoseTimerFinishedTheRoomWhileTheGemBoxWasOpenChargesNothing()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerFloorScript tower = TowerScene.Tower();
+		TestGame.Scene<BigUIScript>();
+		StaffRig.Ship<ConfirmBoxScript>("Melsatix/ConfirmBox");
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		room.setUserBuildStatus(-1);
+		// The build time runs out just as the player taps skip: the floor's first tick is still due.
+		room.setUserBuildUpradeFinishTime(StaticHelper.getTimeInJavaLong(UnbiasedTime.Instance.Now().AddSeconds(-1)));
+		EmptyFloorScript site = TowerScene.Make<EmptyFloorScript>(e => e.ITL = TowerScene.Linker(3));
+		site.Setup_Building(400, tower.GetFloorObject(0), room);
+
+		site.SkipBuild();
+		RunFramesUntilTheFloorView(0.2f, "Setup"); // the timer finishes the room while the gem box is open
+		double gems = profile.getUserDiamond();
+		Exception second = Record.Exception(() => UnityEngine.Object.FindObjectOfType<ConfirmBoxScript>().Confirm());
+		EngineLoop.Run(0.4f, 0.1f); // the box closes
+
+		Assert.Equal(gems, (double)profile.getUserDiamond());
+		Assert.Null(second);
+	}
+
+	[Fact]
 	public void UpgradingAShopRoomSpendsItsChipsAndRaisesItsProfitAndVisitors()
 	{
 		UserProfile profile = EconomyTests.Profile();
@@ -229,6 +283,29 @@ public class TowerTests
 		Assert.Equal(chips - 3 * (double)item.getShopItemUpgradeCost(), (double)profile.getUserFriendPts());
 		Assert.Equal(4, (int)item.getShopItemLevel());
 		Assert.Equal(price + basePrice / 10, (double)item.getShopItemSalesPrice(), 6);
+	}
+
+	[Fact]
+	public void UpgradingTheStorageFromLevelSeventyRaisesItAndClosesThePopUp()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerScene.Tower();
+		TestGame.Scene<BigUIScript>();
+		StaffRig.Single<SmallUIScript>();
+		// A requirement row: its amount and gem price, its icon, and its two states (short, enough).
+		StaffRig.Ship<PopUpgradeBoxScript>("Melsatix/PopUpgradeBox").Item_pf = TowerScene.Linker(2, 1, 2).gameObject;
+		// Level 70's price: 100000 coins and 17 each of materials 4, 5 and 6 (settings 1003 to 1005).
+		profile.setUserProjectInventoryLevel(70);
+		profile.setUserCoins(100000);
+		foreach (int material in new[] { 1003, 1004, 1005 }) profile.getUserSettingMap()[material].setItemValue(17);
+		PopUpBoxScript.CallUpgradeBox_storage(1);
+
+		UnityEngine.Object.FindObjectOfType<PopUpgradeBoxScript>().Upgrade();
+		EngineLoop.Run(0.5f, 0.1f); // the box slides out
+
+		Assert.Equal(71, (int)profile.getUserProjectInventoryLevel());
+		Assert.Equal(0d, (double)profile.getUserCoins());
+		Assert.Null(UnityEngine.Object.FindObjectOfType<PopUpgradeBoxScript>());
 	}
 
 	[Fact]

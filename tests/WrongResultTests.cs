@@ -119,6 +119,33 @@ public class WrongResultTests : System.IDisposable
 	}
 
 	[Fact]
+	public void ASecondConfirmTapDuringTheFadeOutTakesNoMoreGems()
+	{
+		UserProfile profile = EventsScene.Start();
+		TowerScene.Tower();
+		StaffRig.Ship<ConfirmBoxScript>("Melsatix/ConfirmBox");
+		StorePageManager store = EventsScene.Make<StorePageManager>(s =>
+		{
+			s.GemsButtons = EventsScene.Objects(6);
+			s.CashButtons = EventsScene.Objects(6);
+			s.coinLabel = TestGame.Object("Coins", typeof(Text)).AddComponent<SelfTextCountingLabel>();
+			s.gemLabel = TestGame.Object("Gems", typeof(Text)).AddComponent<SelfTextCountingLabel>();
+		});
+		double gems = profile.getUserDiamond(), coins = profile.getUserCoins();
+
+		store.GemsToMoney(0);
+		ConfirmBoxScript box = Object.FindObjectOfType<ConfirmBoxScript>();
+		box.Confirm();
+		EngineLoop.Run(0.1f, 0.1f); // the box is still fading out, and still takes taps
+		box.Confirm();
+		EngineLoop.Run(3f, 0.1f);
+
+		Assert.Equal(gems - 50, (double)profile.getUserDiamond());
+		Assert.Equal(coins + 10000, (double)profile.getUserCoins());
+		EventsScene.NoErrors();
+	}
+
+	[Fact]
 	public void TheStandingVisitorComesAgainOnceHisCounterRunsOut()
 	{
 		EventsScene.Start();
