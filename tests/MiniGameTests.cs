@@ -25,11 +25,10 @@ public class MiniGameTests
 		return linker;
 	}
 
-	[Fact]
-	public void ABlackjackRoundTakesTheBetAndPaysByItsResult()
+	/// <summary>The blackjack table as its scene holds it: chips, result banners, the suits, a card to deal and the dealer.</summary>
+	static BlackJackManager Table()
 	{
-		UserProfile profile = EventsScene.Start();
-		BlackJackManager table = EventsScene.Make<BlackJackManager>(t =>
+		return EventsScene.Make<BlackJackManager>(t =>
 		{
 			t.chipOnTabel = EventsScene.Objects(5);
 			t.chipOnTabel_Win = EventsScene.Objects(5);
@@ -41,6 +40,13 @@ public class MiniGameTests
 			t.FdPt_Label.gameObject.AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
 			t.Npc_Speeh_Label.gameObject.AddComponent<SpeechTyper>();
 		});
+	}
+
+	[Fact]
+	public void ABlackjackRoundTakesTheBetAndPaysByItsResult()
+	{
+		UserProfile profile = EventsScene.Start();
+		BlackJackManager table = Table();
 		double points = profile.getUserFriendPts(), chips = StaticHelper.getUserSettingMapItem(1550).getItemValue();
 		table.Open();
 
@@ -65,18 +71,7 @@ public class MiniGameTests
 	public void DoublingTakesTheStakeAgainSoADoubledWinPaysOnlyWhatWasStaked()
 	{
 		UserProfile profile = EventsScene.Start();
-		BlackJackManager table = EventsScene.Make<BlackJackManager>(t =>
-		{
-			t.chipOnTabel = EventsScene.Objects(5);
-			t.chipOnTabel_Win = EventsScene.Objects(5);
-			t.resultText = EventsScene.Objects(3);
-			t.colorSC = EventsScene.Chooser("Suits");
-			t.Card_Clone = new GameObject("Card").AddComponent<BlackJackCard>();
-			t.characterSprites = new Sprite[1];
-			t.characterIDArray = new[] { 1 };
-			t.FdPt_Label.gameObject.AddComponent<AssemblyCSharp.SelfTextCountingLabel>();
-			t.Npc_Speeh_Label.gameObject.AddComponent<SpeechTyper>();
-		});
+		BlackJackManager table = Table();
 		// The table's own deck: the player gets 4 and 7, the dealer 2, the double a jack (21), the dealer then 9 and 6 (17).
 		typeof(BlackJackManager).GetField("rand", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(table, new System.Random(1));
 		double points = profile.getUserFriendPts(), chips = StaticHelper.getUserSettingMapItem(1550).getItemValue();

@@ -89,19 +89,25 @@ public class WrongResultTests : System.IDisposable
 		BigUIScript.GetInstance().UiCenter("None");
 	}
 
-	[Fact]
-	public void ACancelledGemsToCoinsTradeCostsNothingAndAConfirmedOnePays()
+	/// <summary>The store page over the tower, with its trade buttons, its counters and the confirm box it opens.</summary>
+	static StorePageManager Store()
 	{
-		UserProfile profile = EventsScene.Start();
 		TowerScene.Tower();
 		StaffRig.Ship<ConfirmBoxScript>("Melsatix/ConfirmBox");
-		StorePageManager store = EventsScene.Make<StorePageManager>(s =>
+		return EventsScene.Make<StorePageManager>(s =>
 		{
 			s.GemsButtons = EventsScene.Objects(6);
 			s.CashButtons = EventsScene.Objects(6);
 			s.coinLabel = TestGame.Object("Coins", typeof(Text)).AddComponent<SelfTextCountingLabel>();
 			s.gemLabel = TestGame.Object("Gems", typeof(Text)).AddComponent<SelfTextCountingLabel>();
 		});
+	}
+
+	[Fact]
+	public void ACancelledGemsToCoinsTradeCostsNothingAndAConfirmedOnePays()
+	{
+		UserProfile profile = EventsScene.Start();
+		StorePageManager store = Store();
 		double gems = profile.getUserDiamond(), coins = profile.getUserCoins();
 
 		store.GemsToMoney(0);
@@ -122,15 +128,7 @@ public class WrongResultTests : System.IDisposable
 	public void ASecondConfirmTapDuringTheFadeOutTakesNoMoreGems()
 	{
 		UserProfile profile = EventsScene.Start();
-		TowerScene.Tower();
-		StaffRig.Ship<ConfirmBoxScript>("Melsatix/ConfirmBox");
-		StorePageManager store = EventsScene.Make<StorePageManager>(s =>
-		{
-			s.GemsButtons = EventsScene.Objects(6);
-			s.CashButtons = EventsScene.Objects(6);
-			s.coinLabel = TestGame.Object("Coins", typeof(Text)).AddComponent<SelfTextCountingLabel>();
-			s.gemLabel = TestGame.Object("Gems", typeof(Text)).AddComponent<SelfTextCountingLabel>();
-		});
+		StorePageManager store = Store();
 		double gems = profile.getUserDiamond(), coins = profile.getUserCoins();
 
 		store.GemsToMoney(0);
