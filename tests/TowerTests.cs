@@ -81,13 +81,9 @@ public class TowerTests
 		Assert.Equal(120d, Setting(profile, 1402));
 	}
 
-	[Fact]
-	public void AnEmployeeWhoSellsOutFillsTheRoomsMoneyPoolAndTakesTheNextQueuedProduct()
+	/// <summary>Employee 4 as room 1's manager, selling the last unit of product 1.</summary>
+	static UserEmployee LastUnitSeller(UserProfile profile, UserShopRoom room)
 	{
-		UserProfile profile = EconomyTests.Profile();
-		TowerFloorScript tower = TowerScene.Tower();
-		UserShopRoom room = profile.getUserShopRoomMap()[1];
-		// The room's manager sells product 1 (its last unit), product 2 waits in the queue.
 		UserEmployee seller = profile.getUserEmployeeMap()[4];
 		room.getUserShopRoomEmployeeMap()[1] = seller;
 		seller.setEmployeeWorkingFloor(1);
@@ -95,6 +91,17 @@ public class TowerTests
 		seller.setEmployeeStock(1);
 		seller.setEmployeeStockGrowth(1);
 		seller.setEmployeeWorkingState(2);
+		return seller;
+	}
+
+	[Fact]
+	public void AnEmployeeWhoSellsOutFillsTheRoomsMoneyPoolAndTakesTheNextQueuedProduct()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerFloorScript tower = TowerScene.Tower();
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		// The room's manager sells product 1 (its last unit), product 2 waits in the queue.
+		UserEmployee seller = LastUnitSeller(profile, room);
 		seller.getEmployeeWorkingQueue().Add(1, room.getUserShopRoomItemMap()[2]);
 		double sale = FormulaUtils.CalculateAllProfitAllSellItem(room, room.getUserShopRoomItemMap()[1], seller);
 
@@ -123,13 +130,7 @@ public class TowerTests
 		idle.setEmployeeStock(5);
 		idle.setEmployeeStockGrowth(5);
 		// The room's manager sells the last unit of product 1.
-		UserEmployee seller = profile.getUserEmployeeMap()[4];
-		room.getUserShopRoomEmployeeMap()[1] = seller;
-		seller.setEmployeeWorkingFloor(1);
-		seller.setEmployeeStockItemId(1);
-		seller.setEmployeeStock(1);
-		seller.setEmployeeStockGrowth(1);
-		seller.setEmployeeWorkingState(2);
+		UserEmployee seller = LastUnitSeller(profile, room);
 		double sale = FormulaUtils.CalculateAllProfitAllSellItem(room, room.getUserShopRoomItemMap()[1], seller);
 
 		tower.StartSellingLoop();
