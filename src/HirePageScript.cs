@@ -415,9 +415,17 @@ public class HirePageScript : MonoBehaviour {
 	public void ResetCost()
 	{
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
-		ObscuredDouble fee = 100;
+		ObscuredDouble fee = 50;
 
-		if (userProfile.getUserOfficeLv() > 3)
+		if (userProfile.getUserOfficeLv () > 15)
+		{
+			fee = (userProfile.getUserOfficeLv ())*100;
+		}
+		else if (userProfile.getUserOfficeLv () > 10)
+		{
+			fee = (userProfile.getUserOfficeLv ())*80;
+		}
+		else if (userProfile.getUserOfficeLv() > 3)
 		{
 			fee =  ( (int)userProfile.getUserOfficeLv() )*50;
 		}
