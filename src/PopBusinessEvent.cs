@@ -341,15 +341,21 @@ public class PopBusinessEvent : MonoBehaviour {
 
     }
     /// <summary>
-    /// This recomputes the chance with the employee at key 1. It throws if the room has no manager,
-    /// even though dataInput allowed that case.
+    /// This recomputes the chance with the employee at key 1, or, in a room with no manager, with
+    /// the employee that dataInput picked.
     /// </summary>
     void aimation2()
     {
         // re calculate chance
         DataObject.UserProfile tUP = StaticHelper.GetUserProfile();
         DataObject.UserShopRoom _userShopRoom = tUP.getUserShopRoomMap()[floorNum];
-        successScore = FormulaUtils.CalculateBusinessSuccessRate(_userShopRoom, _userShopRoom.getUserShopRoomEmployeeMap()[1], 50);
+        DataObject.UserEmployee _userEmployee;
+        if (!_userShopRoom.getUserShopRoomEmployeeMap().TryGetValue(1, out _userEmployee))
+        {
+            _userEmployee = new DataObject.UserEmployee();
+            _userEmployee.setEmployeeID(employeeId);
+        }
+        successScore = FormulaUtils.CalculateBusinessSuccessRate(_userShopRoom, _userEmployee, 50);
         if (successScore < 40)
         {
             successScore = 40;

@@ -108,6 +108,20 @@ public class EventTests
 	}
 
 	[Fact]
+	public void ADealOnAFloorWithNoManagerStillShowsItsChance()
+	{
+		UserProfile profile = EventsScene.Start();
+		StaffedTower(profile, 1, 50);
+		profile.getUserShopRoomMap()[1].getUserShopRoomEmployeeMap().Remove(1); // dataInput then picks a stand-in employee
+		PopBusinessEvent deal = OpenDeal(1);
+
+		EventsScene.NoErrors();
+		Assert.Equal(0f, deal.ChanceBox.anchoredPosition3D.x); // the chance box slid in
+		deal.Cancel();
+		EngineLoop.Run(2f, 0.1f); // the deal closes
+	}
+
+	[Fact]
 	public void ADealThatFailsKeepsItsCostAndPaysNothing()
 	{
 		UserProfile profile = EventsScene.Start();
