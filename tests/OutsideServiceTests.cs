@@ -192,6 +192,9 @@ public class OutsideServiceTests
 			EventsScene.NoErrors();
 			Assert.Equal(new[] { "Bob 500", "Ann 300" }, rows);
 			Assert.Equal(MelsatixUtils.rankNumber(1), board.playerRank.text);
+
+			board.ChangePage(3); // the tab of the page shown keeps its list
+			Assert.True(board.transform.Find("Container").gameObject.activeSelf);
 		}
 		finally
 		{

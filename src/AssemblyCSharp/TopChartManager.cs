@@ -200,10 +200,10 @@ namespace AssemblyCSharp
 			Loading.gameObject.SetActive(false);
         }
 		public void ChangePage(int id){
-			controller.HideList();
 			if (pageId == id) {
 				return;
 			}
+			controller.HideList();
 			pageId = id;
 			dataInput();
 			if (pageId == 1) {
