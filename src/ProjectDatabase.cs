@@ -73,9 +73,8 @@ public class ProjectDatabase
 
                 userProject.setUserProjectID(int.Parse(lineSplit[0]));
 
-                // A list needs at least one '=' to be read. A single ID without '=' is ignored.
-                // "3=5" gives items 3 and 5.
-                if (lineSplit[2].Contains("="))
+                // "3=5" gives items 3 and 5, and "3" gives item 3 alone. An empty list is skipped.
+                if (lineSplit[2] != string.Empty)
                 {
                     var splitUnlockItem = lineSplit[2].Split('=');
                     for (int i = 0; i < splitUnlockItem.Length; i++)
@@ -91,7 +90,7 @@ public class ProjectDatabase
                     }
                 }
 
-                if (lineSplit[3].Contains("="))
+                if (lineSplit[3] != string.Empty)
                 {
                     var splitUnlockJob = lineSplit[3].Split('=');
                     for (int i = 0; i < splitUnlockJob.Length; i++)

@@ -178,4 +178,24 @@ public class StaffRuleTests
 		Assert.Equal(700, (double)food.getUserItemMap()[3].getProjectItemProfit());
 		Assert.Equal(new[] { 1, 2 }, food.getUserUnlockJobMap().Select(job => (int)job.getEmployeeJobType()));
 	}
+
+	[Fact]
+	public void AProjectRowListingOneItemAndOneJobHoldsThem()
+	{
+		UnityEngine.TextAsset table = UnityEngine.Resources.Load<UnityEngine.TextAsset>("TextAsset/ProjectList");
+		UnityEngine.Resources.Ship("TextAsset/ProjectList", new UnityEngine.TextAsset("1,Food,3,2\n"));
+		try
+		{
+			ProjectDatabase.getInstance().initDatabase(null, delegate { });
+			UserProject food = ProjectDatabase.getInstance().GetProjectMap()[1];
+
+			Assert.Equal("Family Diner", food.getUserItemMap()[1].getProjectItemName());
+			Assert.Equal(new[] { 2 }, food.getUserUnlockJobMap().Select(job => (int)job.getEmployeeJobType()));
+		}
+		finally
+		{
+			UnityEngine.Resources.Ship("TextAsset/ProjectList", table);
+			ProjectDatabase.getInstance().initDatabase(null, delegate { });
+		}
+	}
 }
