@@ -346,4 +346,23 @@ public class TowerTests
 		Assert.Equal(10, (int)profile.getUserLv());
 		Assert.Equal(88L + (long)(double)desk.getUpgradeItemXP() - 90, (long)profile.getUserExp());
 	}
+
+	[Fact]
+	public void TheMainTapPlaysTheManagersFramesInTurnAndHoldsTheLast()
+	{
+		EconomyTests.Profile();
+		TowerScene.Emitter();
+		Sprite[] frames = Enumerable.Range(0, 4).Select(i => new Sprite()).ToArray();
+		ManagerNPC manager = TowerScene.Make<ManagerNPC>(m => { m.sprites = frames; m.render = TowerScene.With<SpriteRenderer>(m.transform); });
+		Sprite[] shown = new Sprite[6];
+
+		TowerScene.Make<BusinessManager>().OnMainTap();
+		for (int i = 0; i < shown.Length; i++)
+		{
+			shown[i] = manager.render.sprite;
+			EngineLoop.Frame(0.15f); // a frame every 0.1 s or more advances the picture
+		}
+
+		Assert.Equal(new[] { frames[0], frames[1], frames[2], frames[3], frames[3], frames[3] }, shown);
+	}
 }

@@ -42,12 +42,11 @@ namespace AssemblyCSharp
                 if (currentFrame > 0.1f)
                 {
                     currentFrame = 0;
-                    ptr++;
                     Sprite picSprite = sprites[ptr % sprites.Length];
                     render.sprite = picSprite;
+                    ptr++;
 
-                    // With 4 sprites, ptr goes 2, 3, 4. At 4 the index 4 % 4 shows sprites[0]
-                    // again, then the animation stops.
+                    // With 4 sprites, ptr shows 1, 2, 3, then the animation stops on sprites[3].
                     if (ptr >= sprites.Length)
                     {
                         ptr = 0;
