@@ -158,13 +158,9 @@ public class GameKey
 		public const int Trophy_AverageFPS = 1516;			  // Average FPS
 		public const int Trophy_CollectMoneyPool = 1517;     // Collect All
 		public const int Trophy_DragProduct = 1518;          // Drag Stock
-		/// <summary>
-		/// Trophy_LoadSceneTime, Trophy_AccessoryEQ and Trophy_VehicleEQ all use 1519, so these
-		/// three trophies read and write one shared slot.
-		/// </summary>
 		public const int Trophy_LoadSceneTime = 1519;		  // Load Scene Times
-		public const int Trophy_AccessoryEQ = 1519;		  // Accessory EQ
-		public const int Trophy_VehicleEQ = 1519;			  // Vehicle EQ
+		public const int Trophy_AccessoryEQ = 1520;		  // Accessory EQ
+		public const int Trophy_VehicleEQ = 1521;			  // Vehicle EQ
 
 		
 		public const int Trophy_BlackJackChips = 1550;
