@@ -320,6 +320,7 @@ public class StaticHelper: MonoBehaviour
             using (var memStream = new System.IO.MemoryStream())
             {
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binForm = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                binForm.Binder = new UserProfileBinder();
                 memStream.Write(arrBytes, 0, arrBytes.Length);
                 memStream.Seek(0, System.IO.SeekOrigin.Begin);
                 var obj = (DataObject.UserProfile)binForm.Deserialize(memStream);
@@ -327,6 +328,36 @@ public class StaticHelper: MonoBehaviour
             }
         }catch(Exception){
             return null;
+        }
+    }
+
+    /// <summary>
+    /// Lets a save name only the types a profile is made of: the DataObject records, the obscured
+    /// values and the generic collections that hold them. Any other type fails the load.
+    /// </summary>
+    class UserProfileBinder : System.Runtime.Serialization.SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || !IsProfileType(type))
+            {
+                throw new System.Runtime.Serialization.SerializationException("Not a profile type: " + typeName);
+            }
+            return type;
+        }
+
+        static bool IsProfileType(Type type)
+        {
+            if (type.IsArray)
+            {
+                return IsProfileType(type.GetElementType());
+            }
+            if (type.IsGenericType)
+            {
+                return type.Namespace == "System.Collections.Generic" && Array.TrueForAll(type.GetGenericArguments(), IsProfileType);
+            }
+            return type.IsPrimitive || type == typeof(string) || type.Namespace == "DataObject" || type.Namespace == "CodeStage.AntiCheat.ObscuredTypes";
         }
     }
 
