@@ -516,14 +516,14 @@ public class SellingQueueObject : MonoBehaviour
     /// </summary>
     public void pointerDown()
     {
+        dragged = false;
         firstFrame = true;
     }
 
 
     public void Press()
     {
-        // Taps that ended a scroll drag are ignored. dragged is never reset in this class, so
-        // after the first drag every later Press returns here.
+        // Taps that ended a scroll drag are ignored; pointerDown clears dragged for each touch.
         if (dragged)
         {
             return;
