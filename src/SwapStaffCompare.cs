@@ -89,9 +89,9 @@ public class SwapStaffCompare : MonoBehaviour
         // only after the shrink completes, so the numbers change once the old figure has vanished.
         LeanTween.scale(this.swapEmployee.gameObject, Vector3.zero, 0.2f).setOnComplete(delegate
         {
-            // The same candidate object is reused and moved to the clicked employee's position,
-            // then tweened into the slot. Its data must already reflect the new employee when
-            // Setup runs, because Setup reads swapEmployee.
+            // The same candidate object is reused: it takes the clicked employee's data, moves to
+            // the clicked employee's position, then is tweened into the slot.
+            this.swapEmployee.Setup(_swapEmployee.GetCacheEmployee(), cacheShopRoom);
             this.swapEmployee.transform.position = _swapEmployee.transform.position;
             // Restores the scale that the shrink tween set to zero.
             this.swapEmployee.transform.localScale = new Vector3(0.92f, 0.92f, 0.92f);
