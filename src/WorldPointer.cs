@@ -61,11 +61,9 @@ public class WorldPointer : MonoBehaviour
 					RaycastHit[] touches = Physics.RaycastAll(ray, 100f);
 					List<Transform> temp = new List<Transform>();
 					RaycastHit[] array = touches;
+					ClearObject();
 					foreach (RaycastHit hitTemp in array)
 					{
-						// Clearing inside the loop means Pointed_GO is set only if the last hit in
-						// the array is a Box.
-						ClearObject();
 						if (hitTemp.transform.gameObject.name.Contains("Box"))
 						{
 							Pointed_GO = hitTemp.transform.gameObject;
