@@ -88,10 +88,12 @@ public class CloudSave_An : MonoBehaviour {
 			}
 
 			// Only the first listed save is loaded, by title. With no saves nothing further is
-			// requested.
+			// requested and the loading text is hidden.
 			if(SA_Singleton<GooglePlaySavedGamesManager>.instance.AvailableGameSaves.Count > 0) {
 				GP_SnapshotMeta gm = SA_Singleton<GooglePlaySavedGamesManager>.instance.AvailableGameSaves[0];
 				SA_Singleton<GooglePlaySavedGamesManager>.instance.LoadSpanshotByName(gm.Title);
+			} else {
+				CloudSaveManager.GetInstance().CloseLoading();
 			}
 		}
 		else {
