@@ -666,7 +666,7 @@ public class SoundFXManager : MonoBehaviour
 
 	/// <summary>
 	/// Follows the switch the settings menu has just saved, read as Start reads it: 0 is on. The
-	/// voice switch below writes the inverse of what Start reads.
+	/// voice switch below flips its saved value and follows it the same way.
 	/// </summary>
 	public void SwitchOnOffSound()
 	{
@@ -685,12 +685,12 @@ public class SoundFXManager : MonoBehaviour
 		if(PlayerPrefs.GetInt(SoundFXManager.VOICE_SWITCH_KEY) == 0 )
 		{
 			PlayerPrefs.SetInt(SoundFXManager.VOICE_SWITCH_KEY,1);
-			haveVoice = true;
+			haveVoice = false;
 		}
 		else
 		{
 			PlayerPrefs.SetInt(SoundFXManager.VOICE_SWITCH_KEY,0);
-			haveVoice = false;
+			haveVoice = true;
 		}
 	}
 
