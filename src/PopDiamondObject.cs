@@ -76,11 +76,12 @@ public class PopDiamondObject: EnhancedScrollerCellView {
 
     if (!isBest) {
       bg.ChangeSprite (1);
-      levelUp_btn.GetComponent<SpriteChooser> ().ChangeSprite (3);
+      // The ID 8 entry keeps the button sprite 2 set above.
+      levelUp_btn.GetComponent<SpriteChooser> ().ChangeSprite ((int)_gc.getCharacterId () != 8 ? 3 : 2);
       title_txt.text = GameText.getInstance().langMap[4050028];
     } else {
       bg.ChangeSprite (0);
-      levelUp_btn.GetComponent<SpriteChooser> ().ChangeSprite (0);
+      levelUp_btn.GetComponent<SpriteChooser> ().ChangeSprite ((int)_gc.getCharacterId () != 8 ? 0 : 2);
       title_txt.text = GameText.getInstance().langMap[4050029];
     }
     // Cells are recycled and the button may have been disabled during an earlier purchase, so it
