@@ -185,8 +185,8 @@ public class RoomUpgradeBoxScript : MonoBehaviour {
 		var _up = StaticHelper.GetUserProfile ();
 		var shopMap = _up.getUserShopRoomMap ();
 
-		// The chip check is skipped in tutorial step 3, but the chips are still subtracted below,
-		// so the balance can go negative.
+		// The chip check is skipped in tutorial step 3; the chips are still subtracted below, and
+		// addUserProfileValue_FriendPt keeps the balance at 0 or more.
 		if (TowerFloorScript.GetInstance().GetTutorNum()!=3 &&(double)_up.getUserFriendPts () < (double)FormulaUtils.CalculateShopRoomUpgradeChips(shopMap [(int)floorNum + 1]))
        {
             PopUpBoxScript.CallAnyToFriendChips();
