@@ -183,10 +183,11 @@ public class SoundFXManager : MonoBehaviour
 
     /// <summary>
     /// Reuses the shared loop source, so this replaces whatever clip it held. The 2-second delay
-    /// runs before playback, and haveSound is not checked.
+    /// runs before playback. Nothing plays while sound effects are off.
     /// </summary>
     public void PlayQuestionCountDown()
     {
+        if (!haveSound) return;
         loopSoundSource.clip = eventQuestionCountDown;
         loopSoundSource.PlayDelayed(2f);
     }

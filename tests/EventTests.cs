@@ -185,7 +185,10 @@ public class EventTests
 	{
 		UserProfile profile = EventsScene.Start();
 		TowerFloorScript tower = StaffedTower(profile, 1, 50); // room 1 asks the questions of category 1, the only one held
+		SoundFXManager.GetInstance().haveSound = false; // sound effects turned off: no countdown plays
 		PopSecretEventScript question = AskQuestion(1, out GameQuestion asked);
+		Assert.False(SoundFXManager.GetInstance().loopSoundSource.isPlaying);
+		SoundFXManager.GetInstance().haveSound = true;
 		double points = profile.getUserFriendPts();
 
 		question.PickChoice(RightChoice(question, asked));
