@@ -152,6 +152,7 @@ public class GiftBoxOpenScript : MonoBehaviour {
 		UserProfile up = StaticHelper.GetUserProfile();
 		if (cost <= up.getUserFriendPts()) {
 			if (dataIndex == 0) {
+				StaticHelper.addUserProfileValue_FriendPt (0 - cost);
 				openFree ();
 			}else if (cost == 0) {
 				Unlock ();
@@ -1239,10 +1240,9 @@ public class GiftBoxOpenScript : MonoBehaviour {
 			DateTime targetDate = DateTime.FromOADate(up.getUserSettingMap() [(ObscuredInt)1282].getItemValue());
 			DateTime date2 = UnbiasedTime.Instance.Now();
 			TimeSpan TS = targetDate - date2;
-			if(date2 > targetDate){
-				int cost = (int)(TS.TotalSeconds/10);
-				openWithFdPoint(cost);
-			}
+			// Opening before the countdown ends costs one point per 10 s left; once it has ended, nothing.
+			int cost = date2 > targetDate ? 0 : (int)(TS.TotalSeconds/10);
+			openWithFdPoint(cost);
 		} else{
 			ObscuredInt[] cost = new ObscuredInt[]{0,0,30 , 80 , 0}; 	
 			openWithFdPoint((int)cost[dataIndex]);

@@ -488,7 +488,8 @@ public class StaffTests : System.IDisposable
 	[Fact]
 	public void TheFreeGiftBoxOpensEveryFourHours()
 	{
-		StaffRig.Ship<GiftBoxOpenScript>("Melsatix/GiftBoxOpener");
+		GiftBoxOpenScript opener = StaffRig.Ship<GiftBoxOpenScript>("Melsatix/GiftBoxOpener");
+		if (opener.Unlock_btn.GetComponent<ImageTextLinker2D>() == null) StaffRig.Add<ImageTextLinker2D>(opener.Unlock_btn); // the button showing the cost while the countdown runs
 		foreach (UserEmployee ue in profile.getUserEmployeeMap().Values) ue.setEmployeeIsFound(true); // no staff left to draw
 		int tools = Tools();
 		StaffRig.Page<RewardBoxObject>().OnClick();
@@ -501,5 +502,16 @@ public class StaffTests : System.IDisposable
 		Assert.Equal(tools + 1, Tools());
 		box.Exit();
 		EngineLoop.Run(0.7f, 0.1f); // the opener closes, and PopUpBoxScript lets it go
+
+		// An hour before the next free box, opening it costs one point per 10 s left.
+		profile.getUserSettingMap()[1282].setItemValue(System.DateTime.Now.AddHours(1).ToOADate());
+		profile.setUserFriendPts(1000);
+		StaffRig.Page<RewardBoxObject>().OnClick();
+		box = Object.FindObjectOfType<GiftBoxOpenScript>();
+		box.OnClick();
+		Assert.InRange((double)profile.getUserFriendPts(), 640, 641);
+		Assert.Equal(tools + 2, Tools());
+		box.Exit();
+		EngineLoop.Run(0.7f, 0.1f);
 	}
 }
