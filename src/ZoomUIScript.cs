@@ -1428,7 +1428,7 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
     bool cannotCollect = false;
     public void CollectChashier()
     {
-        // Blocks a second collection while the flag is set.
+        // Blocks a second collection while the pool counts down.
         if (cannotCollect) return;
         DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
         DataObject.UserShopRoom userShopRoom = userProfile.getUserShopRoomMap()[floorNum + 1];
@@ -1436,11 +1436,12 @@ public class ZoomUIScript : MonoBehaviour,IReadyListener
         {
             PickItemBurst.Play();
             cannotCollect = true;
-            IconEmitter.GetInstance().Edmit_Coin_2D(ITL.ExtraItem[1].GetComponent<RectTransform>(), 0, 5, 0.6f, 1f, false);
+            IconEmitter.GetInstance().Edmit_Coin_2D(ITL.ExtraItem[1].GetComponent<RectTransform>(), userShopRoom.getUserShopRoomMoneyPool(), 5, 0.6f, 1f, false);
             IconEmitter.GetInstance().Edmit_Star_2D(ITL.ExtraItem[1].GetComponent<RectTransform>(), 1, 1, 0.6f, 1f, false);
             // Counts the shown pool down to zero over 0.6 s. setCoinPool receives each step of
             // that count.
-            LeanTween.value(gameObject, setCoinPool, (float)userShopRoom.getUserShopRoomMoneyPool(), 0f, 0.6f);
+            LeanTween.value(gameObject, setCoinPool, (float)userShopRoom.getUserShopRoomMoneyPool(), 0f, 0.6f).setOnComplete(() => cannotCollect = false);
+            userShopRoom.setUserShopRoomMoneyPool(0);
             SoundFXManager.GetInstance().PlayCashout();
             if (IsInvoking("Timer1s")) CancelInvoke("Timer1s");
             // The one-second timer restarts a second later, so the per-second refresh does not run

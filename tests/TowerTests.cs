@@ -81,6 +81,26 @@ public class TowerTests
 		Assert.Equal(120d, Setting(profile, 1402));
 	}
 
+	[Fact]
+	public void TheZoomedFloorsCashierMovesItsPoolIntoTheCoinsEachTimeItIsCollected()
+	{
+		UserProfile profile = EconomyTests.Profile();
+		TowerScene.Emitter();
+		TowerScene.Tower();
+		ZoomUIScript zoom = TowerScene.ZoomView(); // zoomed on the first floor
+		UserShopRoom room = profile.getUserShopRoomMap()[1];
+		double coins = profile.getUserCoins();
+		foreach (double pool in new[] { 120d, 30d })
+		{
+			room.setUserShopRoomMoneyPool(pool);
+			zoom.CollectChashier();
+			EngineLoop.Run(1f, 0.1f); // the shown pool counts down
+			coins += pool;
+			Assert.Equal(coins, (double)profile.getUserCoins());
+			Assert.Equal(0d, (double)room.getUserShopRoomMoneyPool());
+		}
+	}
+
 	/// <summary>Employee 4 as room 1's manager, selling the last unit of product 1.</summary>
 	static UserEmployee LastUnitSeller(UserProfile profile, UserShopRoom room)
 	{
